@@ -1,0 +1,19 @@
+using Galsaro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PhotosViewContr : MonoBehaviour
+{
+    private Button backBtn;
+
+    void Start()
+    {
+        backBtn = transform.Find("BackBtn").GetComponent<Button>();
+        backBtn.onClick.AddListener(OnBackBtn);
+    }
+    private void OnBackBtn()
+    {
+        Singleton<ViewMgr>.Instance.ShowView("PhotosVideosView");
+        Singleton<ViewMgr>.Instance.CloseView("PhotosView");
+    }
+}

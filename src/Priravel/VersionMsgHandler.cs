@@ -1,0 +1,20 @@
+using Galsaro;
+
+namespace Priravel
+{
+    public class VersionMsgHandler : IPacketHandler
+    {
+        public int GetPacketType()
+        {
+            return 501;
+        }
+
+        public object OnPacketHandler(byte[] proto)
+        {
+            // Version reply 501 shares VersionMsg with the AR version reply 504.
+            XMessage.VersionMsg msg = XMessage.VersionMsg.Parser.ParseFrom(proto);
+            
+            return msg;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Galsaro;
+
+/// <summary>
+/// Entrance screen for choosing between stories and nursery rhymes. Each button shows its target
+/// view and then closes this one by its view name.
+/// </summary>
+public class StorysEntranceViewContr : MonoBehaviour
+{
+
+    Button backBtn = null;
+    Button rhymesBtn = null;
+    Button storyBtn = null;
+    // Use this for initialization
+    void Start()
+    {
+        backBtn = transform.Find("BackBtn").GetComponent<Button>();
+        backBtn.onClick.AddListener(OnBackBtn);
+
+        backBtn = transform.Find("BG/RhymesBtn").GetComponent<Button>();
+        backBtn.onClick.AddListener(OnRhymesBtn);
+
+        backBtn = transform.Find("BG/StoryBtn").GetComponent<Button>();
+        backBtn.onClick.AddListener(OnStoryBtn);
+
+    }
+
+    void OnStoryBtn()
+    {
+        // Closing uses the name string "StorysEntranceView", so it must match the name this view
+        // is opened under.
+        Singleton<ViewMgr>.Instance.ShowView("StorysView");
+        Singleton<ViewMgr>.Instance.CloseView("StorysEntranceView");
+    }
+
+    void OnRhymesBtn()
+    {
+        Singleton<ViewMgr>.Instance.ShowView("RhymesView");
+        Singleton<ViewMgr>.Instance.CloseView("StorysEntranceView");
+    }
+
+    void OnBackBtn()
+    {
+        Singleton<ViewMgr>.Instance.ShowView("HomeView");
+        Singleton<ViewMgr>.Instance.CloseView("StorysEntranceView");
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+    /// <summary>
+    ///   MonoBehaviour implementation of CloudRecoAbstractBehaviour
+    /// </summary>
+    public class CloudRecoBehaviour : CloudRecoAbstractBehaviour
+    {
+    }
+}

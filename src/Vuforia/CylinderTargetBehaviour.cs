@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+    /// <summary>
+    /// MonoBehaviour implementation of CylinderTargetAbstractBehaviour
+    /// </summary>
+    public class CylinderTargetBehaviour : CylinderTargetAbstractBehaviour
+    {
+    }
+}

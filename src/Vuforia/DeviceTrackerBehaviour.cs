@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+    /// <summary>
+    /// MonoBehaviour implementation of DeviceTrackerAbstractBehaviour
+    /// </summary>
+    public class DeviceTrackerBehaviour : DeviceTrackerAbstractBehaviour
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+
+namespace Vuforia
+{
+    /// <summary>
+    /// Concrete subclass so the abstract Vuforia behaviour can be added to a GameObject.
+    /// </summary>
+    public class HideExcessAreaBehaviour : HideExcessAreaAbstractBehaviour
+    {
+
+	}
+}

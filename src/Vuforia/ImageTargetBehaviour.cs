@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+    /// <summary>
+    /// MonoBehaviour implementation of ImageTargetAbstractBehaviour
+    /// </summary>
+    public class ImageTargetBehaviour : ImageTargetAbstractBehaviour
+    {
+    }
+}
