@@ -49,7 +49,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's message method if it has one, logging what it throws; true if it has it.</summary>
-        internal static bool CallMessage(MonoBehaviour b, string name, object arg)
+        internal static bool CallMessage(Behaviour b, string name, object arg)
         {
             MethodInfo m = arg == null ? FindMethod(b.GetType(), name, 0) : null;
             object[] args = null;
@@ -58,7 +58,7 @@ namespace UnityEngine
             try
             {
                 object r = m.Invoke(b, args);
-                if (r is System.Collections.IEnumerator e && b.gameObject.activeInHierarchy) b.StartCoroutine(e);
+                if (r is System.Collections.IEnumerator e && b is MonoBehaviour mb && b.gameObject.activeInHierarchy) mb.StartCoroutine(e);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             return true;
@@ -68,7 +68,7 @@ namespace UnityEngine
         {
             if (b.onEnabled == on) return;
             b.onEnabled = on;
-            if (b is MonoBehaviour m) CallMessage(m, on ? "OnEnable" : "OnDisable", null);
+            CallMessage(b, on ? "OnEnable" : "OnDisable", null);
         }
 
         /// <summary>Awake and OnEnable for the scripts of an object and its children that are now active.</summary>
@@ -84,7 +84,7 @@ namespace UnityEngine
                 {
                     b.awoken = true;
                     behaviours.Add(b);
-                    if (b is MonoBehaviour m) CallMessage(m, "Awake", null);
+                    CallMessage(b, "Awake", null);
                 }
                 if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) SetEnabledState(b, true);
             }
@@ -127,19 +127,15 @@ namespace UnityEngine
         static void DestroyComponent(Component c)
         {
             if (c.destroyed) return;
-            if (c is MonoBehaviour m)
-            {
-                m.StopAllCoroutines();
-                m.CancelInvoke();
-                if (m.awoken) CallMessage(m, "OnDestroy", null);
-            }
+            if (c is MonoBehaviour m) { m.StopAllCoroutines(); m.CancelInvoke(); }
+            if (c is Behaviour d && d.awoken) CallMessage(d, "OnDestroy", null);
             c.destroyed = true;
             if (c is Behaviour b) behaviours.Remove(b);
         }
 
-        static List<MonoBehaviour> Running()
+        static List<Behaviour> Running()
         {
-            return behaviours.OfType<MonoBehaviour>().Where(b => !b.destroyed && b.isActiveAndEnabled).ToList();
+            return behaviours.Where(b => !b.destroyed && b.isActiveAndEnabled).ToList();
         }
 
         /// <summary>One frame of the player loop.</summary>
@@ -148,17 +144,17 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             Input.BeginFrame();
             while (mainThread.TryDequeue(out Action a)) Guard(a);
-            foreach (MonoBehaviour b in Running())
+            foreach (Behaviour b in Running())
                 if (!b.started && b.isActiveAndEnabled) { b.started = true; CallMessage(b, "Start", null); }
-            List<MonoBehaviour> run = Running().Where(b => b.started).ToList();
-            foreach (MonoBehaviour b in run) { CallIfLive(b, "FixedUpdate"); Resume(b, Coroutine.Phase.Fixed); }
-            foreach (MonoBehaviour b in run) CallIfLive(b, "Update");
+            List<Behaviour> run = Running().Where(b => b.started).ToList();
+            foreach (Behaviour b in run) { CallIfLive(b, "FixedUpdate"); Resume(b, Coroutine.Phase.Fixed); }
+            foreach (Behaviour b in run) CallIfLive(b, "Update");
             foreach (MonoBehaviour b in behaviours.OfType<MonoBehaviour>().ToList()) RunInvokes(b);
-            foreach (MonoBehaviour b in Running()) Resume(b, Coroutine.Phase.Frame);
+            foreach (Behaviour b in Running()) Resume(b, Coroutine.Phase.Frame);
             Guard(() => OnFrame?.Invoke());
-            foreach (MonoBehaviour b in Running().Where(b => b.started)) CallIfLive(b, "LateUpdate");
+            foreach (Behaviour b in Running().Where(b => b.started)) CallIfLive(b, "LateUpdate");
             SceneManager.FinishLoads();
-            foreach (MonoBehaviour b in Running()) Resume(b, Coroutine.Phase.EndOfFrame);
+            foreach (Behaviour b in Running()) Resume(b, Coroutine.Phase.EndOfFrame);
             foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToList())
             {
                 destroyQueue.Remove(d);
@@ -171,10 +167,10 @@ namespace UnityEngine
         {
             try { a(); } catch (Exception e) { Debug.LogException(e); }
         }
-        static void CallIfLive(MonoBehaviour b, string name) { if (!b.destroyed && b.isActiveAndEnabled) CallMessage(b, name, null); }
-        static void Resume(MonoBehaviour b, Coroutine.Phase phase)
+        static void CallIfLive(Behaviour b, string name) { if (!b.destroyed && b.isActiveAndEnabled) CallMessage(b, name, null); }
+        static void Resume(Behaviour b, Coroutine.Phase phase)
         {
-            foreach (Coroutine c in b.coroutines.ToList()) if (!b.destroyed) c.Resume(phase);
+            if (b is MonoBehaviour m) foreach (Coroutine c in m.coroutines.ToList()) if (!m.destroyed) c.Resume(phase);
         }
         static void RunInvokes(MonoBehaviour b)
         {

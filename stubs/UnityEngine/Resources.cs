@@ -16,6 +16,46 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+
+        /// <summary>Takes the size from a PNG's header; the pixels are not kept.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+            height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+            return true;
+        }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
+        public void Apply() { }
+
+        /// <summary>A blank (black) PNG of the texture's size.</summary>
+        public byte[] EncodeToPNG()
+        {
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            var header = new MemoryStream();
+            header.Write(BigEndian(width)); header.Write(BigEndian(height)); header.Write(new byte[] { 8, 2, 0, 0, 0 });
+            Chunk(png, "IHDR", header.ToArray());
+            var pixels = new MemoryStream();
+            using (var z = new System.IO.Compression.ZLibStream(pixels, System.IO.Compression.CompressionLevel.Optimal, true))
+                for (int y = 0; y < height; y++) z.Write(new byte[1 + 3 * width]);
+            Chunk(png, "IDAT", pixels.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+        static byte[] BigEndian(int v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
+        static void Chunk(Stream s, string type, byte[] data)
+        {
+            byte[] body = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in body)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
+            }
+            s.Write(BigEndian(data.Length)); s.Write(body); s.Write(BigEndian((int)~crc));
+        }
     }
     public class Sprite : Object
     {
@@ -64,6 +104,7 @@ namespace UnityEngine
         {
             string ext = Path.GetExtension(file).ToLowerInvariant();
             if (ext == ".prefab") return typeof(GameObject);
+            if (ext == ".manifest") return typeof(AssetBundleManifest);
             if (images.Contains(ext)) return want == typeof(Sprite) || want == typeof(Object) ? typeof(Sprite) : typeof(Texture2D);
             if (sounds.Contains(ext)) return typeof(AudioClip);
             return typeof(TextAsset);
@@ -77,6 +118,13 @@ namespace UnityEngine
             Object asset;
             if (kind == typeof(GameObject))
                 asset = Layout.Build(System.Text.Encoding.UTF8.GetString(data), file, false, resolve).First();
+            else if (kind == typeof(AssetBundleManifest))
+            {
+                var m = new AssetBundleManifest();
+                foreach (string line in System.Text.Encoding.UTF8.GetString(data).Split('\n').Where(l => l.Contains(':')))
+                    m.dependencies[line.Split(':')[0].Trim()] = line.Split(':')[1].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                asset = m;
+            }
             else if (kind == typeof(Sprite)) asset = new Sprite { texture = new Texture2D(1, 1) { name = name } };
             else if (kind == typeof(Texture2D)) asset = new Texture2D(1, 1);
             else if (kind == typeof(AudioClip)) asset = new AudioClip();

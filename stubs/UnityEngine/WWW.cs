@@ -60,6 +60,9 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { return new Texture2D(1, 1) { name = Path.GetFileNameWithoutExtension(url) }; } }
         public AudioClip audioClip { get { return new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; } }
+        AssetBundle _bundle;
+        public AssetBundle assetBundle { get { return isDone ? _bundle ??= AssetBundle.LoadFromMemory(bytes, Path.GetFileName(url)) : null; } }
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
         public void Dispose() { }
     }
 }
