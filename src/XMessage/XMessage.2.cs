@@ -4,6 +4,241 @@ using pbr = global::Google.Protobuf.Reflection;
 using System;
 using System.Diagnostics;
 namespace XMessage {
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ArticlePageMsg : pb::IMessage<ArticlePageMsg> {
+    private static readonly pb::MessageParser<ArticlePageMsg> _parser = new pb::MessageParser<ArticlePageMsg>(() => new ArticlePageMsg());
+    public static pb::MessageParser<ArticlePageMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[9]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public ArticlePageMsg() {
+    }
+
+    public ArticlePageMsg(ArticlePageMsg other) : this() {
+      iD_ = other.iD_;
+      title_ = other.title_;
+      imgUrl_ = other.imgUrl_;
+      videoUrl_ = other.videoUrl_;
+      audioUrl_ = other.audioUrl_;
+      words_ = other.words_;
+    }
+
+    public ArticlePageMsg Clone() {
+      return new ArticlePageMsg(this);
+    }
+
+    /// <summary>Field number for the "ID" field.</summary>
+    public const int IDFieldNumber = 1;
+    private string iD_ = "";
+    public string ID {
+      get { return iD_; }
+      set {
+        iD_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Title" field.</summary>
+    public const int TitleFieldNumber = 2;
+    private string title_ = "";
+    public string Title {
+      get { return title_; }
+      set {
+        title_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ImgUrl" field.</summary>
+    public const int ImgUrlFieldNumber = 3;
+    private string imgUrl_ = "";
+    public string ImgUrl {
+      get { return imgUrl_; }
+      set {
+        imgUrl_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "VideoUrl" field.</summary>
+    public const int VideoUrlFieldNumber = 4;
+    private string videoUrl_ = "";
+    public string VideoUrl {
+      get { return videoUrl_; }
+      set {
+        videoUrl_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "AudioUrl" field.</summary>
+    public const int AudioUrlFieldNumber = 5;
+    private string audioUrl_ = "";
+    public string AudioUrl {
+      get { return audioUrl_; }
+      set {
+        audioUrl_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Words" field.</summary>
+    public const int WordsFieldNumber = 6;
+    private string words_ = "";
+    public string Words {
+      get { return words_; }
+      set {
+        words_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as ArticlePageMsg);
+    }
+
+    public bool Equals(ArticlePageMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ID != other.ID) return false;
+      if (Title != other.Title) return false;
+      if (ImgUrl != other.ImgUrl) return false;
+      if (VideoUrl != other.VideoUrl) return false;
+      if (AudioUrl != other.AudioUrl) return false;
+      if (Words != other.Words) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ID.Length != 0) hash ^= ID.GetHashCode();
+      if (Title.Length != 0) hash ^= Title.GetHashCode();
+      if (ImgUrl.Length != 0) hash ^= ImgUrl.GetHashCode();
+      if (VideoUrl.Length != 0) hash ^= VideoUrl.GetHashCode();
+      if (AudioUrl.Length != 0) hash ^= AudioUrl.GetHashCode();
+      if (Words.Length != 0) hash ^= Words.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return pb.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ID.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ID);
+      }
+      if (Title.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(Title);
+      }
+      if (ImgUrl.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(ImgUrl);
+      }
+      if (VideoUrl.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(VideoUrl);
+      }
+      if (AudioUrl.Length != 0) {
+        output.WriteRawTag(42);
+        output.WriteString(AudioUrl);
+      }
+      if (Words.Length != 0) {
+        output.WriteRawTag(50);
+        output.WriteString(Words);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ID.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ID);
+      }
+      if (Title.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Title);
+      }
+      if (ImgUrl.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ImgUrl);
+      }
+      if (VideoUrl.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(VideoUrl);
+      }
+      if (AudioUrl.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(AudioUrl);
+      }
+      if (Words.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Words);
+      }
+      return size;
+    }
+
+    public void MergeFrom(ArticlePageMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ID.Length != 0) {
+        ID = other.ID;
+      }
+      if (other.Title.Length != 0) {
+        Title = other.Title;
+      }
+      if (other.ImgUrl.Length != 0) {
+        ImgUrl = other.ImgUrl;
+      }
+      if (other.VideoUrl.Length != 0) {
+        VideoUrl = other.VideoUrl;
+      }
+      if (other.AudioUrl.Length != 0) {
+        AudioUrl = other.AudioUrl;
+      }
+      if (other.Words.Length != 0) {
+        Words = other.Words;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            ID = input.ReadString();
+            break;
+          }
+          case 18: {
+            Title = input.ReadString();
+            break;
+          }
+          case 26: {
+            ImgUrl = input.ReadString();
+            break;
+          }
+          case 34: {
+            VideoUrl = input.ReadString();
+            break;
+          }
+          case 42: {
+            AudioUrl = input.ReadString();
+            break;
+          }
+          case 50: {
+            Words = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
   /// <summary>
   /// -------------文章相关数据
   /// </summary>
@@ -985,6 +1220,857 @@ namespace XMessage {
           }
           case 66: {
             Type = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ShareMsg : pb::IMessage<ShareMsg> {
+    private static readonly pb::MessageParser<ShareMsg> _parser = new pb::MessageParser<ShareMsg>(() => new ShareMsg());
+    public static pb::MessageParser<ShareMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[13]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public ShareMsg() {
+    }
+
+    public ShareMsg(ShareMsg other) : this() {
+      token_ = other.token_;
+      optionsType_ = other.optionsType_;
+      options_ = other.options_;
+      modelID_ = other.modelID_;
+    }
+
+    public ShareMsg Clone() {
+      return new ShareMsg(this);
+    }
+
+    /// <summary>Field number for the "Token" field.</summary>
+    public const int TokenFieldNumber = 1;
+    private string token_ = "";
+    public string Token {
+      get { return token_; }
+      set {
+        token_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "OptionsType" field.</summary>
+    public const int OptionsTypeFieldNumber = 2;
+    private int optionsType_;
+    public int OptionsType {
+      get { return optionsType_; }
+      set {
+        optionsType_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Options" field.</summary>
+    public const int OptionsFieldNumber = 3;
+    private int options_;
+    public int Options {
+      get { return options_; }
+      set {
+        options_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "ModelID" field.</summary>
+    public const int ModelIDFieldNumber = 4;
+    private int modelID_;
+    public int ModelID {
+      get { return modelID_; }
+      set {
+        modelID_ = value;
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as ShareMsg);
+    }
+
+    public bool Equals(ShareMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (Token != other.Token) return false;
+      if (OptionsType != other.OptionsType) return false;
+      if (Options != other.Options) return false;
+      if (ModelID != other.ModelID) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (Token.Length != 0) hash ^= Token.GetHashCode();
+      if (OptionsType != 0) hash ^= OptionsType.GetHashCode();
+      if (Options != 0) hash ^= Options.GetHashCode();
+      if (ModelID != 0) hash ^= ModelID.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return pb.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (Token.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(Token);
+      }
+      if (OptionsType != 0) {
+        output.WriteRawTag(16);
+        output.WriteInt32(OptionsType);
+      }
+      if (Options != 0) {
+        output.WriteRawTag(24);
+        output.WriteInt32(Options);
+      }
+      if (ModelID != 0) {
+        output.WriteRawTag(32);
+        output.WriteInt32(ModelID);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (Token.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Token);
+      }
+      if (OptionsType != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(OptionsType);
+      }
+      if (Options != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Options);
+      }
+      if (ModelID != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(ModelID);
+      }
+      return size;
+    }
+
+    public void MergeFrom(ShareMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.Token.Length != 0) {
+        Token = other.Token;
+      }
+      if (other.OptionsType != 0) {
+        OptionsType = other.OptionsType;
+      }
+      if (other.Options != 0) {
+        Options = other.Options;
+      }
+      if (other.ModelID != 0) {
+        ModelID = other.ModelID;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            Token = input.ReadString();
+            break;
+          }
+          case 16: {
+            OptionsType = input.ReadInt32();
+            break;
+          }
+          case 24: {
+            Options = input.ReadInt32();
+            break;
+          }
+          case 32: {
+            ModelID = input.ReadInt32();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class IsShareMsg : pb::IMessage<IsShareMsg> {
+    private static readonly pb::MessageParser<IsShareMsg> _parser = new pb::MessageParser<IsShareMsg>(() => new IsShareMsg());
+    public static pb::MessageParser<IsShareMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[14]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public IsShareMsg() {
+    }
+
+    public IsShareMsg(IsShareMsg other) : this() {
+      token_ = other.token_;
+      optionsType_ = other.optionsType_;
+      options_ = other.options_;
+      modelID_ = other.modelID_;
+      status_ = other.status_;
+    }
+
+    public IsShareMsg Clone() {
+      return new IsShareMsg(this);
+    }
+
+    /// <summary>Field number for the "Token" field.</summary>
+    public const int TokenFieldNumber = 1;
+    private string token_ = "";
+    public string Token {
+      get { return token_; }
+      set {
+        token_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "OptionsType" field.</summary>
+    public const int OptionsTypeFieldNumber = 2;
+    private int optionsType_;
+    public int OptionsType {
+      get { return optionsType_; }
+      set {
+        optionsType_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Options" field.</summary>
+    public const int OptionsFieldNumber = 3;
+    private int options_;
+    public int Options {
+      get { return options_; }
+      set {
+        options_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "ModelID" field.</summary>
+    public const int ModelIDFieldNumber = 4;
+    private int modelID_;
+    public int ModelID {
+      get { return modelID_; }
+      set {
+        modelID_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Status" field.</summary>
+    public const int StatusFieldNumber = 5;
+    private int status_;
+    public int Status {
+      get { return status_; }
+      set {
+        status_ = value;
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as IsShareMsg);
+    }
+
+    public bool Equals(IsShareMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (Token != other.Token) return false;
+      if (OptionsType != other.OptionsType) return false;
+      if (Options != other.Options) return false;
+      if (ModelID != other.ModelID) return false;
+      if (Status != other.Status) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (Token.Length != 0) hash ^= Token.GetHashCode();
+      if (OptionsType != 0) hash ^= OptionsType.GetHashCode();
+      if (Options != 0) hash ^= Options.GetHashCode();
+      if (ModelID != 0) hash ^= ModelID.GetHashCode();
+      if (Status != 0) hash ^= Status.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return pb.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (Token.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(Token);
+      }
+      if (OptionsType != 0) {
+        output.WriteRawTag(16);
+        output.WriteInt32(OptionsType);
+      }
+      if (Options != 0) {
+        output.WriteRawTag(24);
+        output.WriteInt32(Options);
+      }
+      if (ModelID != 0) {
+        output.WriteRawTag(32);
+        output.WriteInt32(ModelID);
+      }
+      if (Status != 0) {
+        output.WriteRawTag(40);
+        output.WriteInt32(Status);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (Token.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Token);
+      }
+      if (OptionsType != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(OptionsType);
+      }
+      if (Options != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Options);
+      }
+      if (ModelID != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(ModelID);
+      }
+      if (Status != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Status);
+      }
+      return size;
+    }
+
+    public void MergeFrom(IsShareMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.Token.Length != 0) {
+        Token = other.Token;
+      }
+      if (other.OptionsType != 0) {
+        OptionsType = other.OptionsType;
+      }
+      if (other.Options != 0) {
+        Options = other.Options;
+      }
+      if (other.ModelID != 0) {
+        ModelID = other.ModelID;
+      }
+      if (other.Status != 0) {
+        Status = other.Status;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            Token = input.ReadString();
+            break;
+          }
+          case 16: {
+            OptionsType = input.ReadInt32();
+            break;
+          }
+          case 24: {
+            Options = input.ReadInt32();
+            break;
+          }
+          case 32: {
+            ModelID = input.ReadInt32();
+            break;
+          }
+          case 40: {
+            Status = input.ReadInt32();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class TransferMsg : pb::IMessage<TransferMsg> {
+    private static readonly pb::MessageParser<TransferMsg> _parser = new pb::MessageParser<TransferMsg>(() => new TransferMsg());
+    public static pb::MessageParser<TransferMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[15]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public TransferMsg() {
+    }
+
+    public TransferMsg(TransferMsg other) : this() {
+      token_ = other.token_;
+      modelId_ = other.modelId_;
+      unique_ = other.unique_;
+      options_ = other.options_;
+      countOptions_ = other.countOptions_;
+    }
+
+    public TransferMsg Clone() {
+      return new TransferMsg(this);
+    }
+
+    /// <summary>Field number for the "Token" field.</summary>
+    public const int TokenFieldNumber = 1;
+    private string token_ = "";
+    public string Token {
+      get { return token_; }
+      set {
+        token_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ModelId" field.</summary>
+    public const int ModelIdFieldNumber = 2;
+    private string modelId_ = "";
+    public string ModelId {
+      get { return modelId_; }
+      set {
+        modelId_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Unique" field.</summary>
+    public const int UniqueFieldNumber = 3;
+    private string unique_ = "";
+    public string Unique {
+      get { return unique_; }
+      set {
+        unique_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Options" field.</summary>
+    public const int OptionsFieldNumber = 4;
+    private int options_;
+    public int Options {
+      get { return options_; }
+      set {
+        options_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "CountOptions" field.</summary>
+    public const int CountOptionsFieldNumber = 5;
+    private int countOptions_;
+    public int CountOptions {
+      get { return countOptions_; }
+      set {
+        countOptions_ = value;
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as TransferMsg);
+    }
+
+    public bool Equals(TransferMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (Token != other.Token) return false;
+      if (ModelId != other.ModelId) return false;
+      if (Unique != other.Unique) return false;
+      if (Options != other.Options) return false;
+      if (CountOptions != other.CountOptions) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (Token.Length != 0) hash ^= Token.GetHashCode();
+      if (ModelId.Length != 0) hash ^= ModelId.GetHashCode();
+      if (Unique.Length != 0) hash ^= Unique.GetHashCode();
+      if (Options != 0) hash ^= Options.GetHashCode();
+      if (CountOptions != 0) hash ^= CountOptions.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return pb.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (Token.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(Token);
+      }
+      if (ModelId.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(ModelId);
+      }
+      if (Unique.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(Unique);
+      }
+      if (Options != 0) {
+        output.WriteRawTag(32);
+        output.WriteInt32(Options);
+      }
+      if (CountOptions != 0) {
+        output.WriteRawTag(40);
+        output.WriteInt32(CountOptions);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (Token.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Token);
+      }
+      if (ModelId.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ModelId);
+      }
+      if (Unique.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Unique);
+      }
+      if (Options != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Options);
+      }
+      if (CountOptions != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(CountOptions);
+      }
+      return size;
+    }
+
+    public void MergeFrom(TransferMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.Token.Length != 0) {
+        Token = other.Token;
+      }
+      if (other.ModelId.Length != 0) {
+        ModelId = other.ModelId;
+      }
+      if (other.Unique.Length != 0) {
+        Unique = other.Unique;
+      }
+      if (other.Options != 0) {
+        Options = other.Options;
+      }
+      if (other.CountOptions != 0) {
+        CountOptions = other.CountOptions;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            Token = input.ReadString();
+            break;
+          }
+          case 18: {
+            ModelId = input.ReadString();
+            break;
+          }
+          case 26: {
+            Unique = input.ReadString();
+            break;
+          }
+          case 32: {
+            Options = input.ReadInt32();
+            break;
+          }
+          case 40: {
+            CountOptions = input.ReadInt32();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class AppStoreMsg : pb::IMessage<AppStoreMsg> {
+    private static readonly pb::MessageParser<AppStoreMsg> _parser = new pb::MessageParser<AppStoreMsg>(() => new AppStoreMsg());
+    public static pb::MessageParser<AppStoreMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[16]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public AppStoreMsg() {
+    }
+
+    public AppStoreMsg(AppStoreMsg other) : this() {
+      version_ = other.version_;
+      status_ = other.status_;
+    }
+
+    public AppStoreMsg Clone() {
+      return new AppStoreMsg(this);
+    }
+
+    /// <summary>Field number for the "Version" field.</summary>
+    public const int VersionFieldNumber = 1;
+    private string version_ = "";
+    public string Version {
+      get { return version_; }
+      set {
+        version_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Status" field.</summary>
+    public const int StatusFieldNumber = 2;
+    private int status_;
+    public int Status {
+      get { return status_; }
+      set {
+        status_ = value;
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as AppStoreMsg);
+    }
+
+    public bool Equals(AppStoreMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (Version != other.Version) return false;
+      if (Status != other.Status) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (Version.Length != 0) hash ^= Version.GetHashCode();
+      if (Status != 0) hash ^= Status.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return pb.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (Version.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(Version);
+      }
+      if (Status != 0) {
+        output.WriteRawTag(16);
+        output.WriteInt32(Status);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (Version.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Version);
+      }
+      if (Status != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Status);
+      }
+      return size;
+    }
+
+    public void MergeFrom(AppStoreMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.Version.Length != 0) {
+        Version = other.Version;
+      }
+      if (other.Status != 0) {
+        Status = other.Status;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            Version = input.ReadString();
+            break;
+          }
+          case 16: {
+            Status = input.ReadInt32();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ServiceMsg : pb::IMessage<ServiceMsg> {
+    private static readonly pb::MessageParser<ServiceMsg> _parser = new pb::MessageParser<ServiceMsg>(() => new ServiceMsg());
+    public static pb::MessageParser<ServiceMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[17]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public ServiceMsg() {
+    }
+
+    public ServiceMsg(ServiceMsg other) : this() {
+      type_ = other.type_;
+      msg_ = other.msg_;
+    }
+
+    public ServiceMsg Clone() {
+      return new ServiceMsg(this);
+    }
+
+    /// <summary>Field number for the "Type" field.</summary>
+    public const int TypeFieldNumber = 1;
+    private int type_;
+    public int Type {
+      get { return type_; }
+      set {
+        type_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Msg" field.</summary>
+    public const int MsgFieldNumber = 2;
+    private string msg_ = "";
+    public string Msg {
+      get { return msg_; }
+      set {
+        msg_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as ServiceMsg);
+    }
+
+    public bool Equals(ServiceMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (Type != other.Type) return false;
+      if (Msg != other.Msg) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (Type != 0) hash ^= Type.GetHashCode();
+      if (Msg.Length != 0) hash ^= Msg.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return pb.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (Type != 0) {
+        output.WriteRawTag(8);
+        output.WriteInt32(Type);
+      }
+      if (Msg.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(Msg);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (Type != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Type);
+      }
+      if (Msg.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Msg);
+      }
+      return size;
+    }
+
+    public void MergeFrom(ServiceMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.Type != 0) {
+        Type = other.Type;
+      }
+      if (other.Msg.Length != 0) {
+        Msg = other.Msg;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 8: {
+            Type = input.ReadInt32();
+            break;
+          }
+          case 18: {
+            Msg = input.ReadString();
             break;
           }
         }

@@ -1,4 +1,5 @@
 using pb = global::Google.Protobuf;
+using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 
 #region Designer generated code
@@ -652,6 +653,1790 @@ namespace XMessage {
           }
           case 74: {
             Unique = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class ResetPwdMsg : pb::IMessage<ResetPwdMsg> {
+    private static readonly pb::MessageParser<ResetPwdMsg> _parser = new pb::MessageParser<ResetPwdMsg>(() => new ResetPwdMsg());
+    public static pb::MessageParser<ResetPwdMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[2]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public ResetPwdMsg() {
+    }
+
+    public ResetPwdMsg(ResetPwdMsg other) : this() {
+      errorCode_ = other.errorCode_;
+      errorMessage_ = other.errorMessage_;
+      mobile_ = other.mobile_;
+      password_ = other.password_;
+      token_ = other.token_;
+    }
+
+    public ResetPwdMsg Clone() {
+      return new ResetPwdMsg(this);
+    }
+
+    /// <summary>Field number for the "ErrorCode" field.</summary>
+    public const int ErrorCodeFieldNumber = 1;
+    private string errorCode_ = "";
+    public string ErrorCode {
+      get { return errorCode_; }
+      set {
+        errorCode_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ErrorMessage" field.</summary>
+    public const int ErrorMessageFieldNumber = 2;
+    private string errorMessage_ = "";
+    public string ErrorMessage {
+      get { return errorMessage_; }
+      set {
+        errorMessage_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Mobile" field.</summary>
+    public const int MobileFieldNumber = 3;
+    private string mobile_ = "";
+    public string Mobile {
+      get { return mobile_; }
+      set {
+        mobile_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Password" field.</summary>
+    public const int PasswordFieldNumber = 4;
+    private string password_ = "";
+    public string Password {
+      get { return password_; }
+      set {
+        password_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Token" field.</summary>
+    public const int TokenFieldNumber = 5;
+    private string token_ = "";
+    public string Token {
+      get { return token_; }
+      set {
+        token_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as ResetPwdMsg);
+    }
+
+    public bool Equals(ResetPwdMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ErrorCode != other.ErrorCode) return false;
+      if (ErrorMessage != other.ErrorMessage) return false;
+      if (Mobile != other.Mobile) return false;
+      if (Password != other.Password) return false;
+      if (Token != other.Token) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ErrorCode.Length != 0) hash ^= ErrorCode.GetHashCode();
+      if (ErrorMessage.Length != 0) hash ^= ErrorMessage.GetHashCode();
+      if (Mobile.Length != 0) hash ^= Mobile.GetHashCode();
+      if (Password.Length != 0) hash ^= Password.GetHashCode();
+      if (Token.Length != 0) hash ^= Token.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return Google.Protobuf.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ErrorCode.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(ErrorMessage);
+      }
+      if (Mobile.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(Mobile);
+      }
+      if (Password.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(Password);
+      }
+      if (Token.Length != 0) {
+        output.WriteRawTag(42);
+        output.WriteString(Token);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ErrorCode.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorMessage);
+      }
+      if (Mobile.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Mobile);
+      }
+      if (Password.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Password);
+      }
+      if (Token.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Token);
+      }
+      return size;
+    }
+
+    public void MergeFrom(ResetPwdMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ErrorCode.Length != 0) {
+        ErrorCode = other.ErrorCode;
+      }
+      if (other.ErrorMessage.Length != 0) {
+        ErrorMessage = other.ErrorMessage;
+      }
+      if (other.Mobile.Length != 0) {
+        Mobile = other.Mobile;
+      }
+      if (other.Password.Length != 0) {
+        Password = other.Password;
+      }
+      if (other.Token.Length != 0) {
+        Token = other.Token;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            ErrorCode = input.ReadString();
+            break;
+          }
+          case 18: {
+            ErrorMessage = input.ReadString();
+            break;
+          }
+          case 26: {
+            Mobile = input.ReadString();
+            break;
+          }
+          case 34: {
+            Password = input.ReadString();
+            break;
+          }
+          case 42: {
+            Token = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class UserPointsMsg : pb::IMessage<UserPointsMsg> {
+    private static readonly pb::MessageParser<UserPointsMsg> _parser = new pb::MessageParser<UserPointsMsg>(() => new UserPointsMsg());
+    public static pb::MessageParser<UserPointsMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[3]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public UserPointsMsg() {
+    }
+
+    public UserPointsMsg(UserPointsMsg other) : this() {
+      modelID_ = other.modelID_;
+      points_ = other.points_;
+    }
+
+    public UserPointsMsg Clone() {
+      return new UserPointsMsg(this);
+    }
+
+    /// <summary>Field number for the "ModelID" field.</summary>
+    public const int ModelIDFieldNumber = 1;
+    private int modelID_;
+    public int ModelID {
+      get { return modelID_; }
+      set {
+        modelID_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Points" field.</summary>
+    public const int PointsFieldNumber = 2;
+    private int points_;
+    public int Points {
+      get { return points_; }
+      set {
+        points_ = value;
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as UserPointsMsg);
+    }
+
+    public bool Equals(UserPointsMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ModelID != other.ModelID) return false;
+      if (Points != other.Points) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ModelID != 0) hash ^= ModelID.GetHashCode();
+      if (Points != 0) hash ^= Points.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return Google.Protobuf.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ModelID != 0) {
+        output.WriteRawTag(8);
+        output.WriteInt32(ModelID);
+      }
+      if (Points != 0) {
+        output.WriteRawTag(16);
+        output.WriteInt32(Points);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ModelID != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(ModelID);
+      }
+      if (Points != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Points);
+      }
+      return size;
+    }
+
+    public void MergeFrom(UserPointsMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ModelID != 0) {
+        ModelID = other.ModelID;
+      }
+      if (other.Points != 0) {
+        Points = other.Points;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 8: {
+            ModelID = input.ReadInt32();
+            break;
+          }
+          case 16: {
+            Points = input.ReadInt32();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class UserHeadimgMsg : pb::IMessage<UserHeadimgMsg> {
+    private static readonly pb::MessageParser<UserHeadimgMsg> _parser = new pb::MessageParser<UserHeadimgMsg>(() => new UserHeadimgMsg());
+    public static pb::MessageParser<UserHeadimgMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[4]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public UserHeadimgMsg() {
+    }
+
+    public UserHeadimgMsg(UserHeadimgMsg other) : this() {
+      modelID_ = other.modelID_;
+      headimg_ = other.headimg_;
+    }
+
+    public UserHeadimgMsg Clone() {
+      return new UserHeadimgMsg(this);
+    }
+
+    /// <summary>Field number for the "ModelID" field.</summary>
+    public const int ModelIDFieldNumber = 1;
+    private int modelID_;
+    public int ModelID {
+      get { return modelID_; }
+      set {
+        modelID_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Headimg" field.</summary>
+    public const int HeadimgFieldNumber = 2;
+    private string headimg_ = "";
+    public string Headimg {
+      get { return headimg_; }
+      set {
+        headimg_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as UserHeadimgMsg);
+    }
+
+    public bool Equals(UserHeadimgMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ModelID != other.ModelID) return false;
+      if (Headimg != other.Headimg) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ModelID != 0) hash ^= ModelID.GetHashCode();
+      if (Headimg.Length != 0) hash ^= Headimg.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return Google.Protobuf.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ModelID != 0) {
+        output.WriteRawTag(8);
+        output.WriteInt32(ModelID);
+      }
+      if (Headimg.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(Headimg);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ModelID != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(ModelID);
+      }
+      if (Headimg.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Headimg);
+      }
+      return size;
+    }
+
+    public void MergeFrom(UserHeadimgMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ModelID != 0) {
+        ModelID = other.ModelID;
+      }
+      if (other.Headimg.Length != 0) {
+        Headimg = other.Headimg;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 8: {
+            ModelID = input.ReadInt32();
+            break;
+          }
+          case 18: {
+            Headimg = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class UserInfoMsg : pb::IMessage<UserInfoMsg> {
+    private static readonly pb::MessageParser<UserInfoMsg> _parser = new pb::MessageParser<UserInfoMsg>(() => new UserInfoMsg());
+    public static pb::MessageParser<UserInfoMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[5]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public UserInfoMsg() {
+    }
+
+    public UserInfoMsg(UserInfoMsg other) : this() {
+      errorCode_ = other.errorCode_;
+      errorMessage_ = other.errorMessage_;
+      token_ = other.token_;
+      nickName_ = other.nickName_;
+      trueName_ = other.trueName_;
+      sex_ = other.sex_;
+      province_ = other.province_;
+      city_ = other.city_;
+      address_ = other.address_;
+      email_ = other.email_;
+      qQ_ = other.qQ_;
+      headImg_ = other.headImg_;
+      status_ = other.status_;
+      mobile_ = other.mobile_;
+      options_ = other.options_;
+      modelID_ = other.modelID_.Clone();
+      gameID_ = other.gameID_;
+      nowModelID_ = other.nowModelID_;
+      userPoints_ = other.userPoints_.Clone();
+      userHeadimg_ = other.userHeadimg_.Clone();
+    }
+
+    public UserInfoMsg Clone() {
+      return new UserInfoMsg(this);
+    }
+
+    /// <summary>Field number for the "ErrorCode" field.</summary>
+    public const int ErrorCodeFieldNumber = 1;
+    private string errorCode_ = "";
+    public string ErrorCode {
+      get { return errorCode_; }
+      set {
+        errorCode_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ErrorMessage" field.</summary>
+    public const int ErrorMessageFieldNumber = 2;
+    private string errorMessage_ = "";
+    public string ErrorMessage {
+      get { return errorMessage_; }
+      set {
+        errorMessage_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Token" field.</summary>
+    public const int TokenFieldNumber = 3;
+    private string token_ = "";
+    public string Token {
+      get { return token_; }
+      set {
+        token_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "NickName" field.</summary>
+    public const int NickNameFieldNumber = 4;
+    private string nickName_ = "";
+    public string NickName {
+      get { return nickName_; }
+      set {
+        nickName_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "TrueName" field.</summary>
+    public const int TrueNameFieldNumber = 5;
+    private string trueName_ = "";
+    public string TrueName {
+      get { return trueName_; }
+      set {
+        trueName_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Sex" field.</summary>
+    public const int SexFieldNumber = 6;
+    private int sex_;
+    public int Sex {
+      get { return sex_; }
+      set {
+        sex_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Province" field.</summary>
+    public const int ProvinceFieldNumber = 7;
+    private string province_ = "";
+    public string Province {
+      get { return province_; }
+      set {
+        province_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "City" field.</summary>
+    public const int CityFieldNumber = 8;
+    private string city_ = "";
+    public string City {
+      get { return city_; }
+      set {
+        city_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Address" field.</summary>
+    public const int AddressFieldNumber = 9;
+    private string address_ = "";
+    public string Address {
+      get { return address_; }
+      set {
+        address_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Email" field.</summary>
+    public const int EmailFieldNumber = 10;
+    private string email_ = "";
+    public string Email {
+      get { return email_; }
+      set {
+        email_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "QQ" field.</summary>
+    public const int QQFieldNumber = 11;
+    private string qQ_ = "";
+    public string QQ {
+      get { return qQ_; }
+      set {
+        qQ_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "HeadImg" field.</summary>
+    public const int HeadImgFieldNumber = 12;
+    private string headImg_ = "";
+    public string HeadImg {
+      get { return headImg_; }
+      set {
+        headImg_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Status" field.</summary>
+    public const int StatusFieldNumber = 13;
+    private int status_;
+    public int Status {
+      get { return status_; }
+      set {
+        status_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Mobile" field.</summary>
+    public const int MobileFieldNumber = 14;
+    private string mobile_ = "";
+    public string Mobile {
+      get { return mobile_; }
+      set {
+        mobile_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Options" field.</summary>
+    public const int OptionsFieldNumber = 15;
+    private string options_ = "";
+    public string Options {
+      get { return options_; }
+      set {
+        options_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ModelID" field.</summary>
+    public const int ModelIDFieldNumber = 16;
+    private static readonly pb::FieldCodec<int> _repeated_modelID_codec
+        = pb::FieldCodec.ForInt32(130);
+    private readonly pbc::RepeatedField<int> modelID_ = new pbc::RepeatedField<int>();
+    public pbc::RepeatedField<int> ModelID {
+      get { return modelID_; }
+    }
+
+    /// <summary>Field number for the "GameID" field.</summary>
+    public const int GameIDFieldNumber = 17;
+    private string gameID_ = "";
+    public string GameID {
+      get { return gameID_; }
+      set {
+        gameID_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "NowModelID" field.</summary>
+    public const int NowModelIDFieldNumber = 18;
+    private int nowModelID_;
+    public int NowModelID {
+      get { return nowModelID_; }
+      set {
+        nowModelID_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "UserPoints" field.</summary>
+    public const int UserPointsFieldNumber = 19;
+    private static readonly pb::FieldCodec<global::XMessage.UserPointsMsg> _repeated_userPoints_codec
+        = pb::FieldCodec.ForMessage(154, global::XMessage.UserPointsMsg.Parser);
+    private readonly pbc::RepeatedField<global::XMessage.UserPointsMsg> userPoints_ = new pbc::RepeatedField<global::XMessage.UserPointsMsg>();
+    public pbc::RepeatedField<global::XMessage.UserPointsMsg> UserPoints {
+      get { return userPoints_; }
+    }
+
+    /// <summary>Field number for the "UserHeadimg" field.</summary>
+    public const int UserHeadimgFieldNumber = 20;
+    private static readonly pb::FieldCodec<global::XMessage.UserHeadimgMsg> _repeated_userHeadimg_codec
+        = pb::FieldCodec.ForMessage(162, global::XMessage.UserHeadimgMsg.Parser);
+    private readonly pbc::RepeatedField<global::XMessage.UserHeadimgMsg> userHeadimg_ = new pbc::RepeatedField<global::XMessage.UserHeadimgMsg>();
+    public pbc::RepeatedField<global::XMessage.UserHeadimgMsg> UserHeadimg {
+      get { return userHeadimg_; }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as UserInfoMsg);
+    }
+
+    public bool Equals(UserInfoMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ErrorCode != other.ErrorCode) return false;
+      if (ErrorMessage != other.ErrorMessage) return false;
+      if (Token != other.Token) return false;
+      if (NickName != other.NickName) return false;
+      if (TrueName != other.TrueName) return false;
+      if (Sex != other.Sex) return false;
+      if (Province != other.Province) return false;
+      if (City != other.City) return false;
+      if (Address != other.Address) return false;
+      if (Email != other.Email) return false;
+      if (QQ != other.QQ) return false;
+      if (HeadImg != other.HeadImg) return false;
+      if (Status != other.Status) return false;
+      if (Mobile != other.Mobile) return false;
+      if (Options != other.Options) return false;
+      if(!modelID_.Equals(other.modelID_)) return false;
+      if (GameID != other.GameID) return false;
+      if (NowModelID != other.NowModelID) return false;
+      if(!userPoints_.Equals(other.userPoints_)) return false;
+      if(!userHeadimg_.Equals(other.userHeadimg_)) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ErrorCode.Length != 0) hash ^= ErrorCode.GetHashCode();
+      if (ErrorMessage.Length != 0) hash ^= ErrorMessage.GetHashCode();
+      if (Token.Length != 0) hash ^= Token.GetHashCode();
+      if (NickName.Length != 0) hash ^= NickName.GetHashCode();
+      if (TrueName.Length != 0) hash ^= TrueName.GetHashCode();
+      if (Sex != 0) hash ^= Sex.GetHashCode();
+      if (Province.Length != 0) hash ^= Province.GetHashCode();
+      if (City.Length != 0) hash ^= City.GetHashCode();
+      if (Address.Length != 0) hash ^= Address.GetHashCode();
+      if (Email.Length != 0) hash ^= Email.GetHashCode();
+      if (QQ.Length != 0) hash ^= QQ.GetHashCode();
+      if (HeadImg.Length != 0) hash ^= HeadImg.GetHashCode();
+      if (Status != 0) hash ^= Status.GetHashCode();
+      if (Mobile.Length != 0) hash ^= Mobile.GetHashCode();
+      if (Options.Length != 0) hash ^= Options.GetHashCode();
+      hash ^= modelID_.GetHashCode();
+      if (GameID.Length != 0) hash ^= GameID.GetHashCode();
+      if (NowModelID != 0) hash ^= NowModelID.GetHashCode();
+      hash ^= userPoints_.GetHashCode();
+      hash ^= userHeadimg_.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return Google.Protobuf.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ErrorCode.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(ErrorMessage);
+      }
+      if (Token.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(Token);
+      }
+      if (NickName.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(NickName);
+      }
+      if (TrueName.Length != 0) {
+        output.WriteRawTag(42);
+        output.WriteString(TrueName);
+      }
+      if (Sex != 0) {
+        output.WriteRawTag(48);
+        output.WriteInt32(Sex);
+      }
+      if (Province.Length != 0) {
+        output.WriteRawTag(58);
+        output.WriteString(Province);
+      }
+      if (City.Length != 0) {
+        output.WriteRawTag(66);
+        output.WriteString(City);
+      }
+      if (Address.Length != 0) {
+        output.WriteRawTag(74);
+        output.WriteString(Address);
+      }
+      if (Email.Length != 0) {
+        output.WriteRawTag(82);
+        output.WriteString(Email);
+      }
+      if (QQ.Length != 0) {
+        output.WriteRawTag(90);
+        output.WriteString(QQ);
+      }
+      if (HeadImg.Length != 0) {
+        output.WriteRawTag(98);
+        output.WriteString(HeadImg);
+      }
+      if (Status != 0) {
+        output.WriteRawTag(104);
+        output.WriteInt32(Status);
+      }
+      if (Mobile.Length != 0) {
+        output.WriteRawTag(114);
+        output.WriteString(Mobile);
+      }
+      if (Options.Length != 0) {
+        output.WriteRawTag(122);
+        output.WriteString(Options);
+      }
+      modelID_.WriteTo(output, _repeated_modelID_codec);
+      if (GameID.Length != 0) {
+        output.WriteRawTag(138, 1);
+        output.WriteString(GameID);
+      }
+      if (NowModelID != 0) {
+        output.WriteRawTag(144, 1);
+        output.WriteInt32(NowModelID);
+      }
+      userPoints_.WriteTo(output, _repeated_userPoints_codec);
+      userHeadimg_.WriteTo(output, _repeated_userHeadimg_codec);
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ErrorCode.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorMessage);
+      }
+      if (Token.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Token);
+      }
+      if (NickName.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(NickName);
+      }
+      if (TrueName.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(TrueName);
+      }
+      if (Sex != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Sex);
+      }
+      if (Province.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Province);
+      }
+      if (City.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(City);
+      }
+      if (Address.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Address);
+      }
+      if (Email.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Email);
+      }
+      if (QQ.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(QQ);
+      }
+      if (HeadImg.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(HeadImg);
+      }
+      if (Status != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Status);
+      }
+      if (Mobile.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Mobile);
+      }
+      if (Options.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Options);
+      }
+      size += modelID_.CalculateSize(_repeated_modelID_codec);
+      if (GameID.Length != 0) {
+        size += 2 + pb::CodedOutputStream.ComputeStringSize(GameID);
+      }
+      if (NowModelID != 0) {
+        size += 2 + pb::CodedOutputStream.ComputeInt32Size(NowModelID);
+      }
+      size += userPoints_.CalculateSize(_repeated_userPoints_codec);
+      size += userHeadimg_.CalculateSize(_repeated_userHeadimg_codec);
+      return size;
+    }
+
+    public void MergeFrom(UserInfoMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ErrorCode.Length != 0) {
+        ErrorCode = other.ErrorCode;
+      }
+      if (other.ErrorMessage.Length != 0) {
+        ErrorMessage = other.ErrorMessage;
+      }
+      if (other.Token.Length != 0) {
+        Token = other.Token;
+      }
+      if (other.NickName.Length != 0) {
+        NickName = other.NickName;
+      }
+      if (other.TrueName.Length != 0) {
+        TrueName = other.TrueName;
+      }
+      if (other.Sex != 0) {
+        Sex = other.Sex;
+      }
+      if (other.Province.Length != 0) {
+        Province = other.Province;
+      }
+      if (other.City.Length != 0) {
+        City = other.City;
+      }
+      if (other.Address.Length != 0) {
+        Address = other.Address;
+      }
+      if (other.Email.Length != 0) {
+        Email = other.Email;
+      }
+      if (other.QQ.Length != 0) {
+        QQ = other.QQ;
+      }
+      if (other.HeadImg.Length != 0) {
+        HeadImg = other.HeadImg;
+      }
+      if (other.Status != 0) {
+        Status = other.Status;
+      }
+      if (other.Mobile.Length != 0) {
+        Mobile = other.Mobile;
+      }
+      if (other.Options.Length != 0) {
+        Options = other.Options;
+      }
+      modelID_.Add(other.modelID_);
+      if (other.GameID.Length != 0) {
+        GameID = other.GameID;
+      }
+      if (other.NowModelID != 0) {
+        NowModelID = other.NowModelID;
+      }
+      userPoints_.Add(other.userPoints_);
+      userHeadimg_.Add(other.userHeadimg_);
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            ErrorCode = input.ReadString();
+            break;
+          }
+          case 18: {
+            ErrorMessage = input.ReadString();
+            break;
+          }
+          case 26: {
+            Token = input.ReadString();
+            break;
+          }
+          case 34: {
+            NickName = input.ReadString();
+            break;
+          }
+          case 42: {
+            TrueName = input.ReadString();
+            break;
+          }
+          case 48: {
+            Sex = input.ReadInt32();
+            break;
+          }
+          case 58: {
+            Province = input.ReadString();
+            break;
+          }
+          case 66: {
+            City = input.ReadString();
+            break;
+          }
+          case 74: {
+            Address = input.ReadString();
+            break;
+          }
+          case 82: {
+            Email = input.ReadString();
+            break;
+          }
+          case 90: {
+            QQ = input.ReadString();
+            break;
+          }
+          case 98: {
+            HeadImg = input.ReadString();
+            break;
+          }
+          case 104: {
+            Status = input.ReadInt32();
+            break;
+          }
+          case 114: {
+            Mobile = input.ReadString();
+            break;
+          }
+          case 122: {
+            Options = input.ReadString();
+            break;
+          }
+          case 130:
+          case 128: {
+            modelID_.AddEntriesFrom(input, _repeated_modelID_codec);
+            break;
+          }
+          case 138: {
+            GameID = input.ReadString();
+            break;
+          }
+          case 144: {
+            NowModelID = input.ReadInt32();
+            break;
+          }
+          case 154: {
+            userPoints_.AddEntriesFrom(input, _repeated_userPoints_codec);
+            break;
+          }
+          case 162: {
+            userHeadimg_.AddEntriesFrom(input, _repeated_userHeadimg_codec);
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class UserBindMsg : pb::IMessage<UserBindMsg> {
+    private static readonly pb::MessageParser<UserBindMsg> _parser = new pb::MessageParser<UserBindMsg>(() => new UserBindMsg());
+    public static pb::MessageParser<UserBindMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[6]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public UserBindMsg() {
+    }
+
+    public UserBindMsg(UserBindMsg other) : this() {
+      errorCode_ = other.errorCode_;
+      errorMessage_ = other.errorMessage_;
+      token_ = other.token_;
+      mobile_ = other.mobile_;
+      password_ = other.password_;
+      openid_ = other.openid_;
+      unionid_ = other.unionid_;
+    }
+
+    public UserBindMsg Clone() {
+      return new UserBindMsg(this);
+    }
+
+    /// <summary>Field number for the "ErrorCode" field.</summary>
+    public const int ErrorCodeFieldNumber = 1;
+    private string errorCode_ = "";
+    public string ErrorCode {
+      get { return errorCode_; }
+      set {
+        errorCode_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ErrorMessage" field.</summary>
+    public const int ErrorMessageFieldNumber = 2;
+    private string errorMessage_ = "";
+    public string ErrorMessage {
+      get { return errorMessage_; }
+      set {
+        errorMessage_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Token" field.</summary>
+    public const int TokenFieldNumber = 3;
+    private string token_ = "";
+    public string Token {
+      get { return token_; }
+      set {
+        token_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Mobile" field.</summary>
+    public const int MobileFieldNumber = 4;
+    private string mobile_ = "";
+    public string Mobile {
+      get { return mobile_; }
+      set {
+        mobile_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Password" field.</summary>
+    public const int PasswordFieldNumber = 5;
+    private string password_ = "";
+    public string Password {
+      get { return password_; }
+      set {
+        password_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Openid" field.</summary>
+    public const int OpenidFieldNumber = 6;
+    private string openid_ = "";
+    public string Openid {
+      get { return openid_; }
+      set {
+        openid_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Unionid" field.</summary>
+    public const int UnionidFieldNumber = 7;
+    private string unionid_ = "";
+    public string Unionid {
+      get { return unionid_; }
+      set {
+        unionid_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as UserBindMsg);
+    }
+
+    public bool Equals(UserBindMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ErrorCode != other.ErrorCode) return false;
+      if (ErrorMessage != other.ErrorMessage) return false;
+      if (Token != other.Token) return false;
+      if (Mobile != other.Mobile) return false;
+      if (Password != other.Password) return false;
+      if (Openid != other.Openid) return false;
+      if (Unionid != other.Unionid) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ErrorCode.Length != 0) hash ^= ErrorCode.GetHashCode();
+      if (ErrorMessage.Length != 0) hash ^= ErrorMessage.GetHashCode();
+      if (Token.Length != 0) hash ^= Token.GetHashCode();
+      if (Mobile.Length != 0) hash ^= Mobile.GetHashCode();
+      if (Password.Length != 0) hash ^= Password.GetHashCode();
+      if (Openid.Length != 0) hash ^= Openid.GetHashCode();
+      if (Unionid.Length != 0) hash ^= Unionid.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return Google.Protobuf.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ErrorCode.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(ErrorMessage);
+      }
+      if (Token.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(Token);
+      }
+      if (Mobile.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(Mobile);
+      }
+      if (Password.Length != 0) {
+        output.WriteRawTag(42);
+        output.WriteString(Password);
+      }
+      if (Openid.Length != 0) {
+        output.WriteRawTag(50);
+        output.WriteString(Openid);
+      }
+      if (Unionid.Length != 0) {
+        output.WriteRawTag(58);
+        output.WriteString(Unionid);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ErrorCode.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorMessage);
+      }
+      if (Token.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Token);
+      }
+      if (Mobile.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Mobile);
+      }
+      if (Password.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Password);
+      }
+      if (Openid.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Openid);
+      }
+      if (Unionid.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Unionid);
+      }
+      return size;
+    }
+
+    public void MergeFrom(UserBindMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ErrorCode.Length != 0) {
+        ErrorCode = other.ErrorCode;
+      }
+      if (other.ErrorMessage.Length != 0) {
+        ErrorMessage = other.ErrorMessage;
+      }
+      if (other.Token.Length != 0) {
+        Token = other.Token;
+      }
+      if (other.Mobile.Length != 0) {
+        Mobile = other.Mobile;
+      }
+      if (other.Password.Length != 0) {
+        Password = other.Password;
+      }
+      if (other.Openid.Length != 0) {
+        Openid = other.Openid;
+      }
+      if (other.Unionid.Length != 0) {
+        Unionid = other.Unionid;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            ErrorCode = input.ReadString();
+            break;
+          }
+          case 18: {
+            ErrorMessage = input.ReadString();
+            break;
+          }
+          case 26: {
+            Token = input.ReadString();
+            break;
+          }
+          case 34: {
+            Mobile = input.ReadString();
+            break;
+          }
+          case 42: {
+            Password = input.ReadString();
+            break;
+          }
+          case 50: {
+            Openid = input.ReadString();
+            break;
+          }
+          case 58: {
+            Unionid = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class VersionMsg : pb::IMessage<VersionMsg> {
+    private static readonly pb::MessageParser<VersionMsg> _parser = new pb::MessageParser<VersionMsg>(() => new VersionMsg());
+    public static pb::MessageParser<VersionMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[7]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public VersionMsg() {
+    }
+
+    public VersionMsg(VersionMsg other) : this() {
+      errorCode_ = other.errorCode_;
+      errorMessage_ = other.errorMessage_;
+      version_ = other.version_;
+      url_ = other.url_;
+      status_ = other.status_;
+      type_ = other.type_;
+    }
+
+    public VersionMsg Clone() {
+      return new VersionMsg(this);
+    }
+
+    /// <summary>Field number for the "ErrorCode" field.</summary>
+    public const int ErrorCodeFieldNumber = 1;
+    private string errorCode_ = "";
+    public string ErrorCode {
+      get { return errorCode_; }
+      set {
+        errorCode_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ErrorMessage" field.</summary>
+    public const int ErrorMessageFieldNumber = 2;
+    private string errorMessage_ = "";
+    public string ErrorMessage {
+      get { return errorMessage_; }
+      set {
+        errorMessage_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Version" field.</summary>
+    public const int VersionFieldNumber = 3;
+    private string version_ = "";
+    public string Version {
+      get { return version_; }
+      set {
+        version_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Url" field.</summary>
+    public const int UrlFieldNumber = 4;
+    private string url_ = "";
+    public string Url {
+      get { return url_; }
+      set {
+        url_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Status" field.</summary>
+    public const int StatusFieldNumber = 5;
+    private int status_;
+    public int Status {
+      get { return status_; }
+      set {
+        status_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "Type" field.</summary>
+    public const int TypeFieldNumber = 6;
+    private string type_ = "";
+    public string Type {
+      get { return type_; }
+      set {
+        type_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as VersionMsg);
+    }
+
+    public bool Equals(VersionMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ErrorCode != other.ErrorCode) return false;
+      if (ErrorMessage != other.ErrorMessage) return false;
+      if (Version != other.Version) return false;
+      if (Url != other.Url) return false;
+      if (Status != other.Status) return false;
+      if (Type != other.Type) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ErrorCode.Length != 0) hash ^= ErrorCode.GetHashCode();
+      if (ErrorMessage.Length != 0) hash ^= ErrorMessage.GetHashCode();
+      if (Version.Length != 0) hash ^= Version.GetHashCode();
+      if (Url.Length != 0) hash ^= Url.GetHashCode();
+      if (Status != 0) hash ^= Status.GetHashCode();
+      if (Type.Length != 0) hash ^= Type.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return Google.Protobuf.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ErrorCode.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(ErrorMessage);
+      }
+      if (Version.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(Version);
+      }
+      if (Url.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(Url);
+      }
+      if (Status != 0) {
+        output.WriteRawTag(40);
+        output.WriteInt32(Status);
+      }
+      if (Type.Length != 0) {
+        output.WriteRawTag(50);
+        output.WriteString(Type);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ErrorCode.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorMessage);
+      }
+      if (Version.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Version);
+      }
+      if (Url.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Url);
+      }
+      if (Status != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Status);
+      }
+      if (Type.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Type);
+      }
+      return size;
+    }
+
+    public void MergeFrom(VersionMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ErrorCode.Length != 0) {
+        ErrorCode = other.ErrorCode;
+      }
+      if (other.ErrorMessage.Length != 0) {
+        ErrorMessage = other.ErrorMessage;
+      }
+      if (other.Version.Length != 0) {
+        Version = other.Version;
+      }
+      if (other.Url.Length != 0) {
+        Url = other.Url;
+      }
+      if (other.Status != 0) {
+        Status = other.Status;
+      }
+      if (other.Type.Length != 0) {
+        Type = other.Type;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            ErrorCode = input.ReadString();
+            break;
+          }
+          case 18: {
+            ErrorMessage = input.ReadString();
+            break;
+          }
+          case 26: {
+            Version = input.ReadString();
+            break;
+          }
+          case 34: {
+            Url = input.ReadString();
+            break;
+          }
+          case 40: {
+            Status = input.ReadInt32();
+            break;
+          }
+          case 50: {
+            Type = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public sealed class SerialnoMsg : pb::IMessage<SerialnoMsg> {
+    private static readonly pb::MessageParser<SerialnoMsg> _parser = new pb::MessageParser<SerialnoMsg>(() => new SerialnoMsg());
+    public static pb::MessageParser<SerialnoMsg> Parser { get { return _parser; } }
+
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::XMessage.XMessageReflection.Descriptor.MessageTypes[8]; }
+    }
+
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    public SerialnoMsg() {
+    }
+
+    public SerialnoMsg(SerialnoMsg other) : this() {
+      errorCode_ = other.errorCode_;
+      errorMessage_ = other.errorMessage_;
+      token_ = other.token_;
+      serialNo_ = other.serialNo_;
+      modelId_ = other.modelId_;
+      mark_ = other.mark_;
+    }
+
+    public SerialnoMsg Clone() {
+      return new SerialnoMsg(this);
+    }
+
+    /// <summary>Field number for the "ErrorCode" field.</summary>
+    public const int ErrorCodeFieldNumber = 1;
+    private string errorCode_ = "";
+    public string ErrorCode {
+      get { return errorCode_; }
+      set {
+        errorCode_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ErrorMessage" field.</summary>
+    public const int ErrorMessageFieldNumber = 2;
+    private string errorMessage_ = "";
+    public string ErrorMessage {
+      get { return errorMessage_; }
+      set {
+        errorMessage_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Token" field.</summary>
+    public const int TokenFieldNumber = 3;
+    private string token_ = "";
+    public string Token {
+      get { return token_; }
+      set {
+        token_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "SerialNo" field.</summary>
+    public const int SerialNoFieldNumber = 4;
+    private string serialNo_ = "";
+    public string SerialNo {
+      get { return serialNo_; }
+      set {
+        serialNo_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "ModelId" field.</summary>
+    public const int ModelIdFieldNumber = 5;
+    private string modelId_ = "";
+    public string ModelId {
+      get { return modelId_; }
+      set {
+        modelId_ = pb::Preconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "Mark" field.</summary>
+    public const int MarkFieldNumber = 6;
+    private int mark_;
+    public int Mark {
+      get { return mark_; }
+      set {
+        mark_ = value;
+      }
+    }
+
+    public override bool Equals(object other) {
+      return Equals(other as SerialnoMsg);
+    }
+
+    public bool Equals(SerialnoMsg other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ErrorCode != other.ErrorCode) return false;
+      if (ErrorMessage != other.ErrorMessage) return false;
+      if (Token != other.Token) return false;
+      if (SerialNo != other.SerialNo) return false;
+      if (ModelId != other.ModelId) return false;
+      if (Mark != other.Mark) return false;
+      return true;
+    }
+
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ErrorCode.Length != 0) hash ^= ErrorCode.GetHashCode();
+      if (ErrorMessage.Length != 0) hash ^= ErrorMessage.GetHashCode();
+      if (Token.Length != 0) hash ^= Token.GetHashCode();
+      if (SerialNo.Length != 0) hash ^= SerialNo.GetHashCode();
+      if (ModelId.Length != 0) hash ^= ModelId.GetHashCode();
+      if (Mark != 0) hash ^= Mark.GetHashCode();
+      return hash;
+    }
+
+    public override string ToString() {
+      return Google.Protobuf.JsonFormatter.ToDiagnosticString(this);
+    }
+
+    public void WriteTo(pb::CodedOutputStream output) {
+      if (ErrorCode.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(ErrorMessage);
+      }
+      if (Token.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(Token);
+      }
+      if (SerialNo.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(SerialNo);
+      }
+      if (ModelId.Length != 0) {
+        output.WriteRawTag(42);
+        output.WriteString(ModelId);
+      }
+      if (Mark != 0) {
+        output.WriteRawTag(48);
+        output.WriteInt32(Mark);
+      }
+    }
+
+    public int CalculateSize() {
+      int size = 0;
+      if (ErrorCode.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorCode);
+      }
+      if (ErrorMessage.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ErrorMessage);
+      }
+      if (Token.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Token);
+      }
+      if (SerialNo.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(SerialNo);
+      }
+      if (ModelId.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ModelId);
+      }
+      if (Mark != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(Mark);
+      }
+      return size;
+    }
+
+    public void MergeFrom(SerialnoMsg other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ErrorCode.Length != 0) {
+        ErrorCode = other.ErrorCode;
+      }
+      if (other.ErrorMessage.Length != 0) {
+        ErrorMessage = other.ErrorMessage;
+      }
+      if (other.Token.Length != 0) {
+        Token = other.Token;
+      }
+      if (other.SerialNo.Length != 0) {
+        SerialNo = other.SerialNo;
+      }
+      if (other.ModelId.Length != 0) {
+        ModelId = other.ModelId;
+      }
+      if (other.Mark != 0) {
+        Mark = other.Mark;
+      }
+    }
+
+    public void MergeFrom(pb::CodedInputStream input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+        switch(tag) {
+          default:
+            input.SkipLastField();
+            break;
+          case 10: {
+            ErrorCode = input.ReadString();
+            break;
+          }
+          case 18: {
+            ErrorMessage = input.ReadString();
+            break;
+          }
+          case 26: {
+            Token = input.ReadString();
+            break;
+          }
+          case 34: {
+            SerialNo = input.ReadString();
+            break;
+          }
+          case 42: {
+            ModelId = input.ReadString();
+            break;
+          }
+          case 48: {
+            Mark = input.ReadInt32();
             break;
           }
         }
