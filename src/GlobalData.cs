@@ -153,21 +153,26 @@ public class GlobalData : Singleton<GlobalData> {
 
 	public int CheckPort{
         get{
-            return _checkPort;
+            return int.Parse(Setting("checkPort", _checkPort.ToString()));
         }
     }
 
     public string Server{
         get{
-            return _server;
+            return Setting("server", _server);
         }
     }
 
     public int Port{
         get
         {
-            return _port;
+            return int.Parse(Setting("port", _port.ToString()));
         }
+    }
+
+    // The value that config/config.txt gives, or the code's default where it has none.
+    string Setting(string key, string fallback){
+        return FrameworkSetup.Instance.GetValue(FrameworkSetup.ConfigFile, key) ?? fallback;
     }
 
     int _assetBundleVersion;

@@ -1,7 +1,7 @@
 // Stand-in for the host's part of Unity's player: loads the first scene, runs frames in real time,
 // prints the app's Debug output and plays typed commands, one a line, from standard input.
 //
-//   dotnet run --project stubs/Player -- [--data DIR] [--cache DIR] [--version V] [--add TYPE]...
+//   dotnet run --project stubs/Player -- [--data DIR] [--cache DIR] [--streaming DIR] [--version V] [--add TYPE]...
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -69,6 +69,7 @@ public static partial class Host
                 case "--data": Application.persistentDataPath = Path.GetFullPath(value); i++; break;
                 case "--cache": Application.temporaryCachePath = Path.GetFullPath(value); i++; break;
                 case "--version": Application.version = value; i++; break;
+                case "--streaming": Application.streamingAssetsPath = Path.GetFullPath(value); i++; break;
                 case "--add": added.Add(value); i++; break;
                 default: return "unknown option " + args[i];
             }

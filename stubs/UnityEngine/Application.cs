@@ -15,7 +15,8 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string dataPath { get; set; }
-        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
+        static string _streaming;
+        public static string streamingAssetsPath { get { return _streaming ?? dataPath + "/StreamingAssets"; } set { _streaming = value; } }
         public static string persistentDataPath { get; set; }
         public static string temporaryCachePath { get; set; }
         public static string version { get; set; } = "1.0";

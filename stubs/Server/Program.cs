@@ -1,0 +1,191 @@
+// Stand-in for the app's server side, on loopback only: the game server (business port), the check
+// server (check port) and one HTTP port for the download host and the WeChat API. It speaks
+// NetSystem's framing (length, packet number, protobuf body; big-endian), answers each packet the
+// app sends from its own state, and a request it cannot serve with ErrorMsg (packet 999) and the
+// app's error codes (SendErrorMgr).
+//
+//   dotnet run --project stubs/Server -- [--port 8889] [--check-port 8100] [--http-port 8890]
+//                                        [--closed MESSAGE] [--state FILE]
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
+using Google.Protobuf;
+using Priravel;
+using XMessage;
+
+public class Account
+{
+    public string Id { get; set; } = "";
+    public string Unique { get; set; } = "";
+    public string LoginType { get; set; } = "";
+    public string Token { get; set; } = "";
+    public string NickName { get; set; } = "";
+    public string HeadImg { get; set; } = "";
+    public int Sex { get; set; }
+    public Dictionary<int, int> Points { get; set; } = new Dictionary<int, int>();
+    public Dictionary<int, string> Headimgs { get; set; } = new Dictionary<int, string>();
+}
+
+public class State
+{
+    public List<Account> Accounts { get; set; } = new List<Account>();
+}
+
+public static partial class Server
+{
+    static State state = new State();
+    static string stateFile, closedMessage;
+    static readonly object gate = new object();
+    static readonly Dictionary<PacketType, Func<byte[], IMessage>> handlers = new Dictionary<PacketType, Func<byte[], IMessage>>();
+
+    /// <summary>A request the server refuses: the answer is ErrorMsg with the app's code.</summary>
+    class Refused : Exception
+    {
+        public readonly string Code;
+        public Refused(string code, string message) : base(message) { Code = code; }
+    }
+
+    static int Main(string[] args)
+    {
+        int port = 8889, checkPort = 8100, httpPort = 8890;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+            switch (args[i])
+            {
+                case "--port": port = int.Parse(args[i + 1]); break;
+                case "--check-port": checkPort = int.Parse(args[i + 1]); break;
+                case "--http-port": httpPort = int.Parse(args[i + 1]); break;
+                case "--closed": closedMessage = args[i + 1]; break;
+                case "--state": stateFile = args[i + 1]; break;
+                default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+            }
+        if (stateFile != null && File.Exists(stateFile)) state = JsonSerializer.Deserialize<State>(File.ReadAllText(stateFile));
+        Handlers();
+        Listen(port, false);
+        Listen(checkPort, true);
+        var http = new HttpListener();
+        http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
+        http.Start();
+        Task.Run(() => Serve(http));
+        Console.WriteLine("server on 127.0.0.1: business " + port + ", check " + checkPort + ", http " + httpPort);
+        Thread.Sleep(Timeout.Infinite);
+        return 0;
+    }
+
+    static void Handlers()
+    {
+        handlers[PacketType.LoginMsg] = body =>
+        {
+            LoginMsg req = LoginMsg.Parser.ParseFrom(body);
+            if (req.LoginType != "visitors" || req.Unique == "") throw new Refused("10101", "missing parameters");
+            Account a = state.Accounts.Find(x => x.LoginType == "visitors" && x.Unique == req.Unique);
+            if (a == null)
+            {
+                a = new Account { Id = (10000 + state.Accounts.Count).ToString(), Unique = req.Unique, LoginType = "visitors", NickName = "游客" };
+                state.Accounts.Add(a);
+            }
+            a.Token = Guid.NewGuid().ToString("N");
+            return new LoginMsg { Token = a.Token, LoginType = a.LoginType, Unique = a.Unique };
+        };
+        handlers[PacketType.SearchUserInfoMsg] = body =>
+        {
+            UserInfoMsg req = UserInfoMsg.Parser.ParseFrom(body);
+            return UserInfo(ByToken(req.Token, "103"), req.NowModelID);
+        };
+    }
+
+    /// <summary>The account of a token, or the packet's "token invalid" error (code packet + "02").</summary>
+    static Account ByToken(string token, string packet)
+    {
+        return state.Accounts.Find(a => a.Token == token && token != "") ?? throw new Refused(packet + "02", "token invalid");
+    }
+
+    static UserInfoMsg UserInfo(Account a, int nowModel)
+    {
+        var info = new UserInfoMsg { Token = a.Token, NickName = a.NickName, HeadImg = a.HeadImg, Sex = a.Sex, GameID = a.Id, NowModelID = nowModel };
+        foreach (var p in a.Points) info.UserPoints.Add(new UserPointsMsg { ModelID = p.Key, Points = p.Value });
+        foreach (var h in a.Headimgs) info.UserHeadimg.Add(new UserHeadimgMsg { ModelID = h.Key, Headimg = h.Value });
+        return info;
+    }
+
+    static void Listen(int port, bool check)
+    {
+        var listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        Task.Run(async () =>
+        {
+            while (true)
+            {
+                TcpClient client = await listener.AcceptTcpClientAsync();
+                _ = Task.Run(() => Talk(client, check));
+            }
+        });
+    }
+
+    /// <summary>One connection: a frame in, a frame out, until the app closes it.</summary>
+    static void Talk(TcpClient client, bool check)
+    {
+        using (client)
+        {
+            Stream s = client.GetStream();
+            byte[] head = new byte[8];
+            try
+            {
+                while (true)
+                {
+                    s.ReadExactly(head, 0, 8);
+                    byte[] body = new byte[ReadInt(head, 0) - 4];
+                    s.ReadExactly(body, 0, body.Length);
+                    var type = (PacketType)ReadInt(head, 4);
+                    (PacketType answerType, IMessage answer) = check ? (PacketType.ServiceMsg, Service(type)) : Answer(type, body);
+                    Console.WriteLine((check ? "check " : "") + type + " -> " + answerType + " " + answer);
+                    byte[] bytes = answer.ToByteArray(), frame = new byte[8 + bytes.Length];
+                    WriteInt(frame, 0, 4 + bytes.Length);
+                    WriteInt(frame, 4, (int)answerType);
+                    bytes.CopyTo(frame, 8);
+                    s.Write(frame, 0, frame.Length);
+                }
+            }
+            catch (IOException) { }
+        }
+    }
+
+    static IMessage Service(PacketType type)
+    {
+        if (type != PacketType.ServiceMsg) throw new IOException("the check port answers ServiceMsg only");
+        return closedMessage == null ? new ServiceMsg { Type = 0 } : new ServiceMsg { Type = 1, Msg = closedMessage };
+    }
+
+    static (PacketType, IMessage) Answer(PacketType type, byte[] body)
+    {
+        lock (gate)
+            try
+            {
+                if (!handlers.TryGetValue(type, out var handler)) throw new Refused("999", "cannot serve " + type);
+                IMessage answer = handler(body);
+                if (stateFile != null) File.WriteAllText(stateFile, JsonSerializer.Serialize(state));
+                return (type, answer);
+            }
+            catch (Refused r)
+            {
+                return (PacketType.ErrorMsg, new ErrorMsg { ErrorCode = r.Code, ErrorMessage = r.Message, ErrorType = (int)type });
+            }
+    }
+
+    static async Task Serve(HttpListener http)
+    {
+        while (true)
+        {
+            HttpListenerContext c = await http.GetContextAsync();
+            c.Response.StatusCode = 404;
+            c.Response.Close();
+        }
+    }
+
+    static void WriteInt(byte[] b, int at, int v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
+    static int ReadInt(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+
+namespace Tests
+{
+    /// <summary>The server stand-in on loopback ports of the test's own, and a StreamingAssets copy whose config points at them.</summary>
+    sealed class ServerProcess : IDisposable
+    {
+        readonly Process process;
+        public readonly int Port = FreePort(), CheckPort = FreePort(), HttpPort = FreePort();
+        public readonly string Streaming = Player.NewFolder();
+
+        public ServerProcess(params string[] options)
+        {
+            var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
+            info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Server.dll"));
+            foreach (string o in new[] { "--port", Port.ToString(), "--check-port", CheckPort.ToString(), "--http-port", HttpPort.ToString() }) info.ArgumentList.Add(o);
+            foreach (string o in options) info.ArgumentList.Add(o);
+            process = Process.Start(info);
+            if (!process.StandardOutput.ReadLine().StartsWith("server on")) throw new InvalidOperationException("the server did not start");
+            _ = process.StandardOutput.ReadToEndAsync();
+            CopyFolder(Path.Combine(Player.Root, "Assets", "StreamingAssets"), Streaming);
+            File.WriteAllText(Path.Combine(Streaming, "config", "config.txt"),
+                $"server = 127.0.0.1\nport = {Port}\ncheckPort = {CheckPort}\nhttp = http://127.0.0.1:{HttpPort}\n");
+        }
+
+        static void CopyFolder(string from, string to)
+        {
+            foreach (string dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories)) Directory.CreateDirectory(dir.Replace(from, to));
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories)) File.Copy(file, file.Replace(from, to));
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        public void Dispose() { process.Kill(); process.Dispose(); }
+    }
+}
