@@ -158,3 +158,12 @@ public class ABMgrTest : MonoBehaviour
     }
 
 }
+
+/// <summary>
+/// A bundle to load and the asset to take from it.
+/// </summary>
+public class ABInfo
+{
+    public string abName;
+    public string asName;
+}

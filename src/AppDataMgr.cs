@@ -81,70 +81,47 @@ public class AppDataMgr : Singleton<AppDataMgr>{
 		packet.Proto = proto;
 
 		SendMgr.Instance.Send (packet, typeof(XMessage.UserInfoMsg), new SearchUserInfoMsgHandler (), delegate(object arg) {
-			Control con = arg as Control;
-
-			XMessage.UserInfoMsg recv = con.Proto as XMessage.UserInfoMsg;
+			XMessage.UserInfoMsg recv = arg as XMessage.UserInfoMsg;
 			if (recv != null) {
 				string userToken = string.Empty;
-				string userCollect = string.Empty;
-				string userModelName = string.Empty;
 				int userModelID = 0;
-				int userHeadImg = 0;
+				string userHeadImg = string.Empty;
 				int userSex = 0;
-				int newbieGuide = 0;
 
 
 				// Missing or empty fields fall back to "" or 0, and those values overwrite the
 				// local ones instead of keeping them.
-				if(!string.IsNullOrEmpty(recv.User.Token)){
-					userToken = recv.User.Token;
+				if(!string.IsNullOrEmpty(recv.Token)){
+					userToken = recv.Token;
 				}
-				if(!string.IsNullOrEmpty(recv.User.UserCollect)){
-					userCollect = recv.User.UserCollect;
-				}
-				if(!string.IsNullOrEmpty(recv.User.NowModelName)){
-					userModelName = recv.User.NowModelName;
-				}
-				if(recv.User.NowModelID != null){
-					userModelID = (int)recv.User.NowModelID;
-				}
-				if(recv.User.HeadImg != null){
-					userHeadImg = (int)recv.User.HeadImg;
-				}
-				if(recv.User.Sex != null){
-					userSex = (int)recv.User.Sex;
-				}
-				if(recv.User.NewbieGuide != null){
-					newbieGuide = (int)recv.User.NewbieGuide;
-				}
+				userModelID = recv.NowModelID;
+				userHeadImg = recv.HeadImg;
+				userSex = recv.Sex;
 
 				//将在线信息保存到本地
 				AppDataMgr.Instance.UserData.token = userToken;
-				AppDataMgr.Instance.UserData.userCollect = userCollect;
-				AppDataMgr.Instance.UserData.nowModelName = userModelName;
 				AppDataMgr.Instance.UserData.nowModelID = userModelID;
-				AppDataMgr.Instance.UserData.headimg = userHeadImg;
+				AppDataMgr.Instance.UserData.headImage = userHeadImg;
 				AppDataMgr.Instance.UserData.sex = userSex;
-				AppDataMgr.Instance.UserData.newbieGuide = newbieGuide;
 				
 				// The table is replaced whole, and only when the server sends at least one entry.
 				// Keys and values are strings, as GetCurrentScore and GetHeadImage expect.
-				if(recv.Score != null && recv.Score.Count > 0){
+				if(recv.UserPoints.Count > 0){
 					Hashtable pointsTable = new Hashtable();
-					foreach(XMessage.Score score in recv.Score){
-						int _mid = (int)score.Mid;
-						pointsTable[_mid.ToString()] = score.Point.ToString();
+					foreach(XMessage.UserPointsMsg score in recv.UserPoints){
+						int _mid = score.ModelID;
+						pointsTable[_mid.ToString()] = score.Points.ToString();
 					}
-					AppDataMgr.Instance.UserData.userPoints = pointsTable;
+					AppDataMgr.Instance.UserData.UserPoints = pointsTable;
 				}
 						
-				if(recv.Headimg != null && recv.Headimg.Count > 0){
+				if(recv.UserHeadimg.Count > 0){
 					Hashtable headimgTable = new Hashtable();
-					foreach(XMessage.HeadImg imgInfo in recv.Headimg){
-						int _mid = (int)imgInfo.Mid;
-						headimgTable[_mid.ToString()] = imgInfo.Img.ToString();
+					foreach(XMessage.UserHeadimgMsg imgInfo in recv.UserHeadimg){
+						int _mid = imgInfo.ModelID;
+						headimgTable[_mid.ToString()] = imgInfo.Headimg;
 					}
-					AppDataMgr.Instance.UserData.userHeadimg = headimgTable;
+					AppDataMgr.Instance.UserData.UserHeadimg = headimgTable;
 				}
 						
 				result = true;

@@ -88,3 +88,45 @@ public class HttpHelperItem : MonoBehaviour
         isDone = true;
     }
 }
+
+/// <summary>
+/// HTTP requests through HttpHelperItems on one persistent object; an item that is done is used
+/// again. GET puts the data in the query, POST in a form.
+/// </summary>
+public static class HttpHelper
+{
+    private static GameObject _itemsObj;
+
+    public static void Request(string url, string method, System.Collections.Generic.Dictionary<string, object> data, Action<object> callback, string responseType)
+    {
+        WWWForm form = null;
+        if (method == MethodTypeInfo.POST)
+        {
+            form = new WWWForm();
+            foreach (var pair in data)
+            {
+                form.AddField(pair.Key, Convert.ToString(pair.Value));
+            }
+        }
+        else if (data != null && data.Count > 0)
+        {
+            var query = new System.Collections.Generic.List<string>();
+            foreach (var pair in data)
+            {
+                query.Add(Uri.EscapeDataString(pair.Key) + "=" + Uri.EscapeDataString(Convert.ToString(pair.Value)));
+            }
+            url += (url.Contains("?") ? "&" : "?") + string.Join("&", query);
+        }
+        if (_itemsObj == null)
+        {
+            _itemsObj = new GameObject("HttpHelper");
+            UnityEngine.Object.DontDestroyOnLoad(_itemsObj);
+        }
+        HttpHelperItem item = Array.Find(_itemsObj.GetComponents<HttpHelperItem>(), i => i.isDone);
+        if (item == null)
+        {
+            item = _itemsObj.AddComponent<HttpHelperItem>();
+        }
+        item.Request(url, form, callback, responseType);
+    }
+}

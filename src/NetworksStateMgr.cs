@@ -4,6 +4,12 @@ using Galsaro;
 
 public class NetworksStateMgr : Singleton<NetworksStateMgr>
 {
+    // The values CurrentNetState returns.
+    public enum NetType
+    {
+        NotReachable = 0,
+    }
+
     private bool _bDataNetwork;
 	
 	public int CurrentNetState(bool bTip = false, bool bigFile = false, UnityAction<int> callback = null)
@@ -41,4 +47,10 @@ public class NetworksStateMgr : Singleton<NetworksStateMgr>
         }
         return netState;
 	}
+}
+
+// CurrentNetState's value with no network.
+public static class NetState
+{
+    public const int NONET = 0;
 }

@@ -55,3 +55,12 @@ public class OtherThreadCallMgr : Singleton<OtherThreadCallMgr> {
         }
     }
 }
+
+/// <summary>
+/// A queued call and the value it gets.
+/// </summary>
+public class CallObjSt
+{
+    public Callback<object> func;
+    public object obj;
+}

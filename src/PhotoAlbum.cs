@@ -464,3 +464,14 @@ public class PhotoAlbum : MonoBehaviour
     #endregion
 
 }
+
+/// <summary>
+/// The album whose pictures the photo album shows.
+/// </summary>
+public enum PHOTOALBUMTHEMR
+{
+    DEFULT,
+    SONONE,
+    SONTWO,
+    SONTHREE,
+}

@@ -43,7 +43,7 @@ public class ScoreTransferViewContr : MonoBehaviour
     private void OnSureBtn()
     {
         // With no network the request is never sent and the view closes right away.
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(false, false, null) == NetworkReachability.NotReachable)
+        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(false, false, null) == (int)NetworkReachability.NotReachable)
         {
             Singleton<ViewMgr>.Instance.Tip("网络不存在，快快检查一下你的网络哦(>_<)~", false);
             OnCloseBtn();

@@ -147,7 +147,7 @@ public class SkinViewContr : MonoBehaviour
 
     private void OnScanBtn()
     {
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(true, false, null) == NetworkReachability.NotReachable)
+        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(true, false, null) == (int)NetworkReachability.NotReachable)
         {
             return;
         }

@@ -185,6 +185,18 @@ public class UserDataConfig :ConfigsBaseClass
 		}
     }
 
+    public int nowModelID
+    {
+        set
+		{
+			this.data["nowModelID"] =value;
+		}
+        get
+		{
+			return (int)Convert.ToDecimal(data["nowModelID"]);
+		}
+    }
+
     public int sex
     {
         set

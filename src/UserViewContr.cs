@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using Galsaro;
+using Priravel;
 using System;
 
 /// <summary>

@@ -22,6 +22,13 @@ namespace Tests
             Engine.Frame(Host.FrameTime);
         }
 
+        /// <summary>The app's stored data loaded (once), with the given skin current.</summary>
+        public static void Skin(string skin)
+        {
+            if (AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() == null) AppDataMgr.Instance.Init();
+            ((AppSettingsConfig)AppDataMgr.Instance.GetDataObj<AppSettingsConfig>()).currentSkin = skin;
+        }
+
         /// <summary>Puts a layout's object into the scene and runs a frame, so its scripts have started.</summary>
         public static GameObject Build(string layout)
         {

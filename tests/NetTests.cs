@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("engine")]
     public class NetTests
     {
         [Fact]

@@ -7,7 +7,7 @@ namespace Galsaro
         /// <summary>
         /// A copy of the prefab under parent, keeping its local transform and Unity's "(Clone)" name.
         /// </summary>
-        public static GameObject AddChild(GameObject parent, GameObject prefab)
+        public static GameObject AddChild(this GameObject parent, GameObject prefab)
         {
             return Object.Instantiate(prefab, parent.transform);
         }

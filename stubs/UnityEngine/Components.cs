@@ -122,6 +122,17 @@ namespace UnityEngine
 
     public enum TextureFormat { RGB24 = 3, ATC_RGB4 = 35 }
 
+    public class UnityException : Exception { }
+
+    /// <summary>The Android Java bridge: there is no Java here, so a static call only logs.</summary>
+    public class AndroidJavaClass : IDisposable
+    {
+        readonly string _name;
+        public AndroidJavaClass(string className) { _name = className; }
+        public void CallStatic(string methodName, params object[] args) { Debug.Log("AndroidJavaClass " + _name + "." + methodName + " (no Java here)"); }
+        public void Dispose() { }
+    }
+
     public static class GUI
     {
         /// <summary>The label of the GUI button the host pressed for this frame.</summary>

@@ -12,7 +12,10 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get; set; }
     }
 
-    public class BaseEventData { }
+    public class BaseEventData
+    {
+        public GameObject selectedObject { get { return EventSystem.current.currentSelectedGameObject; } }
+    }
     public class PointerEventData : BaseEventData
     {
         public Vector2 position { get; set; }

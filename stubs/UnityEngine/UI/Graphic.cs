@@ -5,6 +5,7 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color { get; set; } = Color.white;
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class Image : Graphic
