@@ -42,7 +42,12 @@ public static partial class Host
                     if (words.Length == 0) continue;
                     if (words[0] == "quit") break;
                     if (words[0] == "wait") waitUntil = clock.Elapsed.TotalSeconds + double.Parse(words.ElementAtOrDefault(1) ?? "0", System.Globalization.CultureInfo.InvariantCulture);
-                    else lock (commands) Console.WriteLine(("> " + line + "\n" + Execute(line)).TrimEnd());
+                    else
+                    {
+                        lock (commands) Console.WriteLine("> " + line);
+                        string result = Execute(line).TrimEnd();
+                        lock (commands) Console.WriteLine(result);
+                    }
                 }
             }
             double now = clock.Elapsed.TotalSeconds;
