@@ -18,6 +18,7 @@ namespace Tests
             InProcess.Start();
             InProcess.Skin("capable");
             Priravel.Priravel.Instance.Init(() => FrameworkSetup.Instance.SetStreamAssetsRootDir(server.Streaming));
+            Priravel.NetSystem.Instance.Connect(1, "127.0.0.1", server.Port);
             AppDataMgr.Instance.UserData.token = "tok";
             bool done = false;
             AppDataMgr.Instance.RefreshUserData(() => done = true);

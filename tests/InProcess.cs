@@ -3,6 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+[assembly: Xunit.CollectionBehavior(MaxParallelThreads = 4)]
+
 namespace Tests
 {
     /// <summary>Tests that drive the engine in this process share its state, so they run one at a time.</summary>

@@ -23,8 +23,20 @@ namespace Tests
             return dir;
         }
 
+        /// <summary>A data folder whose stored user data is given, as an earlier run left it (an earlier activation).</summary>
+        public static string WithUserData(string json)
+        {
+            string data = NewFolder();
+            Directory.CreateDirectory(Path.Combine(data, "appdata"));
+            File.WriteAllText(Path.Combine(data, "appdata", "UserData.ky"), json);
+            return data;
+        }
+
         /// <summary>The Player's output for the script; the data folder is persistentDataPath.</summary>
-        public static string Run(string data, string script, params string[] options)
+        public static string Run(string data, string script, params string[] options) { return Run(data, script, null, options); }
+
+        /// <summary>The same, handing each output line as it comes to onLine (to act on the server mid-run).</summary>
+        public static string Run(string data, string script, Action<string> onLine, params string[] options)
         {
             var info = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
             info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
@@ -34,7 +46,8 @@ namespace Tests
             var error = p.StandardError.ReadToEndAsync();
             p.StandardInput.Write(script.Replace("; ", "\n") + "\nquit\n");
             p.StandardInput.Close();
-            string output = p.StandardOutput.ReadToEnd();
+            var output = new System.Text.StringBuilder();
+            for (string line; (line = p.StandardOutput.ReadLine()) != null; onLine?.Invoke(line)) output.Append(line).Append('\n');
             if (!p.WaitForExit(120_000)) p.Kill();
             return output + error.Result;
         }

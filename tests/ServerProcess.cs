@@ -9,12 +9,22 @@ namespace Tests
     /// <summary>The server stand-in on loopback ports of the test's own, and a StreamingAssets copy whose config points at them.</summary>
     sealed class ServerProcess : IDisposable
     {
-        readonly Process process;
+        Process process;
         public readonly int Port = FreePort(), CheckPort = FreePort(), HttpPort = FreePort();
         public readonly string Streaming = Player.NewFolder();
 
         public ServerProcess(params string[] options)
         {
+            Restart(options);
+            CopyFolder(Path.Combine(Player.Root, "Assets", "StreamingAssets"), Streaming);
+            File.WriteAllText(Path.Combine(Streaming, "config", "config.txt"),
+                $"server = 127.0.0.1\nport = {Port}\ncheckPort = {CheckPort}\nhttp = http://127.0.0.1:{HttpPort}\n");
+        }
+
+        /// <summary>Starts the server (again, on the same ports, with only what its options give).</summary>
+        public void Restart(params string[] options)
+        {
+            if (process != null) Dispose();
             var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
             info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Server.dll"));
             foreach (string o in new[] { "--port", Port.ToString(), "--check-port", CheckPort.ToString(), "--http-port", HttpPort.ToString() }) info.ArgumentList.Add(o);
@@ -22,9 +32,6 @@ namespace Tests
             process = Process.Start(info);
             if (!process.StandardOutput.ReadLine().StartsWith("server on")) throw new InvalidOperationException("the server did not start");
             _ = process.StandardOutput.ReadToEndAsync();
-            CopyFolder(Path.Combine(Player.Root, "Assets", "StreamingAssets"), Streaming);
-            File.WriteAllText(Path.Combine(Streaming, "config", "config.txt"),
-                $"server = 127.0.0.1\nport = {Port}\ncheckPort = {CheckPort}\nhttp = http://127.0.0.1:{HttpPort}\n");
         }
 
         static void CopyFolder(string from, string to)
@@ -42,6 +49,6 @@ namespace Tests
             return port;
         }
 
-        public void Dispose() { process.Kill(); process.Dispose(); }
+        public void Dispose() { process.Kill(); process.WaitForExit(); process.Dispose(); }
     }
 }

@@ -210,6 +210,8 @@ public static partial class Host
     {
         var sb = new StringBuilder();
         if (go.GetComponent<Text>() is Text text) sb.Append(" \"" + text.text + "\"");
+        if (go.GetComponent<Image>() is Image image && image.sprite != null) sb.Append(" <" + image.sprite.name + ">");
+        if (go.GetComponent<RawImage>() is RawImage raw && raw.texture != null) sb.Append(" <" + raw.texture.name + ">");
         if (go.GetComponent<InputField>() is InputField field) sb.Append(" [input \"" + field.text + "\"]");
         if (go.GetComponent<Toggle>() is Toggle toggle) sb.Append(toggle.isOn ? " [on]" : " [off]");
         if (go.GetComponent<Slider>() is Slider slider) sb.Append(" [" + slider.value.ToString("0.##") + "]");

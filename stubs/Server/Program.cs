@@ -5,7 +5,8 @@
 // app's error codes (SendErrorMgr).
 //
 //   dotnet run --project stubs/Server -- [--port 8889] [--check-port 8100] [--http-port 8890]
-//                                        [--closed MESSAGE] [--state FILE]
+//                                        [--closed MESSAGE] [--state FILE] [--skin-version 2.0]
+//                                        [--app-version 1.0] [--renew 1]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,7 +40,8 @@ public class State
 public static partial class Server
 {
     static State state = new State();
-    static string stateFile, closedMessage;
+    static string stateFile, closedMessage, skinVersion = "2.0", appVersion = "1.0", http;
+    static int renew = 1;
     static readonly object gate = new object();
     static readonly Dictionary<PacketType, Func<byte[], IMessage>> handlers = new Dictionary<PacketType, Func<byte[], IMessage>>();
 
@@ -61,16 +63,20 @@ public static partial class Server
                 case "--http-port": httpPort = int.Parse(args[i + 1]); break;
                 case "--closed": closedMessage = args[i + 1]; break;
                 case "--state": stateFile = args[i + 1]; break;
+                case "--skin-version": skinVersion = args[i + 1]; break;
+                case "--app-version": appVersion = args[i + 1]; break;
+                case "--renew": renew = int.Parse(args[i + 1]); break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         if (stateFile != null && File.Exists(stateFile)) state = JsonSerializer.Deserialize<State>(File.ReadAllText(stateFile));
+        http = "http://127.0.0.1:" + httpPort;
         Handlers();
         Listen(port, false);
         Listen(checkPort, true);
-        var http = new HttpListener();
-        http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
-        http.Start();
-        Task.Run(() => Serve(http));
+        var listener = new HttpListener();
+        listener.Prefixes.Add(http + "/");
+        listener.Start();
+        Task.Run(() => Serve(listener));
         Console.WriteLine("server on 127.0.0.1: business " + port + ", check " + checkPort + ", http " + httpPort);
         Thread.Sleep(Timeout.Infinite);
         return 0;
@@ -91,11 +97,42 @@ public static partial class Server
             a.Token = Guid.NewGuid().ToString("N");
             return new LoginMsg { Token = a.Token, LoginType = a.LoginType, Unique = a.Unique };
         };
+        handlers[PacketType.VersionMsg] = body =>
+        {
+            VersionMsg req = VersionMsg.Parser.ParseFrom(body);
+            string skin = req.Version.Substring(0, req.Version.LastIndexOf('_')), have = req.Version.Substring(skin.Length + 1);
+            return new VersionMsg { Version = skinVersion, Type = req.Type, Url = Older(have, skinVersion) ? http + "/skin/" + skin + "_" + skinVersion + ".zip" : "" };
+        };
+        handlers[PacketType.AppVersionMsg] = body =>
+        {
+            AppVersionMsg req = AppVersionMsg.Parser.ParseFrom(body);
+            bool older = Older(req.Version, appVersion);
+            return new AppVersionMsg { Version = appVersion, Type = req.Type, Url = older ? http + "/app/" + appVersion : "", Renew = older ? renew : 0 };
+        };
+        // The licence check: no serial is ever accepted here (DESIGN.md).
+        handlers[PacketType.SerialnoMsg] = body =>
+        {
+            ByToken(SerialnoMsg.Parser.ParseFrom(body).Token, "201");
+            throw new Refused("20103", "barcode already used");
+        };
         handlers[PacketType.SearchUserInfoMsg] = body =>
         {
             UserInfoMsg req = UserInfoMsg.Parser.ParseFrom(body);
             return UserInfo(ByToken(req.Token, "103"), req.NowModelID);
         };
+    }
+
+    /// <summary>Whether version a is older than b, comparing their numbers part by part ("*" counts as 0).</summary>
+    static bool Older(string a, string b)
+    {
+        string[] x = a.Split('.'), y = b.Split('.');
+        for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
+        {
+            int.TryParse(i < x.Length ? x[i] : "0", out int m);
+            int.TryParse(i < y.Length ? y[i] : "0", out int n);
+            if (m != n) return m < n;
+        }
+        return false;
     }
 
     /// <summary>The account of a token, or the packet's "token invalid" error (code packet + "02").</summary>
@@ -176,14 +213,53 @@ public static partial class Server
             }
     }
 
-    static async Task Serve(HttpListener http)
+    static async Task Serve(HttpListener listener)
     {
         while (true)
         {
-            HttpListenerContext c = await http.GetContextAsync();
-            c.Response.StatusCode = 404;
+            HttpListenerContext c = await listener.GetContextAsync();
+            string path = c.Request.Url.AbsolutePath;
+            Console.WriteLine("http " + path);
+            byte[] body = path.StartsWith("/skin/") ? SkinPackage(path.Substring(6, path.LastIndexOf('_') - 6)) : null;
+            if (body == null) c.Response.StatusCode = 404;
+            else await c.Response.OutputStream.WriteAsync(body);
             c.Response.Close();
         }
+    }
+
+    static readonly string assets = FindAssets();
+    static string FindAssets()
+    {
+        for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
+            if (Directory.Exists(Path.Combine(d, "Assets", "AssetBundles"))) return Path.Combine(d, "Assets");
+        throw new DirectoryNotFoundException("Assets/AssetBundles");
+    }
+
+    /// <summary>A zip of files, each under its name.</summary>
+    static byte[] Zip(IEnumerable<(string name, byte[] data)> files)
+    {
+        var buffer = new MemoryStream();
+        using (var zip = new System.IO.Compression.ZipArchive(buffer, System.IO.Compression.ZipArchiveMode.Create, true))
+            foreach (var (name, data) in files)
+                using (Stream s = zip.CreateEntry(name).Open()) s.Write(data);
+        return buffer.ToArray();
+    }
+
+    /// <summary>A folder of Assets/AssetBundles packed as one bundle (a zip of its files).</summary>
+    static byte[] Bundle(string folder)
+    {
+        string dir = Path.Combine(assets, "AssetBundles", folder);
+        var files = new List<(string, byte[])>();
+        foreach (string f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+            files.Add((Path.GetRelativePath(dir, f).Replace('\\', '/'), File.ReadAllBytes(f)));
+        return Zip(files);
+    }
+
+    /// <summary>A skin's package: its folder with the bundle of the skin's screens and the manifest bundle.</summary>
+    static byte[] SkinPackage(string skin)
+    {
+        byte[] manifest = Zip(new[] { ("AssetBundleManifest.manifest", System.Text.Encoding.UTF8.GetBytes(skin + ":\n")) });
+        return Zip(new[] { (skin + "/AssetBundles", manifest), (skin + "/" + skin, Bundle("views")) });
     }
 
     static void WriteInt(byte[] b, int at, int v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }
