@@ -120,7 +120,18 @@ public static partial class Server
             UserInfoMsg req = UserInfoMsg.Parser.ParseFrom(body);
             return UserInfo(ByToken(req.Token, "103"), req.NowModelID);
         };
+        AccountHandlers();
+        ArticleHandlers();
+        ArHandlers();
     }
+
+    // The packets of the other jobs, each area in a file of its own beside this one.
+    static partial void AccountHandlers();
+    static partial void ArticleHandlers();
+    static partial void ArHandlers();
+    // The download host's other files: the article's pages, the AR package.
+    static partial void ArticleFiles(string path, ref byte[] body);
+    static partial void ArFiles(string path, ref byte[] body);
 
     /// <summary>Whether version a is older than b, comparing their numbers part by part ("*" counts as 0).</summary>
     static bool Older(string a, string b)
@@ -221,6 +232,8 @@ public static partial class Server
             string path = c.Request.Url.AbsolutePath;
             Console.WriteLine("http " + path);
             byte[] body = path.StartsWith("/skin/") ? SkinPackage(path.Substring(6, path.LastIndexOf('_') - 6)) : null;
+            if (body == null) ArticleFiles(path, ref body);
+            if (body == null) ArFiles(path, ref body);
             if (body == null) c.Response.StatusCode = 404;
             else await c.Response.OutputStream.WriteAsync(body);
             c.Response.Close();
