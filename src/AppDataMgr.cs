@@ -103,6 +103,8 @@ public class AppDataMgr : Singleton<AppDataMgr>{
 				AppDataMgr.Instance.UserData.nowModelID = userModelID;
 				AppDataMgr.Instance.UserData.headImage = userHeadImg;
 				AppDataMgr.Instance.UserData.sex = userSex;
+				AppDataMgr.Instance.UserData.nickName = recv.NickName;
+				AppDataMgr.Instance.UserData.gameID = recv.GameID;
 				
 				// The table is replaced whole, and only when the server sends at least one entry.
 				// Keys and values are strings, as GetCurrentScore and GetHeadImage expect.

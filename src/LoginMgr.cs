@@ -24,6 +24,15 @@ public class LoginMgr : Singleton<LoginMgr>
     string userinfoURL = "https://api.weixin.qq.com/sns/userinfo";
 
     /// <summary>
+    /// The WeChat API at the server side's address that config/config.txt gives, else the fixed one.
+    /// </summary>
+    string WeChatApi(string url)
+    {
+        string http = FrameworkSetup.Instance.GetValue(FrameworkSetup.ConfigFile, "http");
+        return string.IsNullOrEmpty(http) ? url : http + new Uri(url).AbsolutePath;
+    }
+
+    /// <summary>
     /// 重置变量
     /// </summary>
     private void ResetInfo()
@@ -317,7 +326,7 @@ public class LoginMgr : Singleton<LoginMgr>
         Dictionary<string, object> dic = new Dictionary<string, object>();
         dic.Add("access_token", access_token);
         dic.Add("openid", openid);
-        HttpHelper.Request(userinfoURL, MethodTypeInfo.GET, dic, delegate (object data)
+        HttpHelper.Request(WeChatApi(userinfoURL), MethodTypeInfo.GET, dic, delegate (object data)
         {
             if (callback != null)
             {
@@ -349,7 +358,7 @@ public class LoginMgr : Singleton<LoginMgr>
                     dic.Add("secret", secret);
                     dic.Add("code", code);
                     dic.Add("grant_type", "authorization_code");
-                    HttpHelper.Request(accessTokenURL, MethodTypeInfo.GET, dic, delegate (object data)
+                    HttpHelper.Request(WeChatApi(accessTokenURL), MethodTypeInfo.GET, dic, delegate (object data)
                     {
                         string jsonData = Convert.ToString(data);
                         dataObj = MiniJSON.jsonDecode(jsonData);
@@ -394,7 +403,7 @@ public class LoginMgr : Singleton<LoginMgr>
         dic.Add("grant_type", "refresh_token");
         dic.Add("refresh_token", wx_refresh_token);
 
-        HttpHelper.Request(refreshTokenURL, MethodTypeInfo.GET, dic, delegate (object data)
+        HttpHelper.Request(WeChatApi(refreshTokenURL), MethodTypeInfo.GET, dic, delegate (object data)
         {
             if (callback != null)
             {
@@ -415,7 +424,7 @@ public class LoginMgr : Singleton<LoginMgr>
         dic.Add("access_token", wx_access_token);
         dic.Add("openid", wx_openid);
 
-        HttpHelper.Request(authTokenURL, MethodTypeInfo.GET, dic, delegate(object data)
+        HttpHelper.Request(WeChatApi(authTokenURL), MethodTypeInfo.GET, dic, delegate(object data)
         {
             string jsonData = Convert.ToString(data);
             object dataObj = MiniJSON.jsonDecode(jsonData);

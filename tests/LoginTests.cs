@@ -8,6 +8,9 @@ namespace Tests
     static class Logins
     {
         public const string GuestLogin = "wait 4; click Demo/LoginBtn; click Login/GuestBtn; wait 1.5";
+        /// <summary>A first WeChat login behind the check, the skin's screens downloaded: HomeView.</summary>
+        public const string WeChatLogin = "wait 4; click Demo/LoginBtn; click Login/WeChatBtn; wait 1.5; click SureBtn; wait 2.5";
+        public const string Unlocked = "{\"activeSkins\":[5]}";
         public static readonly string Seeded = "{\"Accounts\":[{\"Id\":\"10000\",\"LoginType\":\"visitors\",\"Unique\":\"" + Environment.MachineName
             + "\",\"Points\":{\"5\":35},\"Headimgs\":{\"5\":\"3\"}}]}";
 

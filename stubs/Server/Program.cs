@@ -6,7 +6,7 @@
 //
 //   dotnet run --project stubs/Server -- [--port 8889] [--check-port 8100] [--http-port 8890]
 //                                        [--closed MESSAGE] [--state FILE] [--skin-version 2.0]
-//                                        [--app-version 1.0] [--renew 1]
+//                                        [--app-version 1.0] [--renew 1] [--share-limit 1]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,9 @@ public class Account
 {
     public string Id { get; set; } = "";
     public string Unique { get; set; } = "";
+    public string OpenId { get; set; } = "";
+    public string Mobile { get; set; } = "";
+    public string Password { get; set; } = "";
     public string LoginType { get; set; } = "";
     public string Token { get; set; } = "";
     public string NickName { get; set; } = "";
@@ -30,11 +33,14 @@ public class Account
     public int Sex { get; set; }
     public Dictionary<int, int> Points { get; set; } = new Dictionary<int, int>();
     public Dictionary<int, string> Headimgs { get; set; } = new Dictionary<int, string>();
+    public string SharedOn { get; set; } = "";
+    public int SharesThatDay { get; set; }
 }
 
 public class State
 {
     public List<Account> Accounts { get; set; } = new List<Account>();
+    public List<WeChatUser> WeChatUsers { get; set; } = new List<WeChatUser>();
 }
 
 public static partial class Server
@@ -66,6 +72,7 @@ public static partial class Server
                 case "--skin-version": skinVersion = args[i + 1]; break;
                 case "--app-version": appVersion = args[i + 1]; break;
                 case "--renew": renew = int.Parse(args[i + 1]); break;
+                case "--share-limit": shareLimit = int.Parse(args[i + 1]); break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         if (stateFile != null && File.Exists(stateFile)) state = JsonSerializer.Deserialize<State>(File.ReadAllText(stateFile));
@@ -84,19 +91,6 @@ public static partial class Server
 
     static void Handlers()
     {
-        handlers[PacketType.LoginMsg] = body =>
-        {
-            LoginMsg req = LoginMsg.Parser.ParseFrom(body);
-            if (req.LoginType != "visitors" || req.Unique == "") throw new Refused("10101", "missing parameters");
-            Account a = state.Accounts.Find(x => x.LoginType == "visitors" && x.Unique == req.Unique);
-            if (a == null)
-            {
-                a = new Account { Id = (10000 + state.Accounts.Count).ToString(), Unique = req.Unique, LoginType = "visitors", NickName = "游客" };
-                state.Accounts.Add(a);
-            }
-            a.Token = Guid.NewGuid().ToString("N");
-            return new LoginMsg { Token = a.Token, LoginType = a.LoginType, Unique = a.Unique };
-        };
         handlers[PacketType.VersionMsg] = body =>
         {
             VersionMsg req = VersionMsg.Parser.ParseFrom(body);
@@ -231,7 +225,7 @@ public static partial class Server
             HttpListenerContext c = await listener.GetContextAsync();
             string path = c.Request.Url.AbsolutePath;
             Console.WriteLine("http " + path);
-            byte[] body = path.StartsWith("/skin/") ? SkinPackage(path.Substring(6, path.LastIndexOf('_') - 6)) : null;
+            byte[] body = path.StartsWith("/sns/") ? WeChatApi(path, c.Request.QueryString) : path.StartsWith("/skin/") ? SkinPackage(path.Substring(6, path.LastIndexOf('_') - 6)) : null;
             if (body == null) ArticleFiles(path, ref body);
             if (body == null) ArFiles(path, ref body);
             if (body == null) c.Response.StatusCode = 404;

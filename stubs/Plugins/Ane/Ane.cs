@@ -89,10 +89,27 @@ public static class Ane
         });
     }
 
-    /// <summary>The WeChat SDK is installed: calls back {"type":1,"code":"..."} with a fresh code.</summary>
+    /// <summary>
+    /// The WeChat SDK is installed: the phone's WeChat signs its user in with the WeChat API (the
+    /// server side's HTTP address in config/config.txt) and calls back {"type":1,"code":"..."} with
+    /// the code handed out, or {"type":-1} when it cannot reach it.
+    /// </summary>
     public static bool wxSendAuth(string goName, string method)
     {
-        Send(goName, method, "{\"type\":1,\"code\":\"" + Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant() + "\"}");
+        Task.Run(async () =>
+        {
+            try
+            {
+                string config = File.ReadAllText(Path.Combine(Application.persistentDataPath, "config", "config.txt"));
+                string api = System.Text.RegularExpressions.Regex.Match(config, @"^\s*http\s*=\s*(\S+)", System.Text.RegularExpressions.RegexOptions.Multiline).Groups[1].Value;
+                string code = await http.GetStringAsync(api + "/sns/connect?device=" + Uri.EscapeDataString(SystemInfo.deviceUniqueIdentifier));
+                Send(goName, method, "{\"type\":1,\"code\":\"" + code + "\"}");
+            }
+            catch (Exception e) when (e is IOException || e is HttpRequestException || e is UriFormatException || e is InvalidOperationException)
+            {
+                Send(goName, method, "{\"type\":-1}");
+            }
+        });
         return true;
     }
 
