@@ -81,6 +81,8 @@ public class PhoneLoginViewContr : MonoBehaviour
         {
             Singleton<ViewMgr>.Instance.Tip("登录成功", false);
             HideMe();
+            Singleton<ViewMgr>.Instance.HideDefView("LoginView");
+            Singleton<ViewMgr>.Instance.ShowView("HomeView");
         });
     }
     private void HideMe()

@@ -148,7 +148,7 @@ public class PhoneRegisteredViewContr : MonoBehaviour
                 Password = passwordInput.text,
             };
             packet.Proto = proto;
-            Singleton<SendMgr>.Instance.Send(packet, typeof(XMessage.LoginMsg), new Priravel.LoginMsgHandler(), (obj) =>
+            Singleton<SendMgr>.Instance.Send(packet, typeof(XMessage.LoginMsg), new Priravel.RegisteredMsgHandler(), (obj) =>
             {
                 XMessage.LoginMsg info = obj as XMessage.LoginMsg;
                 Singleton<ViewMgr>.Instance.Tip("注册成功", false);

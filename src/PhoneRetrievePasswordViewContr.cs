@@ -118,7 +118,7 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
             Singleton<ViewMgr>.Instance.Tip("验证码不能为空", false);
             return;
         }
-        Ane.submitVerificationCode(this.gameObject.name, "onYYResult", "86", phone, vCodeInput.text);
+        Ane.submitVerificationCode(this.gameObject.name, "registered", "86", phone, vCodeInput.text);
     }
 
     void registered(string result)
@@ -135,14 +135,13 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
             Debug.Log("验证成功");
             Singleton<ViewMgr>.Instance.Tip("验证成功", false);
             Priravel.NetPacket packet = new Priravel.NetPacket(Priravel.PacketType.ResetPwdMsg);
-            XMessage.LoginMsg proto = new XMessage.LoginMsg()
+            XMessage.ResetPwdMsg proto = new XMessage.ResetPwdMsg()
             {
-                LoginType = Enum.GetName(typeof(GlobalData.LoginType), GlobalData.LoginType.mobile),
                 Mobile = phone,
                 Password = passwordInput.text,
             };
             packet.Proto = proto;
-            Singleton<SendMgr>.Instance.Send(packet, typeof(XMessage.LoginMsg), new Priravel.LoginMsgHandler(), (obj) =>
+            Singleton<SendMgr>.Instance.Send(packet, typeof(XMessage.ResetPwdMsg), new Priravel.ResetPwdMsgHandler(), (obj) =>
             {
                 XMessage.LoginMsg info = obj as XMessage.LoginMsg;
                 Singleton<ViewMgr>.Instance.Tip("重置密码成功", false);

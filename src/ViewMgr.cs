@@ -43,7 +43,8 @@ public class ViewMgr : Singleton<ViewMgr>
                                             "DisclaimerView", "HelpView", "HomeView", "ModifyUserDataView",
                                             "PhotoAlbumView", "RhymesView", "SceneLoadView", "ScoreRuleView","ScoreTransferTipsView",
                                             "ScoreTransferView", "SettingView", "SinologyView", "SkinView",
-                                            "SoueceDownloadView", "StorysView", "TipAndCallView", "TipView", "UserView" };
+                                            "SoueceDownloadView", "StorysView", "TipAndCallView", "TipView", "UserView",
+                                            "PhoneLoginView", "PhoneRegisteredView", "PhoneRetrievePasswordView" };
     /// <summary>
     /// Stays empty until the first load finishes, which is how ShowView decides to load.
     /// </summary>

@@ -37,9 +37,27 @@ public static partial class Server
                 a = Find(x => x.LoginType == "wechat" && x.OpenId == req.OpenID)
                     ?? Add(new Account { OpenId = req.OpenID, LoginType = "wechat", NickName = user.NickName, Sex = user.Sex, HeadImg = http + "/sns/head/" + user.OpenId + ".png" });
             }
+            else if (req.LoginType == "mobile")
+                a = Find(x => x.LoginType == "mobile" && x.Mobile == req.Mobile && x.Password == req.Password && x.Mobile != "")
+                    ?? throw new Refused("10102", "wrong number or password");
             else throw new Refused("10101", "missing parameters");
             a.Token = Guid.NewGuid().ToString("N");
             return new LoginMsg { Token = a.Token, LoginType = a.LoginType };
+        };
+        handlers[PacketType.RegisteredMsg] = body =>
+        {
+            LoginMsg req = LoginMsg.Parser.ParseFrom(body);
+            if (req.Mobile == "" || req.Password == "") throw new Refused("10101", "missing parameters");
+            if (Find(x => x.LoginType == "mobile" && x.Mobile == req.Mobile) != null) throw new Refused("999", "the number has an account");
+            Account a = Add(new Account { LoginType = "mobile", Mobile = req.Mobile, Password = req.Password, NickName = req.Mobile });
+            return new LoginMsg { LoginType = a.LoginType, Mobile = a.Mobile };
+        };
+        handlers[PacketType.ResetPwdMsg] = body =>
+        {
+            ResetPwdMsg req = ResetPwdMsg.Parser.ParseFrom(body);
+            Account a = Find(x => x.LoginType == "mobile" && x.Mobile == req.Mobile && x.Mobile != "") ?? throw new Refused("10102", "no such number");
+            a.Password = req.Password;
+            return new ResetPwdMsg { Mobile = a.Mobile };
         };
         handlers[PacketType.ChangeUserInfoMsg] = body =>
         {
