@@ -1,10 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Galsaro;
+using System.Collections;
+using System.IO;
 
 /// <summary>
-/// Cache-clearing dialog with photo, video and audio toggles and a size label for each; only
-/// closing the dialog has any effect.
+/// Cache-clearing dialog with photo, video and audio toggles and the sizes of the photo and audio
+/// caches (video has no cache folder); sure clears the checked caches.
 /// </summary>
 public class ClearCacheView : MonoBehaviour {
 
@@ -43,12 +45,57 @@ public class ClearCacheView : MonoBehaviour {
 
     private void InitCacheSize()
     {
-
+        photoSize = transform.Find("BG/ToggleBG/PhotoCache/Size").GetComponent<Text>();
+        audioSize = transform.Find("BG/ToggleBG/AudioCache/Size").GetComponent<Text>();
+        photoSize.text = CacheSize(HUtility.Instance.GetLocalTexturePath());
+        audioSize.text = CacheSize(HUtility.Instance.GetLocalAudioPath());
     }
 
     private void OnSureBtn()
     {
+        if (photoToggle.isOn)
+        {
+            ClearCache(HUtility.Instance.GetLocalTexturePath());
+        }
+        if (audioToggle.isOn)
+        {
+            ClearCache(HUtility.Instance.GetLocalAudioPath());
+        }
+        InitCacheSize();
+    }
 
+    /// <summary>
+    /// The size of a cache folder's files, in KB.
+    /// </summary>
+    private string CacheSize(string folder)
+    {
+        long bytes = 0;
+        foreach (string file in Directory.GetFiles(folder))
+        {
+            bytes += new FileInfo(file).Length;
+        }
+        return (bytes / 1024f).ToString("0.0") + "KB";
+    }
+
+    /// <summary>
+    /// Deletes a cache folder's files and forgets them in the story cache, so a later read downloads
+    /// them again.
+    /// </summary>
+    private void ClearCache(string folder)
+    {
+        foreach (string file in Directory.GetFiles(folder))
+        {
+            File.Delete(file);
+        }
+        Hashtable urlToLocalPath = (Singleton<AppDataMgr>.Instance.GetDataObj<StoryDataConfig>() as StoryDataConfig).urlToLocalPath;
+        foreach (object url in new ArrayList(urlToLocalPath.Keys))
+        {
+            if (!File.Exists(urlToLocalPath[url] as string))
+            {
+                urlToLocalPath.Remove(url);
+            }
+        }
+        Singleton<AppDataMgr>.Instance.SaveData(typeof(StoryDataConfig));
     }
 
     private void OnCloseBtn()

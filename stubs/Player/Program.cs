@@ -210,13 +210,18 @@ public static partial class Host
     {
         var sb = new StringBuilder();
         if (go.GetComponent<Text>() is Text text) sb.Append(" \"" + text.text + "\"");
-        if (go.GetComponent<Image>() is Image image && image.sprite != null) sb.Append(" <" + image.sprite.name + ">");
+        if (go.GetComponent<Image>() is Image image && image.sprite != null) sb.Append(" <" + image.sprite.name + ">" + (image.color == Color.white ? "" : " " + image.color));
         if (go.GetComponent<RawImage>() is RawImage raw && raw.texture != null) sb.Append(" <" + raw.texture.name + ">");
         if (go.GetComponent<InputField>() is InputField field) sb.Append(" [input \"" + field.text + "\"]");
         if (go.GetComponent<Toggle>() is Toggle toggle) sb.Append(toggle.isOn ? " [on]" : " [off]");
         if (go.GetComponent<Slider>() is Slider slider) sb.Append(" [" + slider.value.ToString("0.##") + "]");
         if (go.GetComponent<Scrollbar>() is Scrollbar bar) sb.Append(" [" + bar.value.ToString("0.##") + "]");
         if (go.GetComponent<Selectable>() is Selectable s && !s.IsInteractable()) sb.Append(" (disabled)");
+        if (go.GetComponent<CanvasGroup>() is CanvasGroup group && group.alpha == 0) sb.Append(" (transparent)");
+        if (go.transform.localEulerAngles != Vector3.zero) sb.Append(" turned " + go.transform.localEulerAngles);
+        foreach (AudioSource audio in go.GetComponents<AudioSource>())
+            sb.Append(audio.isPlaying && audio.clip != null ? " [playing " + audio.clip.name + "]" : "").Append(audio.mute ? " [muted]" : "")
+                .Append(audio.volume != 1 ? " [volume " + audio.volume.ToString("0.##") + "]" : "");
         return sb.ToString();
     }
 
