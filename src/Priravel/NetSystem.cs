@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using Galsaro;
 
@@ -103,7 +104,7 @@ namespace Priravel
                                     throw new IOException("timed out");
                                 }
                                 TcpClient client = mClient;
-                                Task.Run(() => Read(client));
+                                new Thread(() => Read(client)) { IsBackground = true }.Start();
                             }
                             mClient.GetStream().Write(frame, 0, frame.Length);
                         }

@@ -163,7 +163,7 @@ public static partial class Server
             while (true)
             {
                 TcpClient client = await listener.AcceptTcpClientAsync();
-                _ = Task.Run(() => Talk(client, check));
+                new Thread(() => Talk(client, check)) { IsBackground = true }.Start();
             }
         });
     }
