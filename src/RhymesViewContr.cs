@@ -449,7 +449,7 @@ public class RhymesViewContr : MonoBehaviour
                 _allArticles = new ArrayList();
                 if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() == 0)
                 {
-                    var tip = tipNoStorys.GetComponentInChildren<Text>();
+                    var tip = tipNoStorys.GetComponentInChildren<Text>(true);
                     tip.text = "没有网络，呜呜~";
                     tipNoStorys.SetActive(true);
                 }
@@ -512,7 +512,7 @@ public class RhymesViewContr : MonoBehaviour
             }
             if (_localAriticles == null || _localAriticles.Count == 0)
             {
-                var tip = tipNoStorys.GetComponentInChildren<Text>();
+                var tip = tipNoStorys.GetComponentInChildren<Text>(true);
                 string tipInfo = type == RhymesOrSinology.Sinology ? "还没有下载国学篇章哦" : "还没有下载童谣哦";
                 tip.text = tipInfo;
                 tipNoStorys.SetActive(true);
@@ -548,7 +548,7 @@ public class RhymesViewContr : MonoBehaviour
 
             if (_likeAriticles == null || _likeAriticles.Count == 0)
             {
-                var tip = tipNoStorys.GetComponentInChildren<Text>();
+                var tip = tipNoStorys.GetComponentInChildren<Text>(true);
                 string tipInfo = type == RhymesOrSinology.Sinology ? "还没有收藏国学篇章哦" : "还没有收藏童谣哦";
                 tip.text = tipInfo;
                 tipNoStorys.SetActive(true);

@@ -385,7 +385,7 @@ public class StoryViewContr : MonoBehaviour
                 _allArticles = new ArrayList();
                 if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() == 0)
                 {
-                    Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>();
+                    Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>(true);
                     tipNoStorysText.text = "没有网络，呜呜~";
                     tipNoStorys.SetActive(true);
                 }
@@ -449,7 +449,7 @@ public class StoryViewContr : MonoBehaviour
 
             if (_localAriticles == null || _localAriticles.Count == 0)
             {
-                Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>();
+                Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>(true);
                 tipNoStorysText.text = "还没有下载故事哦";
                 tipNoStorys.SetActive(true);
             }
@@ -481,7 +481,7 @@ public class StoryViewContr : MonoBehaviour
 
             if (_likeAriticles == null || _likeAriticles.Count == 0)
             {
-                Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>();
+                Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>(true);
                 tipNoStorysText.text = "还没有收藏故事哦";
                 tipNoStorys.SetActive(true);
             }

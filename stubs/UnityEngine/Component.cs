@@ -30,7 +30,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool _enabled = true;
-        internal bool awoken, started, onEnabled;
+        [NonSerialized] internal bool awoken, started, onEnabled;
         public bool enabled
         {
             get { return _enabled; }

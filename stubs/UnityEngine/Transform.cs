@@ -60,7 +60,7 @@ namespace UnityEngine
         public Transform Find(string path)
         {
             Transform t = this;
-            foreach (string part in path.Split('/'))
+            foreach (string part in path.TrimEnd('/').Split('/'))
             {
                 t = t.children.FirstOrDefault(c => c.name == part);
                 if (t == null) return null;
