@@ -72,7 +72,7 @@ namespace Vuforia
     public abstract class DeviceTrackerAbstractBehaviour : MonoBehaviour { }
     public abstract class DigitalEyewearAbstractBehaviour : MonoBehaviour { }
 
-    /// <summary>The phone's camera: nothing to drive, every call succeeds.</summary>
+    /// <summary>The phone's camera: nothing to drive, every call succeeds; the direction and focus mode it is given are printed.</summary>
     public class CameraDevice
     {
         public enum FocusMode { FOCUS_MODE_TRIGGERAUTO, FOCUS_MODE_CONTINUOUSAUTO }
@@ -80,8 +80,8 @@ namespace Vuforia
 
         public static CameraDevice Instance { get; } = new CameraDevice();
         public bool SetFlashTorchMode(bool on) { return true; }
-        public bool SetFocusMode(FocusMode mode) { return true; }
-        public bool Init(CameraDirection direction) { return true; }
+        public bool SetFocusMode(FocusMode mode) { Debug.Log("CameraDevice focus " + mode); return true; }
+        public bool Init(CameraDirection direction) { Debug.Log("CameraDevice " + direction); return true; }
         public bool Deinit() { return true; }
         public bool Start() { return true; }
         public bool Stop() { return true; }
