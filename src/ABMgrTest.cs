@@ -123,8 +123,8 @@ public class ABMgrTest : MonoBehaviour
         {
             ABInfo info = _infos[_loadIndex];
             Load _load = new Load(info.abName, LoadABS);
-            _load.BeginLoad(false);
             _loadIndex++;
+            _load.BeginLoad(false);
         }
         else
         {

@@ -65,17 +65,13 @@ public class PlayMediaViewContr : MonoBehaviour {
 		volumeBar.onValueChanged.AddListener (ChangeVlumeBar);
 	}
 
-	/// <summary>
-	/// Unity calls only a method named exactly Update each frame, so this body runs only if
-	/// something calls it directly.
-	/// </summary>
-	private void Upadate(){
+	private void Update(){
 		if (!_bProgressDown) {
 			_delSecond += Time.deltaTime;
 			// _delSecond is never reset here, so once it reaches one second the refresh runs on
 			// every call after that.
 			if (_delSecond >= 1) {
-				progressBar.value = vedioManager.GetSeekPosition () / vedioManager.GetDuration ();
+				progressBar.value = (float)vedioManager.GetSeekPosition () / vedioManager.GetDuration ();
 				SetProgressText ();
 			}
 		}
@@ -111,7 +107,7 @@ public class PlayMediaViewContr : MonoBehaviour {
 		// A zero duration means nothing is loaded, and dividing by it would give a meaningless
 		// ratio, so the bar is ignored.
 		if (vedioManager.GetDuration () != 0) {
-			float valueG = vedioManager.GetSeekPosition () / vedioManager.GetDuration();
+			float valueG = (float)vedioManager.GetSeekPosition () / vedioManager.GetDuration();
 			// The target is clamped to the current playback position, so dragging can only seek
 			// backwards.
 			if (value > valueG) {

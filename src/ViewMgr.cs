@@ -44,7 +44,8 @@ public class ViewMgr : Singleton<ViewMgr>
                                             "PhotoAlbumView", "RhymesView", "SceneLoadView", "ScoreRuleView","ScoreTransferTipsView",
                                             "ScoreTransferView", "SettingView", "SinologyView", "SkinView",
                                             "SoueceDownloadView", "StorysView", "TipAndCallView", "TipView", "UserView",
-                                            "PhoneLoginView", "PhoneRegisteredView", "PhoneRetrievePasswordView" };
+                                            "PhoneLoginView", "PhoneRegisteredView", "PhoneRetrievePasswordView",
+                                            "PhotosVideosView", "PhotosView", "StorysEntranceView", "ActivationView", "PlayMediaView", "InputKeyView" };
     /// <summary>
     /// Stays empty until the first load finishes, which is how ShowView decides to load.
     /// </summary>

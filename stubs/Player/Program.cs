@@ -89,7 +89,9 @@ public static partial class Host
         {
             Type t = Layout.FindType(type);
             if (t == null || !typeof(Component).IsAssignableFrom(t)) return "no component type " + type;
-            new GameObject(type).AddComponent(t);
+            var tool = new GameObject(type);
+            UnityEngine.Object.DontDestroyOnLoad(tool);
+            tool.AddComponent(t);
         }
         Engine.Frame(FrameTime);
         return null;
@@ -121,7 +123,12 @@ public static partial class Host
     {
         PluginCommands();
         commands["show"] = a => Show();
-        commands["click"] = a => Click(Target(a[0], typeof(Button), typeof(Toggle), typeof(EventTrigger)));
+        commands["click"] = a =>
+        {
+            string path = string.Join(" ", a);
+            try { return Click(Target(path, typeof(Button), typeof(Toggle), typeof(EventTrigger))); }
+            catch (InvalidOperationException) when (FindObjectsOfGui().Any()) { GUI.Pressed = path; return "pressed the GUI button " + path; }
+        };
         commands["type"] = a =>
         {
             var field = Target(a[0], typeof(InputField)).GetComponent<InputField>();
@@ -163,6 +170,12 @@ public static partial class Host
         found.Reverse();
         GameObject hit = found.FirstOrDefault(go => kinds.Any(k => go.GetComponent(k) != null)) ?? (kinds.Length == 0 ? found.FirstOrDefault() : null);
         return hit ?? throw new InvalidOperationException("nothing on screen at " + path + (kinds.Length > 0 ? " with " + string.Join(" or ", kinds.Select(k => k.Name)) : ""));
+    }
+
+    /// <summary>The scripts that draw immediate-mode GUI (an OnGUI method), whose buttons a tap may press.</summary>
+    static IEnumerable<MonoBehaviour> FindObjectsOfGui()
+    {
+        return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.GetType().GetMethod("OnGUI", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null);
     }
 
     /// <summary>A finger's tap: the selection, the pointer events, then the button or toggle.</summary>

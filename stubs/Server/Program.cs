@@ -262,11 +262,11 @@ public static partial class Server
         return Zip(files);
     }
 
-    /// <summary>A skin's package: its folder with the bundle of the skin's screens and the manifest bundle.</summary>
+    /// <summary>A skin's package: its folder with the bundle of the skin's screens, the manifest bundle and the bundle test's model.</summary>
     static byte[] SkinPackage(string skin)
     {
         byte[] manifest = Zip(new[] { ("AssetBundleManifest.manifest", System.Text.Encoding.UTF8.GetBytes(skin + ":\n")) });
-        return Zip(new[] { (skin + "/AssetBundles", manifest), (skin + "/" + skin, Bundle("views")) });
+        return Zip(new[] { (skin + "/AssetBundles", manifest), (skin + "/" + skin, Bundle("views")), (skin + "/monster", Bundle("monster")) });
     }
 
     static void WriteInt(byte[] b, int at, int v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }

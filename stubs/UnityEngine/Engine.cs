@@ -153,6 +153,8 @@ namespace UnityEngine
             foreach (Behaviour b in Running()) Resume(b, Coroutine.Phase.Frame);
             Guard(() => OnFrame?.Invoke());
             foreach (Behaviour b in Running().Where(b => b.started)) CallIfLive(b, "LateUpdate");
+            foreach (Behaviour b in Running().Where(b => b.started)) CallIfLive(b, "OnGUI");
+            GUI.Pressed = null;
             SceneManager.FinishLoads();
             foreach (Behaviour b in Running()) Resume(b, Coroutine.Phase.EndOfFrame);
             foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToList())
