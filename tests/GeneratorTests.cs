@@ -15,6 +15,7 @@ namespace Tests
             Assert.Equal("laohu", map["老虎"]);
             Assert.Equal("gongji", map["攻击"]);
             Assert.Equal(54, map.Count);
+            Assert.Equal(File.ReadAllText(Path.Combine(Player.Root, "Assets", "StreamingAssets", "DefaultARConfig_Coach", "CN_StrConfig.json")), File.ReadAllText(file));
         }
     }
 }
