@@ -9,14 +9,7 @@ namespace Tests
     /// <summary>Runs the Player as its own process with a script of commands and a data folder of its own.</summary>
     static class Player
     {
-        public static readonly string Root = FindRoot();
-
-        static string FindRoot()
-        {
-            string d = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(d, "App.slnx"))) d = Path.GetDirectoryName(d);
-            return d;
-        }
+        public static readonly string Root = Host.Root;
 
         public static string NewFolder()
         {
