@@ -60,6 +60,7 @@ public class PhoneLoginViewContr : MonoBehaviour
     private void OnCloseBtn()
     {
         Singleton<ViewMgr>.Instance.CloseView("PhoneLoginView");
+        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
     }
 
     private void OnRegisteredBtn()
@@ -77,12 +78,14 @@ public class PhoneLoginViewContr : MonoBehaviour
     private void OnSureBtn()
     {
         Singleton<ViewMgr>.Instance.CloseView("PhoneLoginView");
+        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
         Singleton<LoginMgr>.Instance.PhoneLogin(phoneInput.text, passwordInput.text, () =>
         {
             Singleton<ViewMgr>.Instance.Tip("登录成功", false);
             HideMe();
             Singleton<ViewMgr>.Instance.HideDefView("LoginView");
             Singleton<ViewMgr>.Instance.ShowView("HomeView");
+            AppFrameStart.Instance.bShowLST = true;
         });
     }
     private void HideMe()

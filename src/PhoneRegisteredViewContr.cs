@@ -62,6 +62,7 @@ public class PhoneRegisteredViewContr : MonoBehaviour
     private void OnCloseBtn()
     {
         Singleton<ViewMgr>.Instance.CloseView("PhoneRegisteredView");
+        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
     }
     private void OnGetVCodeBtn()
     {
@@ -153,6 +154,7 @@ public class PhoneRegisteredViewContr : MonoBehaviour
                 XMessage.LoginMsg info = obj as XMessage.LoginMsg;
                 Singleton<ViewMgr>.Instance.Tip("注册成功", false);
                 Singleton<ViewMgr>.Instance.CloseView("PhoneRegisteredView");
+                Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
             });
         }
     }

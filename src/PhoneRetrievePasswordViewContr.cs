@@ -62,6 +62,7 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
     private void OnCloseBtn()
     {
         Singleton<ViewMgr>.Instance.CloseView("PhoneRetrievePasswordView");
+        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
     }
     private void OnGetVCodeBtn()
     {
@@ -146,6 +147,7 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
                 XMessage.LoginMsg info = obj as XMessage.LoginMsg;
                 Singleton<ViewMgr>.Instance.Tip("重置密码成功", false);
                 Singleton<ViewMgr>.Instance.CloseView("PhoneRetrievePasswordView");
+                Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
             });
         }
     }

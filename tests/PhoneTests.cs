@@ -8,8 +8,8 @@ namespace Tests
     {
         /// <summary>A first run: a guest login downloads the skin, back to LoginView, then the phone dialog.</summary>
         public const string First = Logins.GuestLogin + "; click SureBtn; wait 2.5; click BackBtn; click SureBtn; click Login/PhoneBtn; wait 1";
-        /// <summary>A later run in the same data folder: the phone dialog from LoginView's login page.</summary>
-        public const string Again = "wait 4; click Login/PhoneBtn; wait 1";
+        /// <summary>The phone dialog again from LoginView's login page, in the same run.</summary>
+        public const string Open = "click Login/PhoneBtn; wait 1";
         public const string Register = "click RegisteredBtn; type PhoneInput 13800000000; click getVCode; wait 0.5; type vCode {sms}; type PasswordInput pw1; click SureBtn; wait 1";
 
         public static string Login(string password) { return "type PhoneInput 13800000000; type PasswordInput " + password + "; click SureBtn; wait 1.5; show"; }
@@ -18,12 +18,12 @@ namespace Tests
     public class PhoneRegistrationTest
     {
         [Fact]
-        public void A_number_is_registered_with_the_code_it_got_and_only_then()
+        public void A_number_is_registered_with_the_code_it_got_and_only_then_and_logs_in_in_the_same_run()
         {
             using var server = new ServerProcess();
             string output = Player.Run(Player.WithUserData(Logins.Unlocked), Phone.First
                 + "; click RegisteredBtn; click getVCode; show; type PhoneInput 13800000000; click getVCode; wait 0.5; show; type vCode 0000; type PasswordInput pw1; click SureBtn; wait 1; show"
-                + "; type vCode {sms}; click SureBtn; wait 1; show", "--streaming", server.Streaming);
+                + "; type vCode {sms}; click SureBtn; wait 1; show; " + Phone.Open + "; " + Phone.Login("pw1"), "--streaming", server.Streaming);
             string[] shows = Player.Shows(output);
             Assert.Contains("Text \"手机号码不能为空\"", shows[1]);
             Assert.Matches("SMS to 13800000000: code \\d{4}", output);
@@ -32,34 +32,41 @@ namespace Tests
             Assert.DoesNotContain("验证成功", shows[3]);
             Assert.Contains("Text \"注册成功\"", shows[4]);
             Assert.DoesNotContain("PhoneRegisteredView", shows[4]);
+            Assert.Contains("  LoginView(Clone)\n", shows[4]);
+            Assert.Contains("  HomeView(Clone)\n", shows[5]);
+            Assert.Contains("Text \"登录成功啦！\"", shows[5]);
         }
 
         [Fact]
-        public void A_taken_number_is_not_registered_again()
+        public void A_taken_number_is_not_registered_again_and_the_dialog_closes_to_LoginView()
         {
             using var server = new ServerProcess();
-            string data = Player.WithUserData(Logins.Unlocked);
-            Player.Run(data, Phone.First + "; " + Phone.Register, "--streaming", server.Streaming);
-            string again = Player.Run(data, Phone.Again + "; " + Phone.Register + "; show", "--streaming", server.Streaming);
-            Assert.Contains("ErrorCode:999", again);
-            Assert.DoesNotContain("注册成功", again);
+            string[] shows = Player.Shows(Player.Run(Player.WithUserData(Logins.Unlocked), Phone.First + "; " + Phone.Register + "; " + Phone.Open + "; " + Phone.Register
+                + "; show; click CloseBtn; wait 1; show", "--streaming", server.Streaming));
+            Assert.Contains("ErrorCode:999", shows[0]);
+            Assert.DoesNotContain("注册成功", shows[1]);
+            Assert.Contains("  PhoneRegisteredView(Clone)\n", shows[1]);
+            Assert.Contains("  LoginView(Clone)\n", shows[2]);
+            Assert.DoesNotContain("PhoneRegisteredView", shows[2]);
         }
     }
 
     public class PhoneLoginTest
     {
         [Fact]
-        public void A_registered_number_logs_in_to_HomeView_and_a_wrong_password_gets_the_apps_tip()
+        public void A_wrong_password_gets_the_apps_tip_and_LoginView_then_the_right_one_lands_on_HomeView()
         {
             using var server = new ServerProcess();
-            string data = Player.WithUserData(Logins.Unlocked);
-            Player.Run(data, Phone.First + "; " + Phone.Register, "--streaming", server.Streaming);
-            string wrong = Player.Shows(Player.Run(data, Phone.Again + "; " + Phone.Login("nope"), "--streaming", server.Streaming))[1];
-            Assert.Contains("Text \"用户不存在\"", wrong);
-            Assert.DoesNotContain("HomeView", wrong);
-            string right = Player.Shows(Player.Run(data, Phone.Again + "; " + Phone.Login("pw1"), "--streaming", server.Streaming))[1];
-            Assert.Contains("  HomeView(Clone)\n", right);
-            Assert.DoesNotContain("LoginView", right);
+            string[] shows = Player.Shows(Player.Run(Player.WithUserData(Logins.Unlocked), Phone.First + "; click CloseBtn; wait 1; show; " + Phone.Open + "; " + Phone.Register
+                + "; " + Phone.Open + "; " + Phone.Login("nope") + "; " + Phone.Open + "; " + Phone.Login("pw1"), "--streaming", server.Streaming));
+            Assert.Contains("  LoginView(Clone)\n", shows[1]);
+            Assert.DoesNotContain("PhoneLoginView", shows[1]);
+            Assert.Contains("Text \"用户不存在\"", shows[2]);
+            Assert.Contains("  LoginView(Clone)\n", shows[2]);
+            Assert.DoesNotContain("HomeView", shows[2]);
+            Assert.Contains("  HomeView(Clone)\n", shows[3]);
+            Assert.Contains("Text \"登录成功啦！\"", shows[3]);
+            Assert.DoesNotContain("LoginView", shows[3]);
         }
     }
 
@@ -69,13 +76,15 @@ namespace Tests
         public void A_reset_password_logs_in_and_the_old_one_no_longer_does()
         {
             using var server = new ServerProcess();
-            string data = Player.WithUserData(Logins.Unlocked);
-            Player.Run(data, Phone.First + "; " + Phone.Register, "--streaming", server.Streaming);
-            string reset = Player.Run(data, Phone.Again + "; click RetrievePasswordBtn; type PhoneInput 13800000000; click getVCode; wait 0.5; type vCode {sms}; type PasswordInput pw2; click SureBtn; wait 1; show",
-                "--streaming", server.Streaming);
-            Assert.Contains("Text \"重置密码成功\"", Player.Shows(reset)[1]);
-            Assert.Contains("Text \"用户不存在\"", Player.Shows(Player.Run(data, Phone.Again + "; " + Phone.Login("pw1"), "--streaming", server.Streaming))[1]);
-            Assert.Contains("  HomeView(Clone)\n", Player.Shows(Player.Run(data, Phone.Again + "; " + Phone.Login("pw2"), "--streaming", server.Streaming))[1]);
+            string[] shows = Player.Shows(Player.Run(Player.WithUserData(Logins.Unlocked), Phone.First + "; " + Phone.Register + "; " + Phone.Open
+                + "; click RetrievePasswordBtn; wait 0.5; click CloseBtn; wait 1; show; " + Phone.Open
+                + "; click RetrievePasswordBtn; type PhoneInput 13800000000; click getVCode; wait 0.5; type vCode {sms}; type PasswordInput pw2; click SureBtn; wait 1; show; "
+                + Phone.Open + "; " + Phone.Login("pw1") + "; " + Phone.Open + "; " + Phone.Login("pw2"), "--streaming", server.Streaming));
+            Assert.Contains("  LoginView(Clone)\n", shows[1]);
+            Assert.Contains("Text \"重置密码成功\"", shows[2]);
+            Assert.Contains("  LoginView(Clone)\n", shows[2]);
+            Assert.Contains("Text \"用户不存在\"", shows[3]);
+            Assert.Contains("  HomeView(Clone)\n", shows[4]);
         }
     }
 
