@@ -597,6 +597,8 @@ public class AppFrameStart : MonoBehaviour {
                     }, false);
                 } else if (bTip) {
                     AppUpdateTip(msg.Url);
+                } else if (callback != null) {
+                    callback();
                 }
             });
         } else {

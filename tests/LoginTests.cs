@@ -89,6 +89,15 @@ namespace Tests
             Assert.Contains("Content \"报告~有新的版本！更新下载吧，新版本好像更好玩哦！\"", shows[3]);
             Assert.Contains("Application.OpenURL http://127.0.0.1:" + server.HttpPort + "/app/9.0\nApplication.Quit", shows[3]);
         }
+
+        [Fact]
+        public void An_optional_update_lets_the_guest_login_go_on_to_HomeView_with_its_points()
+        {
+            using var server = new ServerProcess("--state", Logins.State(Logins.Seeded), "--app-version", "2.0");
+            string output = Player.Run(Player.WithUserData("{\"activeSkins\":[5]}"), Logins.GuestLogin + "; click SureBtn; wait 1; show", "--streaming", server.Streaming);
+            Assert.Contains("Text \"登录成功啦！\"", output.Split("> show")[1]);
+            Assert.Contains("  HomeView(Clone)\n    Head\n      IDText \"\"\n      ScoreBG\n        Text \"35\"\n", output.Split("> show")[1]);
+        }
     }
 
     public class ExpiredTokenTest
