@@ -10,12 +10,20 @@ namespace Tests
     sealed class ServerProcess : IDisposable
     {
         Process process;
-        public readonly int Port = FreePort(), CheckPort = FreePort(), HttpPort = FreePort();
+        public int Port { get; private set; }
+        public int CheckPort { get; private set; }
+        public int HttpPort { get; private set; }
         public readonly string Streaming = Player.NewFolder();
 
         public ServerProcess(params string[] options)
         {
-            Restart(options);
+            // A port found free can be taken by another test's connection before the server binds it: then other ports are tried.
+            for (int tries = 1; ; tries++)
+            {
+                (Port, CheckPort, HttpPort) = (FreePort(), FreePort(), FreePort());
+                if (Start(options)) break;
+                if (tries == 5) throw new InvalidOperationException("the server did not start");
+            }
             CopyFolder(Path.Combine(Player.Root, "Assets", "StreamingAssets"), Streaming);
             File.WriteAllText(Path.Combine(Streaming, "config", "config.txt"),
                 $"server = 127.0.0.1\nport = {Port}\ncheckPort = {CheckPort}\nhttp = http://127.0.0.1:{HttpPort}\n");
@@ -24,14 +32,20 @@ namespace Tests
         /// <summary>Starts the server (again, on the same ports, with only what its options give).</summary>
         public void Restart(params string[] options)
         {
+            if (!Start(options)) throw new InvalidOperationException("the server did not start");
+        }
+
+        bool Start(string[] options)
+        {
             if (process != null) Dispose();
             var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
             info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Server.dll"));
             foreach (string o in new[] { "--port", Port.ToString(), "--check-port", CheckPort.ToString(), "--http-port", HttpPort.ToString() }) info.ArgumentList.Add(o);
             foreach (string o in options) info.ArgumentList.Add(o);
             process = Process.Start(info);
-            if (!process.StandardOutput.ReadLine().StartsWith("server on")) throw new InvalidOperationException("the server did not start");
+            if (process.StandardOutput.ReadLine()?.StartsWith("server on") != true) return false;
             _ = process.StandardOutput.ReadToEndAsync();
+            return true;
         }
 
         static void CopyFolder(string from, string to)
