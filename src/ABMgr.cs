@@ -29,6 +29,9 @@ public partial class ABMgr:Singleton<ABMgr> {
 	}
 
     public void Reset(){
+		foreach (WWWLoad load in _downloadingWWWDic.Values) {
+			load.WWW.Dispose ();
+		}
 		FreeAllAssets ();
 		Init ();
 	}
@@ -150,6 +153,9 @@ public partial class ABMgr:Singleton<ABMgr> {
 
 		if (_assetBundleDic.ContainsKey (abName)) {
 			Debug.Log (abName + " has downloaded.");
+			if (downloadingSameObjAction != null) {
+				downloadingSameObjAction (abName);
+			}
 			return;
 		}
 		if(!_downloadingEventDic.ContainsKey(abName)){
@@ -262,6 +268,7 @@ public partial class ABMgr:Singleton<ABMgr> {
 		foreach (string item in _downloadFaildNeedRemoveList) {
 			WWWLoad load = _downloadingWWWDic [item];
 			_downloadingWWWDic.Remove (item);
+			_downloadingEventDic.Remove (item);
 			load.WWW.Dispose ();
 		}
 	}

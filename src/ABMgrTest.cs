@@ -147,9 +147,9 @@ public class ABMgrTest : MonoBehaviour
             }
             //第二个参数，是包中需要实例化的资源的名称。
             GameObject cube = Singleton<ABMgr>.Instance.GetItemChild(info.abName, info.asName) as GameObject;
-            // Keyed by asset name. Dictionary.Add throws on a duplicate, including one left by an
-            // earlier LoadGOS call, because _gols is not cleared here.
-            _gols.Add(info.asName, cube);
+            // Keyed by asset name: a later LoadGOS call, or another info with the same asset name,
+            // replaces the entry.
+            _gols[info.asName] = cube;
         }
         if (_loadGOSCallback != null)
         {

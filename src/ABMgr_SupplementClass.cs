@@ -45,8 +45,9 @@ public class  DownloadingSameObjEvent {
 	}
 
 	public void Invoke(string abName){
-		// Throws NullReferenceException when no listener was added.
-		_event (abName);
+		if (_event != null) {
+			_event (abName);
+		}
 	}
 
 	public void RemoveAllListeners(){

@@ -113,9 +113,9 @@ public class AppFrameStart : MonoBehaviour {
         string des = HUtility.Instance.GetPersistentDataPath(filePath);
         string src = HUtility.Instance.GetStreamingAssetsPath(filePath);
         WWW w = new WWW(src);
+        yield return w;
 
         if (string.IsNullOrEmpty(w.error)){
-            yield return w;
 			if (w.isDone){
                 StreamWriter sw = File.CreateText(des);
                 sw.Write(w.text);

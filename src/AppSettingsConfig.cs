@@ -76,7 +76,7 @@ public class AppSettingsConfig :ConfigsBaseClass
                 {
                     tempHashTable.Add(i + "", "1.*");
                 }
-                data.Add("skinABVersions", tempHashTable);
+                data["skinABVersions"] = tempHashTable;
             }
             return this.data["skinABVersions"] as Hashtable; 
 		}
@@ -96,7 +96,7 @@ public class AppSettingsConfig :ConfigsBaseClass
                 {
                     tempHashTable.Add(i + "", "1.*");
                 }
-                data.Add("ARSourceVersions", tempHashTable);
+                data["ARSourceVersions"] = tempHashTable;
             }
             return this.data["ARSourceVersions"] as Hashtable; 
 		}
@@ -116,7 +116,7 @@ public class AppSettingsConfig :ConfigsBaseClass
                 {
                     tempHashTable.Add(i + "", "1.*");
                 }
-                data.Add("skinUIVersions", tempHashTable);
+                data["skinUIVersions"] = tempHashTable;
             }
             return this.data["skinUIVersions"] as Hashtable; 
 		}

@@ -19,8 +19,8 @@ public class CN_Str : MonoBehaviour
     /// Keys may appear only once, because Dictionary.Add throws ArgumentException on a duplicate
     /// and the file would not be written. A second call on the same component throws for the same
     /// reason, since the field keeps its entries. In the editor the path climbs out of Assets, so
-    /// the file lands in CreatConfig beside Assets. WriteAllText replaces an existing file and
-    /// throws if that folder is missing.
+    /// the file lands in CreatConfig beside Assets, made if it is missing. WriteAllText replaces an
+    /// existing file.
     /// </summary>
     void CreatCN_StrConfig()
     {
@@ -86,6 +86,7 @@ public class CN_Str : MonoBehaviour
         CN_StrConfig.Add("警车", "jingche");
 
         //写入字符串文件
+        Directory.CreateDirectory(Application.dataPath + "/StreamingAssets/../../CreatConfig");
         File.WriteAllText(Application.dataPath + "/StreamingAssets/../../CreatConfig/CN_StrConfig.json", JsonMapper.ToJson(CN_StrConfig));
     }
 }

@@ -79,6 +79,7 @@ public class EffectConfig : MonoBehaviour
         EffectPermission.Add("gongjiaoche", "Blue");
         EffectPermission.Add("jingche", "Blue");
         //写入字符串文件
+        Directory.CreateDirectory(Application.dataPath + "/StreamingAssets/../../CreatConfig");
         File.WriteAllText(Application.dataPath + "/StreamingAssets/../../CreatConfig/Str_EffectConfig.json", JsonMapper.ToJson(EffectPermission));
     }
 }

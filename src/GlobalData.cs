@@ -93,7 +93,7 @@ public class GlobalData : Singleton<GlobalData> {
 		Hashtable datas = AppDataMgr.Instance.UserData.UserHeadimg;
 		int enumSkinNum = GetCurrentSkinToInt ();
 
-		if (datas.ContainsKey (enumSkinNum.ToString ())) {
+		if (datas.ContainsKey (enumSkinNum.ToString ()) && !string.IsNullOrEmpty (Convert.ToString (datas[enumSkinNum.ToString ()]))) {
 			_index = Convert.ToInt32(datas[enumSkinNum.ToString ()]);
 		}
 

@@ -89,7 +89,10 @@ public class LoadNetPhotoCompt : MonoBehaviour
 
     System.Collections.IEnumerator LoadTexture()
     {
-        WWW www = new WWW(_url);
+        // A later SetImgURL changes the fields, so this download keeps its own address.
+        string url = _url;
+        bool bSave = _bSave;
+        WWW www = new WWW(url);
         yield return www;//等待Unity网络线程通信完毕返回给主线程
 
         if (www.error != null)
@@ -97,11 +100,11 @@ public class LoadNetPhotoCompt : MonoBehaviour
             Debug.Log("error:" + www.error);
             // On error the queued callbacks are never called. Removing the entry lets a later
             // SetImgURL start a fresh download.
-            loadURLDic.Remove(_url);//如果加载的图片页加载不出来就移除掉，防止崩溃
+            loadURLDic.Remove(url);//如果加载的图片页加载不出来就移除掉，防止崩溃
         }
         else
         {
-            List<UnityAction<Texture>> loadCallList = loadURLDic[_url];//拿到相同图片上面的一组回调函数
+            List<UnityAction<Texture>> loadCallList = loadURLDic[url];//拿到相同图片上面的一组回调函数
             for (int i = 0; i < loadCallList.Count; i++)
             {
                 UnityAction<Texture> callFunc = loadCallList[i];//循环执行每个回调函数，来实现把资源的快速填补的操作
@@ -113,15 +116,14 @@ public class LoadNetPhotoCompt : MonoBehaviour
 
             // Removed after the callbacks run, so a later request downloads again instead of
             // waiting.
-            loadURLDic.Remove(_url);
+            loadURLDic.Remove(url);
 
-            if (_bSave)
+            if (bSave)
             {
                 //优化存储
                 Singleton<AppDataMgr>.Instance.SaveStoryData<Texture2D>(www);
             }
-
-            StopCoroutine(_loadFunc);//加载完成之后停止协程
         }
+        www.Dispose();//加载完成之后释放请求
     }
 }

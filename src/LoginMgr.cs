@@ -450,7 +450,6 @@ public class LoginMgr : Singleton<LoginMgr>
         _userdata.wx_refresh_token = string.Empty;
         _userdata.wx_openid = string.Empty;
         AppDataMgr.Instance.SaveUserData();
-        SetWechatLoginInfo();
     }
 
     /// <summary>

@@ -38,6 +38,10 @@ public class NetworksStateMgr : Singleton<NetworksStateMgr>
                         callback.Invoke(netState);
                 }, true, null, false);
             }
+            else if (callback != null)
+            {
+                callback.Invoke(netState);
+            }
         }
         else if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork)//wifi网络
         {

@@ -26,7 +26,10 @@ public class OtherThreadCallMgr : Singleton<OtherThreadCallMgr> {
             objInfo = new CallObjSt();
             objInfo.func = callFunc;
             objInfo.obj = obj;
-            _callList.Add(objInfo);
+            lock (_callList)
+            {
+                _callList.Add(objInfo);
+            }
         }
     }
 
@@ -34,24 +37,34 @@ public class OtherThreadCallMgr : Singleton<OtherThreadCallMgr> {
     {
         if(func != null)
         {
-            _callNoneReferenceList.Add(func);
+            lock (_callNoneReferenceList)
+            {
+                _callNoneReferenceList.Add(func);
+            }
         }
     }
 
     private void CheckCallFunc()
     {
-        if (_callList.Count > 0)
+        // Worker threads add while the main thread runs and removes, so both hold the list's lock.
+        lock (_callList)
         {
-            Callback<object> func = _callList[0].func;
-            object obj = _callList[0].obj;
-            func(obj);
-            _callList.RemoveAt(0);
+            if (_callList.Count > 0)
+            {
+                Callback<object> func = _callList[0].func;
+                object obj = _callList[0].obj;
+                func(obj);
+                _callList.RemoveAt(0);
+            }
         }
 
-        if (_callNoneReferenceList.Count > 0)
+        lock (_callNoneReferenceList)
         {
-            _callNoneReferenceList[0]();
-            _callNoneReferenceList.RemoveAt(0);
+            if (_callNoneReferenceList.Count > 0)
+            {
+                _callNoneReferenceList[0]();
+                _callNoneReferenceList.RemoveAt(0);
+            }
         }
     }
 }

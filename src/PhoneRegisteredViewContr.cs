@@ -91,6 +91,7 @@ public class PhoneRegisteredViewContr : MonoBehaviour
             if (resultHt["error"] != null)
             {
                 Debug.Log("@@@@@@@@@@@@@-----------" + resultHt["error"]);
+                Singleton<ViewMgr>.Instance.Tip("发送失败，请稍后再试", false);
             }
             else
             {

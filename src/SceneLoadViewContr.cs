@@ -7,7 +7,7 @@ using Galsaro;
 
 /// <summary>
 /// Loading-screen view: loads the scene named by SceneMgr.CurSceneName asynchronously, shows its
-/// progress, then closes itself.
+/// progress, runs SceneMgr.CurSceneCallback once the scene is loaded, then closes itself.
 /// </summary>
 public class SceneLoadViewContr : MonoBehaviour
 {
@@ -57,6 +57,10 @@ public class SceneLoadViewContr : MonoBehaviour
         _async = SceneManager.LoadSceneAsync(Singleton<SceneMgr>.Instance.CurSceneName);
         yield return _async;
         _loadSlider.value = 1;
+        if (Singleton<SceneMgr>.Instance.CurSceneCallback != null)
+        {
+            Singleton<SceneMgr>.Instance.CurSceneCallback.Invoke();
+        }
         // The view closes only after the yield returns, that is, once the scene load operation has
         // completed.
         Singleton<ViewMgr>.Instance.CloseView("SceneLoadView");

@@ -27,10 +27,6 @@ public class SceneMgr : Singleton<SceneMgr>
         _curSceneName = name;
         _curSceneCallback = callback;
         ViewMgr.Instance.HideAllDefView();
-        if (CurSceneCallback != null)
-        {
-            CurSceneCallback.Invoke();
-        }
         SceneManager.LoadScene("LoadScene");
     }
 }

@@ -81,8 +81,9 @@ public class Str_CN : MonoBehaviour
         Str_CNConfig.Add("jingche", "警车");
 
         // The path climbs two levels above the data folder, so the file lands outside the project
-        // assets; WriteAllText throws if the CreatConfig folder does not exist, and it replaces
-        // any earlier file.
+        // assets in the CreatConfig folder, made if it does not exist; WriteAllText replaces any
+        // earlier file.
+        Directory.CreateDirectory(Application.dataPath + "/StreamingAssets/../../CreatConfig");
         File.WriteAllText(Application.dataPath + "/StreamingAssets/../../CreatConfig/Str_CNConfig.json", JsonMapper.ToJson(Str_CNConfig));
 
     }

@@ -80,8 +80,9 @@ public class Str_EN : MonoBehaviour
         Str_ENConfig.Add("gongjiaoche", "bus");
         Str_ENConfig.Add("jingche", "police car");
 
-        // Output sits two levels above the data folder in CreatConfig, which must already exist;
+        // Output sits two levels above the data folder in CreatConfig, made if it does not exist;
         // each run overwrites the previous file.
+        Directory.CreateDirectory(Application.dataPath + "/StreamingAssets/../../CreatConfig");
         File.WriteAllText(Application.dataPath + "/StreamingAssets/../../CreatConfig/Str_ENConfig.json", JsonMapper.ToJson(Str_ENConfig));
     }
 

@@ -368,7 +368,7 @@ public class ViewMgr : Singleton<ViewMgr>
         //绑定一个MonoBehaviour的GameObject
         GameObject global = GameObject.Find("GlobalObject");
         MonoBehaviour mono = global.GetComponent<MonoBehaviour>();
-        mono.StartCoroutine(LoadCoroutine());
+        Coroutine loadCoroutine = mono.StartCoroutine(LoadCoroutine());
         Load.LoadAssetBundlesManifest(() =>
         {
             Load loader = new Load(_currentSkin, () =>
@@ -378,10 +378,10 @@ public class ViewMgr : Singleton<ViewMgr>
                     go = Singleton<ABMgr>.Instance.GetItemChild(_currentSkin, item) as GameObject;
                     if (go != null)
                     {
-                        _viewDic.Add(item, go);
+                        _viewDic[item] = go;
                     }
 
-                    mono.StopCoroutine(LoadCoroutine());
+                    mono.StopCoroutine(loadCoroutine);
                     HideDefView("SoueceDownloadView");
                 }
                 // Clears the download view and any default windows before the first skinned view.

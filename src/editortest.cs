@@ -46,6 +46,7 @@ public class editortest : MonoBehaviour
         PermissionsNameTest.Add("laohu");
 
         // Each file holds a JSON array of names, e.g. ["laohu"] for the test list.
+        Directory.CreateDirectory(Application.dataPath + "/StreamingAssets/../../CreatConfig");
         File.WriteAllText(Application.dataPath + "/StreamingAssets/../../CreatConfig/PermissionListName(test).json", JsonMapper.ToJson(PermissionsNameTest));
         File.WriteAllText(Application.dataPath + "/StreamingAssets/../../CreatConfig/PermissionListName.json", JsonMapper.ToJson(PermissionsName));
 

@@ -1,5 +1,10 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Tests
@@ -30,6 +35,29 @@ namespace Tests
             string stored = File.ReadAllText(Path.Combine(data, "appdata", "UserData.ky"));
             Assert.DoesNotContain("\"old\"", stored);
             Assert.Contains("\"loginType\":\"wechat\"", stored);
+        }
+
+        [Fact]
+        public void A_WeChat_API_that_keeps_refusing_gets_its_tip_once_and_no_new_authorisation()
+        {
+            using var server = new ServerProcess();
+            int port = ServerProcess.FreePort(), connects = 0;
+            using var api = new HttpListener();
+            api.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            api.Start();
+            Task.Run(() =>
+            {
+                for (HttpListenerContext c; api.IsListening && (c = api.GetContext()) != null; c.Response.Close())
+                {
+                    bool connect = c.Request.Url.AbsolutePath == "/sns/connect" && Interlocked.Increment(ref connects) > 0;
+                    c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(connect ? "code1" : "{\"errcode\":40013,\"errmsg\":\"invalid appid\"}"));
+                }
+            });
+            string config = Path.Combine(server.Streaming, "config", "config.txt");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("http://127.0.0.1:" + server.HttpPort, "http://127.0.0.1:" + port));
+            string output = Player.Run(Player.WithUserData(Logins.Unlocked), "wait 4; click Demo/LoginBtn; click Login/WeChatBtn; wait 1.5; show", "--streaming", server.Streaming);
+            Assert.Single(Regex.Matches(Player.Shows(output)[1], "Text \"\\[微信错误\\]40013:invalid appid\""));
+            Assert.Equal(1, connects);
         }
     }
 
@@ -67,6 +95,17 @@ namespace Tests
             Assert.DoesNotContain("ModifyUserDataView", shows[1]);
             Assert.Contains("NameText \"小明\"", shows[2]);
             Assert.Contains("Photo <head_6>", shows[2]);
+        }
+
+        [Fact]
+        public void A_guest_whose_skin_has_no_avatar_yet_chooses_one()
+        {
+            using var server = new ServerProcess("--state", Logins.State(Logins.Seeded.Replace("\"3\"", "\"\"")));
+            string output = Player.Run(Player.WithUserData(Logins.Unlocked), Logins.GuestLogin
+                + "; click SureBtn; wait 2.5; click HeadBtn; wait 0.5; click HeadMask; click Head(Clone); click SureBtn; wait 1; show", "--streaming", server.Streaming);
+            Assert.DoesNotContain("FormatException", output);
+            Assert.Contains("Text \"修改成功啦O(∩_∩)O\"", output);
+            Assert.Contains("Photo <head_6>", output);
         }
     }
 

@@ -20,6 +20,18 @@ namespace Tests
         }
 
         [Fact]
+        public void A_startup_file_that_cannot_be_read_is_not_copied_as_empty_and_the_start_waits()
+        {
+            using var server = new ServerProcess();
+            File.Delete(Path.Combine(server.Streaming, "data", "uiwindow.txt"));
+            string data = Player.NewFolder();
+            string output = Player.Run(data, "wait 5; show", "--streaming", server.Streaming);
+            Assert.Contains("Cannot open file", output);
+            Assert.False(File.Exists(Path.Combine(data, "data", "uiwindow.txt")));
+            Assert.DoesNotContain("LoginView", output);
+        }
+
+        [Fact]
         public void A_closed_server_shows_its_message_and_OK_quits()
         {
             using var server = new ServerProcess("--closed", "服务器维护中");

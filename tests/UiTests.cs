@@ -47,5 +47,22 @@ GetCode : Button, ButtonCoolTimeCompt
             }
             Assert.Equal((1, 1), (sure, close));
         }
+
+        [Fact]
+        public void LoadNetPhotoCompt_finishes_each_download_for_its_own_address_when_a_new_one_is_set_meanwhile()
+        {
+            using var server = new ServerProcess();
+            InProcess.Start();
+            InProcess.Skin("coach");
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            var photo = InProcess.Build("Photo : RawImage, LoadNetPhotoCompt").GetComponent<LoadNetPhotoCompt>();
+            string head = "http://127.0.0.1:" + server.HttpPort + "/sns/head/";
+            photo.SetImgURL(head + "a.png");
+            photo.SetImgURL(head + "b.png");
+            InProcess.Pump(1);
+            Assert.Empty(LoadNetPhotoCompt.loadURLDic);
+            Assert.NotNull(AppDataMgr.Instance.GetStoryData(head + "a.png"));
+            Assert.NotNull(AppDataMgr.Instance.GetStoryData(head + "b.png"));
+        }
     }
 }

@@ -12,13 +12,14 @@ namespace Galsaro
     {
         public MyRandom(){}
 
+        static System.Random ra = new System.Random();
+
         /// <summary>
-        /// Returns 0 to 999, because Next's bound is exclusive. A new generator is seeded from the
-        /// clock on every call.
+        /// Returns 0 to 999, because Next's bound is exclusive. One generator serves every call, so
+        /// calls close together do not repeat a number from the same seed.
         /// </summary>
         public int GetRandomNum1000()
         {
-            var ra = new System.Random((int)System.DateTime.Now.Ticks);
             return ra.Next(1000);
         }
 
