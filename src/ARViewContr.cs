@@ -287,7 +287,7 @@ public class ARViewContr : MonoBehaviour {
             // The collection scroll tween is kept alive for repeated forward and back plays. Start
             // calls AtlasCome_OnClick once and then hides the scroll again, so the first user
             // click plays backwards.
-            m_AtlasTW = m_Scroll.transform.DOLocalMoveX(m_Scroll.transform.position.x - 2300, 1f);
+            m_AtlasTW = m_Scroll.transform.DOLocalMoveX(m_Scroll.transform.localPosition.x - 2300, 1f);
             m_AtlasTW.SetAutoKill(false).Pause().SetEase(Ease.OutQuint);
             AtlasCome_OnClick();
             m_Scroll.GetComponent<CanvasGroup>().alpha = 0;
@@ -745,11 +745,21 @@ public class ARViewContr : MonoBehaviour {
                 // clips <name>_0 to <name>_4.
                 abModel = AssetBundle.LoadFromFile(baseFilePath);
                 abMusic = AssetBundle.LoadFromFile(baseFilePath + "_");
+                // Without both bundles and the model in the first, no model comes and nothing stays loaded.
+                GameObject model = abModel != null && abMusic != null ? abModel.LoadAsset<GameObject>(s_callnametemp) : null;
+                if (model == null)
+                {
+                    if (abModel != null) abModel.Unload(true);
+                    if (abMusic != null) abMusic.Unload(true);
+                    CallModelButton.SetActive(true);
+                    maike.SetActive(false);
+                    return;
+                }
                 // Dictionary.Add throws if the key is already present. DestroyModel above is what
                 // empties this dictionary between summons.
                 ARViewContr.GetInstance.GetModelDic.Add(s_callnametemp, abModel);
                 ARViewContr.GetInstance.GetModelDic.Add(s_callnametemp + "_", abMusic); 
-                m_InstanceGO = Instantiate(abModel.LoadAsset<GameObject>(s_callnametemp));
+                m_InstanceGO = Instantiate(model);
                 m_InstanceGO.name = s_callnametemp;
                 m_InstanceGO.tag = "LostCard";
                 Transform m_InstanceTra = m_InstanceGO.transform;

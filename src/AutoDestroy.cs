@@ -20,6 +20,7 @@ public class AutoDestroy : MonoBehaviour
     public void SetParameters(byte r, byte g, byte b, byte a) 
     {
         this.r = r; this.g = g; this.b = b; this.a = a;
+        this.color = new Color32(r, g, b, a);
     }
     /// <summary>
     /// Tints every child particle system; the object is destroyed two seconds after Start.

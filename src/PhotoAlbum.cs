@@ -304,6 +304,7 @@ public class PhotoAlbum : MonoBehaviour
             if (!m_photoAlbum.Exists)  //相册文件
             {
                 m_photoAlbum.Create();
+                m_photoAlbum.Refresh();
             }
 
 

@@ -12,15 +12,17 @@ public class PhotoAlbumSon : MonoBehaviour
     Button buttonself;   //挂载 图片身上的组件
     string ReadPath;     //图片文件路径
     /// <summary>
-    /// Static, so all thumbnails share one texture, and each thumbnail's Start replaces it with a
-    /// new one.
+    /// Static, so all thumbnails share one texture, made by the first thumbnail's Start.
     /// </summary>
     static Texture2D showpicture;  //图片转换为纹理
 
     // Use this for initialization
     void Start()
     {
-        showpicture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+        if (showpicture == null)
+        {
+            showpicture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+        }
         buttonself = GetComponent<Button>();
         buttonself.onClick.AddListener(OnClick);
 

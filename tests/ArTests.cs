@@ -62,6 +62,23 @@ namespace Tests
             Assert.Contains("\"<size=102>斑马\nzebra</size>\"", shows[3]);
             Assert.Equal("[\"qq1234h\",\"laohu\",\"banma\"]", Ar.Unlocked(data));
         }
+
+        [Fact]
+        public void A_card_whose_sound_bundle_is_missing_brings_no_model_each_time_it_is_summoned_or_found_and_leaves_nothing_loaded()
+        {
+            using var server = new ServerProcess();
+            string data = Player.WithUserData(Logins.Unlocked);
+            string output = Player.Run(data, Ar.Enter + "; track banma; lose banma; show; wait 1; click CallModelsBtn; click CallModelButton; say 斑马; show; click CallModelButton; say 斑马; "
+                + "click QuiteCallModel; track banma; lose banma; track banma; show; lose banma; track laohu; show",
+                line => { if (line == "> show") File.Delete(Path.Combine(data, "AssetBundles", "coach", "banma_")); }, "--streaming", server.Streaming);
+            string[] shows = Player.Shows(output);
+            var model = new System.Text.RegularExpressions.Regex("^ *banma", System.Text.RegularExpressions.RegexOptions.Multiline);
+            Assert.DoesNotContain("Exception", output);
+            Assert.DoesNotMatch(model, shows[2]);
+            Assert.Contains("    CallModelButton\n", shows[2]);
+            Assert.DoesNotMatch(model, shows[3]);
+            Assert.Contains("ImageTarget_laohu\n  Effect_OnFound(Clone)\n  laohu turned (0.00, 180.00, 0.00)\n", shows[4]);
+        }
     }
 
     public class LeaveArTest

@@ -141,10 +141,18 @@ namespace Vuforia
                     path = Application.persistentDataPath + "/AssetBundles/" + GlobalData.Instance.GetCurrentSkin() + "/" + CurrentModelName;
                     abModel = AssetBundle.LoadFromFile(path);
                     abMusic = AssetBundle.LoadFromFile(path + "_");
+                    // The model bundle must hold a prefab named exactly like the trackable. Without
+                    // both bundles and that prefab the card shows no model and keeps nothing loaded.
+                    GameObject model = abModel != null && abMusic != null ? abModel.LoadAsset<GameObject>(CurrentModelName) : null;
+                    if (model == null)
+                    {
+                        if (abModel != null) abModel.Unload(true);
+                        if (abMusic != null) abMusic.Unload(true);
+                        return;
+                    }
                     ARViewContr.GetInstance.GetModelDic.Add(CurrentModelName, abModel);
                     ARViewContr.GetInstance.GetModelDic.Add(CurrentModelName + "_", abMusic);
-                    // The model bundle must hold a prefab named exactly like the trackable.
-                    m_InstanceGO = Instantiate(abModel.LoadAsset<GameObject>(CurrentModelName));
+                    m_InstanceGO = Instantiate(model);
 
                     // The music bundle must hold clips named <card>_0 to <card>_4.
                     GlobalMusicContro.Instance.ac_0 = abMusic.LoadAsset<AudioClip>(CurrentModelName + "_0");
