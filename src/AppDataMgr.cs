@@ -168,6 +168,10 @@ public class AppDataMgr : Singleton<AppDataMgr>{
 		StoryDataConfig storyCache = this.GetDataObj<StoryDataConfig>() as StoryDataConfig;
 
 		Hashtable urlToLocalPath = storyCache.urlToLocalPath;
+		// A page without this link has nothing to remove.
+		if(url == null){
+			return false;
+		}
 		// The Hashtable indexer returns null for a missing key. The entry is still removed and the
 		// file saved, and the method returns false.
 		string path = urlToLocalPath[url] as string;
@@ -295,6 +299,7 @@ public class AppDataMgr : Singleton<AppDataMgr>{
 					if(title1 == title2){
 						typeInfos.Remove(cacheInfo);
 						SaveData(typeof(StoryDataConfig));
+						i--;
 					}
 				}
 			}

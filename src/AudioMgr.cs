@@ -153,7 +153,8 @@ public class AudioMgr : MonoBehaviour
         //Create the source  
         AudioSource source = go.AddComponent<AudioSource>();
         source.clip = clip;
-        source.volume = m_ButtonVol;
+        // The given volume is a share of the button volume that the settings keep.
+        source.volume = volume * m_ButtonVol;
         source.pitch = pitch;
         source.loop = loop;
         source.Play();
@@ -189,7 +190,8 @@ public class AudioMgr : MonoBehaviour
         //Create the source  
         AudioSource source = go.AddComponent<AudioSource>();
         source.clip = clip;
-        source.volume = m_ButtonVol;
+        // The given volume is a share of the button volume that the settings keep.
+        source.volume = volume * m_ButtonVol;
         source.pitch = pitch;
         source.loop = loop;
         source.Play();

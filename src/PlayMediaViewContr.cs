@@ -68,9 +68,9 @@ public class PlayMediaViewContr : MonoBehaviour {
 	private void Update(){
 		if (!_bProgressDown) {
 			_delSecond += Time.deltaTime;
-			// _delSecond is never reset here, so once it reaches one second the refresh runs on
-			// every call after that.
+			// The bar and the time left are refreshed once a second.
 			if (_delSecond >= 1) {
+				_delSecond = 0;
 				progressBar.value = (float)vedioManager.GetSeekPosition () / vedioManager.GetDuration ();
 				SetProgressText ();
 			}

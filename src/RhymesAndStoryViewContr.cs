@@ -191,8 +191,11 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 		UseResource(url, (WWW www)=>{
 			_articleAudio = www.audioClip;
 			AudioMgr.Instance.PlayBG(_articleAudio, false);
-			// Audio is only marked as playing once the clip arrives, so paging resumes after a
-			// download; on error it stays false.
+			// Paused while the clip loaded: it waits, paused, for the play button.
+			if (!_bAudioPlaying) {
+				AudioMgr.Instance.PauseBG ();
+			}
+			// Paging resumes once the clip arrives; on error LoadResource sets this again.
 			_bAllow = true;
 		}, true);
 
@@ -393,6 +396,10 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 				}
 			} else {
 				if (_selectArticleIndex.Contains(index)) {
+					// An article before the play position takes it one back with the later ones.
+					if (_selectArticleIndex.IndexOf (index) < _currentPlayIndex) {
+						_currentPlayIndex--;
+					}
 					_selectArticleIndex.Remove (index);
 				}
 			}
@@ -440,6 +447,11 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 		}
 		if (www.error != null) {
 			Debug.LogError ("error:" + www.error);
+			www.Dispose ();
+			// A page's audio that fails lets the next page come.
+			if (bShowSlider) {
+				_bAllow = true;
+			}
 		} else {
 			if (endCall != null) {
 				// Entries are only stored on success, so a failed URL is fetched again next time.
@@ -448,6 +460,13 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 				}
 				endCall (www);
 			}
+		}
+	}
+
+	private void OnDestroy(){
+		// The downloads kept for reuse are released with the view.
+		foreach (WWW www in _resourceDic.Values) {
+			www.Dispose ();
 		}
 	}
 

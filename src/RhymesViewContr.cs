@@ -225,6 +225,7 @@ public class RhymesViewContr : MonoBehaviour
                             // last one, e.g. index 4 in a list of 5 goes back to 0. The next frame
                             // starts page 0 of the new article.
                             _pageListIndex = 0;
+                            _downloadIndex = 0;
                             ++_currentPlayIndex;
                             if (_currentPlayIndex >= _articleInfoMsgFileds.Count)
                             {
@@ -627,9 +628,6 @@ public class RhymesViewContr : MonoBehaviour
         GameObject clickObj = EventSystem.current.currentSelectedGameObject;
         Transform _itemTrans = clickObj.transform.parent;
         int _itemIndex = _showListItemTranss.IndexOf(_itemTrans);
-        // The row is taken out of the shown list before the user confirms. Later IndexOf lookups
-        // shift down, while _articleInfoMsgFileds keeps its old order.
-        _showListItemTranss.Remove(_itemTrans);
 
         Hashtable _itemInfo = _articleInfoMsgFileds[_itemIndex] as Hashtable;
 
@@ -639,6 +637,8 @@ public class RhymesViewContr : MonoBehaviour
         Singleton<ViewMgr>.Instance.TipAndCall(string.Format(tipString + "<size=" + 44 + ">\n（删除之后，下次播放需要重新下载）</size>", _itemInfo["Title"]), delegate ()
           {
               Singleton<AppDataMgr>.Instance.RemoveLocalArticles(_itemInfo, _boardID);
+              // The row leaves the shown list with its article, so the later rows still match.
+              _showListItemTranss.Remove(_itemTrans);
               clickObj.transform.parent.gameObject.SetActive(false);
           });
     }
@@ -970,11 +970,16 @@ public class RhymesViewContr : MonoBehaviour
             loadSliderBG.gameObject.SetActive(false);
         }
 
-        // On error no callback runs. PlayStory's _bAllow then stays false and playback stalls
-        // until a button resets it.
+        // On error no callback runs. A page's audio that fails stops the playback, and the play
+        // button starts the article again.
         if (www.error != null)
         {
             Debug.LogError("error:" + www.error);
+            if (bShowSlider)
+            {
+                _bAudioPlaying = false;
+                SetPlayBtnState();
+            }
             yield break;
         }
         if (!_resourceDic.ContainsKey(url) || _resourceDic[url] == null)

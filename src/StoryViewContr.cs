@@ -570,11 +570,11 @@ public class StoryViewContr : MonoBehaviour
         GameObject clickObj = EventSystem.current.currentSelectedGameObject;
         Transform clickTrans = clickObj.transform.parent;
         int index = _showListItemTranss.IndexOf(clickTrans);
-        _showListItemTranss.Remove(clickTrans);
         Hashtable _itemInfo = _articleInfoMsgFileds[index] as Hashtable;
         Singleton<ViewMgr>.Instance.TipAndCall(string.Format("你确定要删除{0}故事吗？<size=44>\n（删除之后，下一次播放需要重新下载）</size>", _itemInfo["Title"]), () =>
         {
             Singleton<AppDataMgr>.Instance.RemoveLocalArticles(_itemInfo, _boardID);
+            _showListItemTranss.Remove(clickTrans);
             clickObj.transform.parent.gameObject.SetActive(false);
         });
     }
@@ -750,6 +750,7 @@ public class StoryViewContr : MonoBehaviour
             if (_currentPlayIndex - 1 > -1)
             {
                 _pageListIndex = 0;
+                _downloadIndex = 0;
                 _currentPlayIndex--;
                 _currentPlayInfo = _articleInfoMsgFileds[_currentPlayIndex] as Hashtable;
                 _bAllow = true;
@@ -775,6 +776,7 @@ public class StoryViewContr : MonoBehaviour
             if (_currentPlayIndex + 1 < _articleInfoMsgFileds.Count)
             {
                 _pageListIndex = 0;
+                _downloadIndex = 0;
                 _currentPlayIndex++;
                 _currentPlayInfo = _articleInfoMsgFileds[_currentPlayIndex] as Hashtable;
                 _bAllow = true;
@@ -965,8 +967,8 @@ public class StoryViewContr : MonoBehaviour
     /// <summary>
     /// Loads one resource with WWW and records it in onceWWW, which Update uses to allow only one
     /// prefetch request at a time. Only network loads (bSave true) are written to local storage
-    /// afterwards. If the request fails, endCall is never invoked. During playback that leaves
-    /// _bAllow false, so no next page is requested.
+    /// afterwards. If the request fails, endCall is never invoked: a failed page of the playback
+    /// stops it, and a failed prefetch moves on to the next page.
     /// </summary>
     IEnumerator LoadResource<T>(string url, UnityAction<WWW> endCall, bool bShowSlider, bool bSave = false)
     {
@@ -988,6 +990,17 @@ public class StoryViewContr : MonoBehaviour
         if (www.error != null)
         {
             Debug.LogError("error:" + www.error);
+            if (bShowSlider)
+            {
+                // A page of the playback: playback stops, and the play button asks for the page again.
+                _bAudioPlaying = false;
+                SetPlayBtnState();
+            }
+            else
+            {
+                // A prefetch: the page is left for the playback to load, and the prefetch goes on.
+                _downloadIndex++;
+            }
         }
         else
         {
@@ -1003,6 +1016,8 @@ public class StoryViewContr : MonoBehaviour
                     WWW delWWW = _resourceDic[keysList[0]];
                     delWWW.Dispose();
                     _resourceDic.Remove(keysList[0]);
+                    // A copy keeps the order of arrival, so the next entry goes last and not into the freed slot.
+                    _resourceDic = new Dictionary<string, WWW>(_resourceDic);
                     onceWWW = null;
                 }
                 _resourceDic[url] = www;

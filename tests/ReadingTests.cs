@@ -28,7 +28,7 @@ namespace Tests
         public static void Reader(string button, string speech, string noDownloads)
         {
             var (output, saved, data) = Run("click " + button + "; wait 1; show; click ArticleItem_0; wait 0.5; show; click PlayBtn; click DownloadedToggle; show; "
-                + "click ArticleItem_0/LikeBtn; click LikesToggle; show; click ArticleItem_0/UnlikeBtn; show; click DownloadedToggle; click ArticleItem_0/DeleteBtn; wait 1; show; "
+                + "click ArticleItem_0/LikeBtn; click LikesToggle; show; click ArticleItem_0/UnlikeBtn; show; click DownloadedToggle; click ArticleItem_0/DeleteBtn; click TipAndCallView(Clone)/BG/CloseBtn; click ArticleItem_0/DeleteBtn; wait 1; show; "
                 + "click SureBtn; click AllToggle; drag Scrollbar 0 5; show; click BackBtn; show; net none; click " + button + "; show; click DownloadedToggle; show");
             string[] shows = output.Split("> show");
             string title = speech.Split('"')[3];
@@ -74,7 +74,7 @@ namespace Tests
         {
             var (output, saved, data) = Reading.Run("click StoryBtn; wait 1; show; click ArticleItem_0; wait 0.5; show; wait 2; show; "
                 + "click CoverBtn; click CoverBtn; click AutoPlayToggle; click PlayBtn; wait 1.5; show; click NextPageBtn; wait 0.3; show; click NextPageBtn; click LastPageBtn; wait 0.3; show; "
-                + "click ArticleItem_0/LikeBtn; click LikesToggle; show; click DownloadedToggle; click ArticleItem_0/DeleteBtn; wait 1; click SureBtn; click BackBtn; show");
+                + "click ArticleItem_0/LikeBtn; click LikesToggle; show; click DownloadedToggle; click ArticleItem_0/DeleteBtn; click TipAndCallView(Clone)/BG/CloseBtn; click ArticleItem_0/DeleteBtn; wait 1; click SureBtn; click BackBtn; show");
             string[] shows = output.Split("> show");
             Assert.Contains("Title \"三只小猪\"", shows[1]);
             Assert.Contains("RawImage <52-1-1>", shows[2]);
@@ -90,6 +90,26 @@ namespace Tests
             Assert.Equal(2, saved);
             Assert.Empty(Reading.Files(data, "Audio"));
             Assert.Equal(new[] { "52-1.png", "52-2.png" }, Reading.Files(data, "Texture").OrderBy(f => f));
+        }
+    }
+
+    public class StoryPageFailureTest
+    {
+        [Fact]
+        public void A_page_that_cannot_be_loaded_stops_the_story_and_play_asks_for_it_again()
+        {
+            using var server = new ServerProcess();
+            int shows = 0;
+            string output = Player.Run(Player.WithUserData(Logins.Unlocked), Reading.Home + "click StoryBtn; wait 1; show; wait 1; click ArticleItem_0; wait 1; click CoverBtn; click CoverBtn; show; click PlayBtn; wait 1; show",
+                line =>
+                {
+                    if (line == "> show" && ++shows == 1) server.Restart("--http-port", ServerProcess.FreePort().ToString());
+                    if (line == "> show" && shows == 2) server.Restart();
+                }, "--streaming", server.Streaming);
+            string[] shown = Player.Shows(output);
+            Assert.Contains("PlayBtn\n              Icon <play_icon>\n", shown[2]);
+            Assert.Contains("[playing 52-1-1]", shown[3]);
+            Assert.Contains("RawImage <52-1-1>", shown[3]);
         }
     }
 
@@ -140,6 +160,11 @@ namespace Tests
             mgr.RemoveLocalArticles(missing, "91");
             Assert.Empty(mgr.GetLocalArticles("91"));
             Assert.False(File.Exists(saved[4]));
+
+            // A page with no sound link at all is removed as well.
+            mgr.AddLocalArticles(Article("两只老虎", "file:///never.png", null), "91");
+            mgr.RemoveLocalArticles(mgr.GetLocalArticles("91")[0] as Hashtable, "91");
+            Assert.Empty(mgr.GetLocalArticles("91"));
         }
     }
 }
