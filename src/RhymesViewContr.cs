@@ -323,6 +323,11 @@ public class RhymesViewContr : MonoBehaviour
             // again each time.
             _articleAudio = www2.audioClip;
             AudioMgr.Instance.PlayBG(_articleAudio, false);
+            // Paused while the clip loaded: it waits, paused, for the play button.
+            if (!_bAudioPlaying)
+            {
+                AudioMgr.Instance.PauseBG();
+            }
             _bAllow = true;
             loadSliderBG.gameObject.SetActive(false);
             // Frees clips and textures from earlier pages that nothing references any more.
@@ -798,6 +803,7 @@ public class RhymesViewContr : MonoBehaviour
             if (_currentPlayIndex - 1 > -1)
             {
                 _pageListIndex = 0;
+                _downloadIndex = 0;
                 --_currentPlayIndex;
                 _currentPlayInfo = _articleInfoMsgFileds[_currentPlayIndex] as Hashtable;
                 _bAllow = true;
@@ -832,6 +838,7 @@ public class RhymesViewContr : MonoBehaviour
             if (_currentPlayIndex + 1 < _articleInfoMsgFileds.Count)
             {
                 _pageListIndex = 0;
+                _downloadIndex = 0;
                 ++_currentPlayIndex;
                 _currentPlayInfo = _articleInfoMsgFileds[_currentPlayIndex] as Hashtable;
                 _bAllow = true;
@@ -971,14 +978,20 @@ public class RhymesViewContr : MonoBehaviour
         }
 
         // On error no callback runs. A page's audio that fails stops the playback, and the play
-        // button starts the article again.
+        // button starts the article again; a failed prefetch moves on to the next page.
         if (www.error != null)
         {
             Debug.LogError("error:" + www.error);
+            www.Dispose();
+            onceWWW = null;
             if (bShowSlider)
             {
                 _bAudioPlaying = false;
                 SetPlayBtnState();
+            }
+            else
+            {
+                ++_downloadIndex;
             }
             yield break;
         }
@@ -993,6 +1006,8 @@ public class RhymesViewContr : MonoBehaviour
                 WWW delWWW = _resourceDic[keys[0]];
                 delWWW.Dispose();
                 _resourceDic.Remove(keys[0]);
+                // A copy keeps the order of arrival, so the next entry goes last and not into the freed slot.
+                _resourceDic = new Dictionary<string, WWW>(_resourceDic);
             }
             _resourceDic[url] = www;
         }
@@ -1006,6 +1021,15 @@ public class RhymesViewContr : MonoBehaviour
         if (bSave)
         {
             Singleton<AppDataMgr>.Instance.SaveStoryData<T>(www);
+        }
+    }
+
+    void OnDestroy()
+    {
+        // The downloads kept for reuse are released with the view.
+        foreach (WWW www in _resourceDic.Values)
+        {
+            www.Dispose();
         }
     }
 

@@ -260,6 +260,11 @@ public class StoryViewContr : MonoBehaviour
             {
                 _articleAudio = www2.audioClip;
                 AudioMgr.Instance.PlayBG(_articleAudio, false);
+                // Paused while the clip loaded: it waits, paused, for the play button.
+                if (!_bAudioPlaying)
+                {
+                    AudioMgr.Instance.PauseBG();
+                }
                 if (!autoPlayToggle.isOn)
                 {
                     _bAllow = true;
@@ -990,6 +995,8 @@ public class StoryViewContr : MonoBehaviour
         if (www.error != null)
         {
             Debug.LogError("error:" + www.error);
+            www.Dispose();
+            onceWWW = null;
             if (bShowSlider)
             {
                 // A page of the playback: playback stops, and the play button asks for the page again.
@@ -1032,6 +1039,15 @@ public class StoryViewContr : MonoBehaviour
             {
                 Singleton<AppDataMgr>.Instance.SaveStoryData<T>(www);
             }
+        }
+    }
+
+    void OnDestroy()
+    {
+        // The downloads kept for reuse are released with the view.
+        foreach (WWW www in _resourceDic.Values)
+        {
+            www.Dispose();
         }
     }
 
