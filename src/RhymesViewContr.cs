@@ -983,7 +983,10 @@ public class RhymesViewContr : MonoBehaviour
         {
             Debug.LogError("error:" + www.error);
             www.Dispose();
-            onceWWW = null;
+            if (onceWWW == www)
+            {
+                onceWWW = null;
+            }
             if (bShowSlider)
             {
                 _bAudioPlaying = false;

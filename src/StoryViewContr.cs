@@ -996,7 +996,10 @@ public class StoryViewContr : MonoBehaviour
         {
             Debug.LogError("error:" + www.error);
             www.Dispose();
-            onceWWW = null;
+            if (onceWWW == www)
+            {
+                onceWWW = null;
+            }
             if (bShowSlider)
             {
                 // A page of the playback: playback stops, and the play button asks for the page again.
