@@ -33,7 +33,7 @@ public class ABMgrTest : MonoBehaviour
     void Update()
     {
         // ABMgr is driven from this Update, so it only advances while this component is enabled.
-        Singleton<ABMgr>.Instance.Update();
+        ABMgr.Instance.Update();
     }
 
     //加载到主包
@@ -47,18 +47,18 @@ public class ABMgrTest : MonoBehaviour
 
     void logoLoadCallback()
     {
-        if (!Singleton<ABMgr>.Instance.IsContainItem("laohu"))
+        if (!ABMgr.Instance.IsContainItem("laohu"))
         {
             return;
         }
         //第二个参数，是包中需要实例化的资源的名称。
-        GameObject cube = Singleton<ABMgr>.Instance.GetItemChild("laohu", "laohu") as GameObject;
+        GameObject cube = ABMgr.Instance.GetItemChild("laohu", "laohu") as GameObject;
         Instantiate(cube);
 
         // Assets are freed only after Instantiate, so the copy already exists in the scene.
-        Singleton<ABMgr>.Instance.FreeAllAssets(false);
+        ABMgr.Instance.FreeAllAssets(false);
 
-        Debug.Log("-----------------------------------------------------------" + Singleton<ABMgr>.Instance.IsContainItem("laohu"));
+        Debug.Log("-----------------------------------------------------------" + ABMgr.Instance.IsContainItem("laohu"));
 
         testCreate();
     }
@@ -66,19 +66,19 @@ public class ABMgrTest : MonoBehaviour
 
     void testCreate()
     {
-        Debug.Log("-----------------------------------------------------------" + Singleton<ABMgr>.Instance.IsContainItem("AssetBundles"));
+        Debug.Log("-----------------------------------------------------------" + ABMgr.Instance.IsContainItem("AssetBundles"));
 
         Load load = new Load("laohu", () =>
         {
-            if (!Singleton<ABMgr>.Instance.IsContainItem("laohu"))
+            if (!ABMgr.Instance.IsContainItem("laohu"))
             {
                 return;
             }
             //第二个参数，是包中需要实例化的资源的名称。
-            GameObject cube = Singleton<ABMgr>.Instance.GetItemChild("laohu", "laohu") as GameObject;
+            GameObject cube = ABMgr.Instance.GetItemChild("laohu", "laohu") as GameObject;
             Instantiate(cube);
 
-            Singleton<ABMgr>.Instance.FreeAllAssets(false);
+            ABMgr.Instance.FreeAllAssets(false);
 
         });
 
@@ -91,12 +91,12 @@ public class ABMgrTest : MonoBehaviour
 
     void boxCallback()
     {
-        if (!Singleton<ABMgr>.Instance.IsContainItem("box"))
+        if (!ABMgr.Instance.IsContainItem("box"))
         {
             return;
         }
         //第二个参数，是包中需要实例化的资源的名称。
-        GameObject cube = Singleton<ABMgr>.Instance.GetItemChild("box", "box") as GameObject;
+        GameObject cube = ABMgr.Instance.GetItemChild("box", "box") as GameObject;
         Instantiate(cube);
     }
 
@@ -140,13 +140,13 @@ public class ABMgrTest : MonoBehaviour
         foreach (ABInfo abinfo in _infos)
         {
             ABInfo info = abinfo;
-            if (!Singleton<ABMgr>.Instance.IsContainItem(info.abName))
+            if (!ABMgr.Instance.IsContainItem(info.abName))
             {
                 Debug.Log("================这个AssetBound没加载" + info.abName);
                 return;
             }
             //第二个参数，是包中需要实例化的资源的名称。
-            GameObject cube = Singleton<ABMgr>.Instance.GetItemChild(info.abName, info.asName) as GameObject;
+            GameObject cube = ABMgr.Instance.GetItemChild(info.abName, info.asName) as GameObject;
             // Keyed by asset name: a later LoadGOS call, or another info with the same asset name,
             // replaces the entry.
             _gols[info.asName] = cube;

@@ -34,14 +34,14 @@ public class ActivationViewContr : MonoBehaviour {
         // are removed in the same click after the request is made.
         arBtn.onClick.AddListener(delegate {
             SceneManager.LoadScene("AR");
-            Galsaro.UnityTools.RemoveChild(Singleton<UISystem>.Instance.GetRootNode());
+            Galsaro.UnityTools.RemoveChild(UISystem.Instance.GetRootNode());
         });
     }
 
     private void OnPlayMovieBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("ActivationView");
-        Singleton<ViewMgr>.Instance.ShowView("PlayMediaView");
+        ViewMgr.Instance.CloseView("ActivationView");
+        ViewMgr.Instance.ShowView("PlayMediaView");
     }
 
     private void OnLoadABTestBtn()
@@ -56,7 +56,7 @@ public class ActivationViewContr : MonoBehaviour {
 
     private void OnInputKeyBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("InputKeyView");
+        ViewMgr.Instance.ShowView("InputKeyView");
     }
 
     #region LoadAssets
@@ -74,12 +74,12 @@ public class ActivationViewContr : MonoBehaviour {
     {
         // If the bundle did not end up in ABMgr, return without instantiating anything instead of
         // passing a null item to Instantiate.
-        if (!Singleton<ABMgr>.Instance.IsContainItem("monster"))
+        if (!ABMgr.Instance.IsContainItem("monster"))
         {
             return;
         }
 
-        GameObject item = Singleton<ABMgr>.Instance.GetItemChild("monster", "monster") as GameObject;
+        GameObject item = ABMgr.Instance.GetItemChild("monster", "monster") as GameObject;
         Instantiate(item);
     }
 

@@ -87,7 +87,7 @@ public class ClearCacheView : MonoBehaviour {
         {
             File.Delete(file);
         }
-        Hashtable urlToLocalPath = (Singleton<AppDataMgr>.Instance.GetDataObj<StoryDataConfig>() as StoryDataConfig).urlToLocalPath;
+        Hashtable urlToLocalPath = (AppDataMgr.Instance.GetDataObj<StoryDataConfig>() as StoryDataConfig).urlToLocalPath;
         foreach (object url in new ArrayList(urlToLocalPath.Keys))
         {
             if (!File.Exists(urlToLocalPath[url] as string))
@@ -95,14 +95,14 @@ public class ClearCacheView : MonoBehaviour {
                 urlToLocalPath.Remove(url);
             }
         }
-        Singleton<AppDataMgr>.Instance.SaveData(typeof(StoryDataConfig));
+        AppDataMgr.Instance.SaveData(typeof(StoryDataConfig));
     }
 
     private void OnCloseBtn()
     {
         // Closes by this fixed view name, so the prefab has to be registered under
         // "ClearCacheView".
-        Singleton<ViewMgr>.Instance.CloseView("ClearCacheView");
+        ViewMgr.Instance.CloseView("ClearCacheView");
     }
 
     private void OnPhotoToggleChange(bool value)

@@ -20,6 +20,6 @@ public class DisclaimerViewContr : MonoBehaviour {
     {
         // An instantiated prefab gets "(Clone)" appended to its name; stripping it gives back the
         // name the view was registered under.
-        Singleton<ViewMgr>.Instance.CloseView(gameObject.name.Replace("(Clone)",string.Empty));
+        ViewMgr.Instance.CloseView(gameObject.name.Replace("(Clone)",string.Empty));
     }
 }

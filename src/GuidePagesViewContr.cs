@@ -18,7 +18,7 @@ public class GuidePagesViewContr : MonoBehaviour {
     {
         // The login view is shown before the guide closes, so the screen never has a moment with
         // neither view showing.
-        Galsaro.Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
-        Galsaro.Singleton<ViewMgr>.Instance.CloseView("GuidePagesView");
+        ViewMgr.Instance.ShowDefView("LoginView");
+        ViewMgr.Instance.CloseView("GuidePagesView");
     }
 }

@@ -58,7 +58,7 @@ public class HUtility : Singleton<HUtility>
         }
         catch (Exception error)
         {
-            Singleton<LoggerSystem>.Instance.Error(error.ToString());
+            LoggerSystem.Instance.Error(error.ToString());
             return false;
         }
 

@@ -43,7 +43,7 @@ public class HomeViewContr : MonoBehaviour {
 
     private void Awake()
     {
-        Singleton<GameStateMgr>.Instance.GameEnter();
+        GameStateMgr.Instance.GameEnter();
         // If a refresh comes after an update check, SetUserData can run before or after Start, and
         // the bSet counter covers either order.
         AppFrameStart.Instance.CheckAppUpdate(false,delegate {
@@ -55,7 +55,7 @@ public class HomeViewContr : MonoBehaviour {
     // Use this for initialization
     void Start () {
        
-        _arAssetsDownloadView = Singleton<ViewMgr>.Instance.GetViewTransByName("ARAssetsDownloadView");
+        _arAssetsDownloadView = ViewMgr.Instance.GetViewTransByName("ARAssetsDownloadView");
         if (_arAssetsDownloadView)
         {
             // Keeps the download view just above this view so that its progress stays visible when
@@ -137,9 +137,9 @@ public class HomeViewContr : MonoBehaviour {
     {
         if (AppFrameStart.Instance.bUpdateAssetBundle)
         {
-            if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(false,false,null) != NetState.NONET)
+            if (NetworksStateMgr.Instance.CurrentNetState(false,false,null) != NetState.NONET)
             {
-                Singleton<AppDataMgr>.Instance.RefreshUserData(()=> {
+                AppDataMgr.Instance.RefreshUserData(()=> {
                     bSet++;
                     Debug.Log("-------------------------------------用户信息保存成功,检查资源更新");
                     AppFrameStart.Instance.bUpdateAssetBundle = false;
@@ -158,7 +158,7 @@ public class HomeViewContr : MonoBehaviour {
     {
         if (_userdata == null)
         {
-            _userdata = Singleton<AppDataMgr>.Instance.UserData;
+            _userdata = AppDataMgr.Instance.UserData;
         }
 
         // In "audit" mode the head area, with score and avatar, is hidden completely.
@@ -168,11 +168,11 @@ public class HomeViewContr : MonoBehaviour {
         }
         else
         {
-            int score = Singleton<GlobalData>.Instance.GetCurrentScore();
+            int score = GlobalData.Instance.GetCurrentScore();
             // A negative score is shown as "0".
             scoreText.text = score > -1 ? score + string.Empty : "0";
 
-            Sprite headSprite = Singleton<GlobalData>.Instance.GetHeadImage(); 
+            Sprite headSprite = GlobalData.Instance.GetHeadImage(); 
             // A cached head sprite takes priority, and the URL is loaded only when no sprite is
             // cached.
             if (headSprite)
@@ -193,36 +193,36 @@ public class HomeViewContr : MonoBehaviour {
     {
 
         if (_userdata==null) {
-            _userdata = Singleton<AppDataMgr>.Instance.UserData;
+            _userdata = AppDataMgr.Instance.UserData;
         }
 
         string str = "要返回登录界面吗？";
         if (_userdata.versionState == "audit") {
             str = "要返回初始页吗？";
         }
-        Singleton<ViewMgr>.Instance.TipAndCall(str,
-            ()=> { Singleton<ViewMgr>.Instance.HideAllDefView();Singleton<ViewMgr>.Instance.ShowDefView("LoginView"); });
+        ViewMgr.Instance.TipAndCall(str,
+            ()=> { ViewMgr.Instance.HideAllDefView();ViewMgr.Instance.ShowDefView("LoginView"); });
     }
 
     //国学
     private void OnSinologyBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("SinologyView");
-        Singleton<ViewMgr>.Instance.CloseView("HomeView");
+        ViewMgr.Instance.ShowView("SinologyView");
+        ViewMgr.Instance.CloseView("HomeView");
     }
 
     //童谣
     private void OnRhymeBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("RhymesView");
-        Singleton<ViewMgr>.Instance.CloseView("HomeView");
+        ViewMgr.Instance.ShowView("RhymesView");
+        ViewMgr.Instance.CloseView("HomeView");
     }
 
     //故事
     private void OnStoryBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("StorysView");
-        Singleton<ViewMgr>.Instance.CloseView("HomeView");
+        ViewMgr.Instance.ShowView("StorysView");
+        ViewMgr.Instance.CloseView("HomeView");
     }
 
     //开始AR冒险
@@ -232,23 +232,23 @@ public class HomeViewContr : MonoBehaviour {
         // away.
         if (Application.isEditor)
         {
-            Singleton<ViewMgr>.Instance.bDemo = false;
-            Singleton<SceneMgr>.Instance.LoadSceneByName("AR");
-            Singleton<ViewMgr>.Instance.HideView("HomeView");
+            ViewMgr.Instance.bDemo = false;
+            SceneMgr.Instance.LoadSceneByName("AR");
+            ViewMgr.Instance.HideView("HomeView");
         }
         else
         {
             // The download view is looked up again here, because it can appear after Start ran.
             if (!_arAssetsDownloadView)
             {
-                _arAssetsDownloadView = Singleton<ViewMgr>.Instance.GetViewTransByName("ARAssetsDownloadView");
+                _arAssetsDownloadView = ViewMgr.Instance.GetViewTransByName("ARAssetsDownloadView");
             }
 
             // While AR assets are still downloading, the user gets a wait tip instead of starting
             // a second download.
             if (_arAssetsDownloadView)
             {
-                Singleton<ViewMgr>.Instance.Tip("AR资源下载中，请稍等");
+                ViewMgr.Instance.Tip("AR资源下载中，请稍等");
             }
             else
             {
@@ -256,9 +256,9 @@ public class HomeViewContr : MonoBehaviour {
                 // only after both finish.
                 DownARConfig.Instance.LoadAllARConfig(delegate {
                     AppFrameStart.Instance.CheckARAssetsUpdate(()=>{
-                        Singleton<ViewMgr>.Instance.bDemo = false;
-                        Singleton<SceneMgr>.Instance.LoadSceneByName("AR");
-                        Singleton<ViewMgr>.Instance.HideView("HomeView");
+                        ViewMgr.Instance.bDemo = false;
+                        SceneMgr.Instance.LoadSceneByName("AR");
+                        ViewMgr.Instance.HideView("HomeView");
                     });
                 });
             }
@@ -270,7 +270,7 @@ public class HomeViewContr : MonoBehaviour {
     //设置
     private void OnSettingBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("SettingView");
+        ViewMgr.Instance.ShowView("SettingView");
     }
 
     //检查更新
@@ -282,7 +282,7 @@ public class HomeViewContr : MonoBehaviour {
     //家长须知
     private void OnDesclaimerBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("DisclaimerView");
+        ViewMgr.Instance.ShowView("DisclaimerView");
     }
 
     //更多___
@@ -301,31 +301,31 @@ public class HomeViewContr : MonoBehaviour {
     {
         // The skin screen is blocked for as long as the AR download view exists.
         if (!_arAssetsDownloadView) {
-            _arAssetsDownloadView=Singleton<ViewMgr>.Instance.GetViewTransByName("ARAssetsDownloadView");
+            _arAssetsDownloadView=ViewMgr.Instance.GetViewTransByName("ARAssetsDownloadView");
         }
 
         if (_arAssetsDownloadView)
         {
-            Singleton<ViewMgr>.Instance.Tip("AR资源下载中，暂时无法进入皮肤界面");
+            ViewMgr.Instance.Tip("AR资源下载中，暂时无法进入皮肤界面");
         }
         else
         {
-            Singleton<ViewMgr>.Instance.ShowView("SkinView");
-            Singleton<ViewMgr>.Instance.CloseView("HomeView");
+            ViewMgr.Instance.ShowView("SkinView");
+            ViewMgr.Instance.CloseView("HomeView");
         }
     }
 
     //相册
     private void OnPhotoBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("PhotoAlbumView");
-        Singleton<ViewMgr>.Instance.CloseView("HomeView");
+        ViewMgr.Instance.ShowView("PhotoAlbumView");
+        ViewMgr.Instance.CloseView("HomeView");
     }
 
     //用户信息
     private void OnHeadBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("UserView");
+        ViewMgr.Instance.ShowView("UserView");
     }
     #endregion callback
 }

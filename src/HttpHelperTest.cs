@@ -13,7 +13,7 @@ public class HttpHelperTest : MonoBehaviour
     {
         string urlStr = "https://api.weixin.qq.com/sns/oauth2/access_token";//获取微信凭证
 
-        UserDataConfig userData = Singleton<AppDataMgr>.Instance.UserData;
+        UserDataConfig userData = AppDataMgr.Instance.UserData;
 
         string appId = "YOUR_APP_ID";
         string secret = "YOUR_APP_SECRET";

@@ -24,7 +24,7 @@ public class InputKeyViewContr : MonoBehaviour {
 
     private void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("InputKeyView");
+        ViewMgr.Instance.CloseView("InputKeyView");
     }
 
     private void OnSureBtn()

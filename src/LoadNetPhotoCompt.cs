@@ -42,7 +42,7 @@ public class LoadNetPhotoCompt : MonoBehaviour
             return;
         }
 
-        _url = Singleton<AppDataMgr>.Instance.GetStoryData(url);
+        _url = AppDataMgr.Instance.GetStoryData(url);
 
         _bSave = false;
 
@@ -56,7 +56,7 @@ public class LoadNetPhotoCompt : MonoBehaviour
             _url = url;
             _bSave = true;
             //判断网络状态
-            if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(false, false, null) == 0) {
+            if (NetworksStateMgr.Instance.CurrentNetState(false, false, null) == 0) {
                 return;
             }
         }
@@ -121,7 +121,7 @@ public class LoadNetPhotoCompt : MonoBehaviour
             if (bSave)
             {
                 //优化存储
-                Singleton<AppDataMgr>.Instance.SaveStoryData<Texture2D>(www);
+                AppDataMgr.Instance.SaveStoryData<Texture2D>(www);
             }
         }
         www.Dispose();//加载完成之后释放请求

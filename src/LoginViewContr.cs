@@ -29,7 +29,7 @@ public class LoginViewContr : MonoBehaviour {
     #region Unity
     private void Awake()
     {
-        Singleton<GameStateMgr>.Instance.GameLogin();
+        GameStateMgr.Instance.GameLogin();
         // Setting this makes HomeView refresh the user data and check UI assets once after this
         // login.
         AppFrameStart.Instance.bUpdateAssetBundle = true;
@@ -60,7 +60,7 @@ public class LoginViewContr : MonoBehaviour {
         enterBtn.onClick.AddListener(OnEnterBtn);
         Init();
         // All other views are unloaded once the login screen has initialised.
-        Singleton<ViewMgr>.Instance.UnloadAllViews();
+        ViewMgr.Instance.UnloadAllViews();
     }
 
     #endregion
@@ -77,7 +77,7 @@ public class LoginViewContr : MonoBehaviour {
         versionText.text = "版本号V" + _version;
 
         if (_userdata==null) {
-            _userdata = Singleton<AppDataMgr>.Instance.UserData;
+            _userdata = AppDataMgr.Instance.UserData;
         }
 
         if (_userdata.versionState == "audit")
@@ -92,7 +92,7 @@ public class LoginViewContr : MonoBehaviour {
             enterBtn.gameObject.SetActive(false);
 
             //token为空-出现demo页
-            if (string.IsNullOrEmpty(_userdata.token) || Singleton<ViewMgr>.Instance.bDemo)
+            if (string.IsNullOrEmpty(_userdata.token) || ViewMgr.Instance.bDemo)
             {
                 demoTrans.gameObject.SetActive(true);
                 loginTrans.gameObject.SetActive(false);
@@ -109,10 +109,10 @@ public class LoginViewContr : MonoBehaviour {
 
     private void OnEnterBtn()
     {
-        Singleton<LoginMgr>.Instance.AuditLogin(
+        LoginMgr.Instance.AuditLogin(
             ()=> {
-            Singleton<ViewMgr>.Instance.ShowView("HomeView");
-            Singleton<ViewMgr>.Instance.HideDefView("LoginView");
+            ViewMgr.Instance.ShowView("HomeView");
+            ViewMgr.Instance.HideDefView("LoginView");
         });
     }
 
@@ -126,8 +126,8 @@ public class LoginViewContr : MonoBehaviour {
     {
         // bDemo stays true after the AR demo, so Init shows the demo page again on return until
         // the next non-demo AR entry clears it.
-        Singleton<ViewMgr>.Instance.bDemo = true;
-        Singleton<SceneMgr>.Instance.LoadSceneByName("AR");
+        ViewMgr.Instance.bDemo = true;
+        SceneMgr.Instance.LoadSceneByName("AR");
     }
 
     private void OnLoginBtn()
@@ -142,7 +142,7 @@ public class LoginViewContr : MonoBehaviour {
             // The app update check comes before the social login, so login only goes ahead once
             // that check calls back.
             AppFrameStart.Instance.CheckAppUpdate(false,delegate {
-                Singleton<LoginMgr>.Instance.WeChatLogin(delegate {
+                LoginMgr.Instance.WeChatLogin(delegate {
                     ShowHomeView();               
                 });
             });
@@ -152,28 +152,28 @@ public class LoginViewContr : MonoBehaviour {
     private void OnPhoneBtn()
     {
         {
-            Singleton<ViewMgr>.Instance.ShowView("PhoneLoginView");
+            ViewMgr.Instance.ShowView("PhoneLoginView");
         }
     }
 
     private void OnGuestBtn()
     {
         AppFrameStart.Instance.CheckAppUpdate(false, delegate{
-            Singleton<LoginMgr>.Instance.GuestLogin(delegate {
+            LoginMgr.Instance.GuestLogin(delegate {
                 ShowHomeView();
                 // The guest flag is set and saved after the home view has been requested, so
                 // Home's first read may not see bGuest yet.
-                UserDataConfig _user = Singleton<AppDataMgr>.Instance.UserData;
+                UserDataConfig _user = AppDataMgr.Instance.UserData;
                 _user.bGuest = true;
-                Singleton<AppDataMgr>.Instance.SaveUserData();
+                AppDataMgr.Instance.SaveUserData();
             });
         });
     }
 
     private void ShowHomeView()
     {
-        Singleton<ViewMgr>.Instance.HideDefView("LoginView");
-        Singleton<ViewMgr>.Instance.ShowView("HomeView");
+        ViewMgr.Instance.HideDefView("LoginView");
+        ViewMgr.Instance.ShowView("HomeView");
         // bShowLST is set only for the social and guest logins, not for audit entry.
         AppFrameStart.Instance.bShowLST = true;
     }

@@ -32,15 +32,15 @@ public class ModifyUserDataViewContr : MonoBehaviour
 
     private void Init()
     {
-        _userdata = Singleton<AppDataMgr>.Instance.UserData;
+        _userdata = AppDataMgr.Instance.UserData;
         Text nameText = nameInput.transform.Find("Placeholder").GetComponent<Text>(); 
         if (nameText && !string.IsNullOrEmpty(_userdata.nickName))
         {
             nameText.text = _userdata.nickName;
         }
 
-        List<Sprite> sprList = UserHeadPhoto.Instance.GetHeadSprites(Singleton<GlobalData>.Instance.GetCurrentSkinName());
-        _curHeadIndex = Singleton<GlobalData>.Instance.GetHeadIndex();
+        List<Sprite> sprList = UserHeadPhoto.Instance.GetHeadSprites(GlobalData.Instance.GetCurrentSkinName());
+        _curHeadIndex = GlobalData.Instance.GetHeadIndex();
 
         foreach (var sprite in sprList)
         {
@@ -70,7 +70,7 @@ public class ModifyUserDataViewContr : MonoBehaviour
 
     private void OnSureBtn()
     {
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(true, false, null) != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState(true, false, null) != 0)
         {
             Priravel.NetPacket packet = new Priravel.NetPacket(Priravel.PacketType.ChangeUserInfoMsg);
             XMessage.UserInfoMsg proto = new XMessage.UserInfoMsg();
@@ -81,30 +81,30 @@ public class ModifyUserDataViewContr : MonoBehaviour
             }
             if (_curHeadIndex > 0)
             {
-                proto.NowModelID = Singleton<GlobalData>.Instance.GetCurrentSkinToInt();
+                proto.NowModelID = GlobalData.Instance.GetCurrentSkinToInt();
                 proto.HeadImg = _curHeadIndex.ToString();
             }
             packet.Proto = proto;
-            Singleton<SendMgr>.Instance.Send(packet, proto.GetType(), new Priravel.ChangeUserInfoMsgHandler(), (data) =>
+            SendMgr.Instance.Send(packet, proto.GetType(), new Priravel.ChangeUserInfoMsgHandler(), (data) =>
             {
                 XMessage.UserInfoMsg proto1 = data as XMessage.UserInfoMsg;
-                Singleton<AppDataMgr>.Instance.RefreshUserData(delegate ()
+                AppDataMgr.Instance.RefreshUserData(delegate ()
                 {
-                    Transform trans = Singleton<ViewMgr>.Instance.GetViewTransByName("HomeView");
+                    Transform trans = ViewMgr.Instance.GetViewTransByName("HomeView");
                     if (trans)
                     {
                         HomeViewContr view = trans.gameObject.GetComponent<HomeViewContr>();
                         view.ResUserInfo();
                     }
 
-                    trans = Singleton<ViewMgr>.Instance.GetViewTransByName("UserView");
+                    trans = ViewMgr.Instance.GetViewTransByName("UserView");
                     if (trans)
                     {
                         UserViewContr view = trans.gameObject.GetComponent<UserViewContr>();
                         view.ResUserInfo();
                     }
 
-                    Singleton<ViewMgr>.Instance.Tip("修改成功啦O(∩_∩)O", false);
+                    ViewMgr.Instance.Tip("修改成功啦O(∩_∩)O", false);
                     OnCloseBtn();
                });
             });
@@ -113,6 +113,6 @@ public class ModifyUserDataViewContr : MonoBehaviour
 
     private void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("ModifyUserDataView");
+        ViewMgr.Instance.CloseView("ModifyUserDataView");
     }
 }

@@ -26,7 +26,7 @@ public class MoreAfterViewContr : MonoBehaviour
 
     private void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("AfterView");
+        ViewMgr.Instance.CloseView("AfterView");
     }
     
     private void OnMoreToggle(bool bOn)

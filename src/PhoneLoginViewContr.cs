@@ -59,37 +59,37 @@ public class PhoneLoginViewContr : MonoBehaviour
 
     private void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("PhoneLoginView");
-        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
+        ViewMgr.Instance.CloseView("PhoneLoginView");
+        ViewMgr.Instance.ShowDefView("LoginView");
     }
 
     private void OnRegisteredBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("PhoneRegisteredView");
-        Singleton<ViewMgr>.Instance.CloseView("PhoneLoginView");
+        ViewMgr.Instance.ShowView("PhoneRegisteredView");
+        ViewMgr.Instance.CloseView("PhoneLoginView");
     }
 
     private void OnRetrievePasswordBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("PhoneRetrievePasswordView");
-        Singleton<ViewMgr>.Instance.CloseView("PhoneLoginView");
+        ViewMgr.Instance.ShowView("PhoneRetrievePasswordView");
+        ViewMgr.Instance.CloseView("PhoneLoginView");
     }
 
     private void OnSureBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("PhoneLoginView");
-        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
-        Singleton<LoginMgr>.Instance.PhoneLogin(phoneInput.text, passwordInput.text, () =>
+        ViewMgr.Instance.CloseView("PhoneLoginView");
+        ViewMgr.Instance.ShowDefView("LoginView");
+        LoginMgr.Instance.PhoneLogin(phoneInput.text, passwordInput.text, () =>
         {
-            Singleton<ViewMgr>.Instance.Tip("登录成功", false);
+            ViewMgr.Instance.Tip("登录成功", false);
             HideMe();
-            Singleton<ViewMgr>.Instance.HideDefView("LoginView");
-            Singleton<ViewMgr>.Instance.ShowView("HomeView");
+            ViewMgr.Instance.HideDefView("LoginView");
+            ViewMgr.Instance.ShowView("HomeView");
             AppFrameStart.Instance.bShowLST = true;
         });
     }
     private void HideMe()
     {
-        Singleton<ViewMgr>.Instance.CloseView("PhoneLoginView");
+        ViewMgr.Instance.CloseView("PhoneLoginView");
     }
 }

@@ -61,8 +61,8 @@ public class PhoneRegisteredViewContr : MonoBehaviour
 
     private void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("PhoneRegisteredView");
-        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
+        ViewMgr.Instance.CloseView("PhoneRegisteredView");
+        ViewMgr.Instance.ShowDefView("LoginView");
     }
     private void OnGetVCodeBtn()
     {
@@ -74,7 +74,7 @@ public class PhoneRegisteredViewContr : MonoBehaviour
         else
         {
             Debug.Log("--------------------------------------- " + "手机号码不能为空");
-            Singleton<ViewMgr>.Instance.Tip("手机号码不能为空", false);
+            ViewMgr.Instance.Tip("手机号码不能为空", false);
         }
 
     }
@@ -91,12 +91,12 @@ public class PhoneRegisteredViewContr : MonoBehaviour
             if (resultHt["error"] != null)
             {
                 Debug.Log("@@@@@@@@@@@@@-----------" + resultHt["error"]);
-                Singleton<ViewMgr>.Instance.Tip("发送失败，请稍后再试", false);
+                ViewMgr.Instance.Tip("发送失败，请稍后再试", false);
             }
             else
             {
                 Debug.Log("@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@0000000000******************" + "发送成功");
-                Singleton<ViewMgr>.Instance.Tip("发送成功，请注意查看", false);
+                ViewMgr.Instance.Tip("发送成功，请注意查看", false);
             }
 
         }
@@ -112,19 +112,19 @@ public class PhoneRegisteredViewContr : MonoBehaviour
         if (phone == null)
         {
             Debug.Log("---------------------------------------" + "手机号码不能为空 ");
-            Singleton<ViewMgr>.Instance.Tip("手机号码不能为空", false);
+            ViewMgr.Instance.Tip("手机号码不能为空", false);
             return;
         }
         if (passwordInput.text == null)
         {
             Debug.Log("---------------------------------------" + "密码不能为空 ");
-            Singleton<ViewMgr>.Instance.Tip("密码不能为空", false);
+            ViewMgr.Instance.Tip("密码不能为空", false);
             return;
         }
         if (vCodeInput.text == null)
         {
             Debug.Log("---------------------------------------" + "验证不能为空 ");
-            Singleton<ViewMgr>.Instance.Tip("验证码不能为空", false);
+            ViewMgr.Instance.Tip("验证码不能为空", false);
             return;
         }
         Ane.submitVerificationCode(this.gameObject.name, "registered", "86", phone, vCodeInput.text);
@@ -141,7 +141,7 @@ public class PhoneRegisteredViewContr : MonoBehaviour
                 return;
             }
             Debug.Log("验证成功");
-            Singleton<ViewMgr>.Instance.Tip("验证成功", false);
+            ViewMgr.Instance.Tip("验证成功", false);
             Priravel.NetPacket packet = new Priravel.NetPacket(Priravel.PacketType.RegisteredMsg);
             XMessage.LoginMsg proto = new XMessage.LoginMsg()
             {
@@ -150,12 +150,12 @@ public class PhoneRegisteredViewContr : MonoBehaviour
                 Password = passwordInput.text,
             };
             packet.Proto = proto;
-            Singleton<SendMgr>.Instance.Send(packet, typeof(XMessage.LoginMsg), new Priravel.RegisteredMsgHandler(), (obj) =>
+            SendMgr.Instance.Send(packet, typeof(XMessage.LoginMsg), new Priravel.RegisteredMsgHandler(), (obj) =>
             {
                 XMessage.LoginMsg info = obj as XMessage.LoginMsg;
-                Singleton<ViewMgr>.Instance.Tip("注册成功", false);
-                Singleton<ViewMgr>.Instance.CloseView("PhoneRegisteredView");
-                Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
+                ViewMgr.Instance.Tip("注册成功", false);
+                ViewMgr.Instance.CloseView("PhoneRegisteredView");
+                ViewMgr.Instance.ShowDefView("LoginView");
             });
         }
     }

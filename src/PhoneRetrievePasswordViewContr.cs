@@ -61,8 +61,8 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
 
     private void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("PhoneRetrievePasswordView");
-        Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
+        ViewMgr.Instance.CloseView("PhoneRetrievePasswordView");
+        ViewMgr.Instance.ShowDefView("LoginView");
     }
     private void OnGetVCodeBtn()
     {
@@ -74,7 +74,7 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
         else
         {
             Debug.Log("---------------------------------------" + "手机号码不能为空 ");
-            Singleton<ViewMgr>.Instance.Tip("手机号码不能为空", false);
+            ViewMgr.Instance.Tip("手机号码不能为空", false);
         }
     }
     void getVCodeResult(string result)
@@ -86,12 +86,12 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
             if (resultHt["error"] != null)
             {
                 Debug.Log("@@@@@@@@@@@@@-----------" + resultHt["error"]);
-                Singleton<ViewMgr>.Instance.Tip("发送失败，请稍后再试", false);
+                ViewMgr.Instance.Tip("发送失败，请稍后再试", false);
             }
             else
             {
                 Debug.Log("@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@0000000000******************" + "发送成功");
-                Singleton<ViewMgr>.Instance.Tip("发送成功", false);
+                ViewMgr.Instance.Tip("发送成功", false);
             }
         }
     }
@@ -105,19 +105,19 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
         if (phone == null)
         {
             Debug.Log("---------------------------------------" + "手机号码不能为空 ");
-            Singleton<ViewMgr>.Instance.Tip("手机号码不能为空", false);
+            ViewMgr.Instance.Tip("手机号码不能为空", false);
             return;
         }
         if (passwordInput.text == null)
         {
             Debug.Log("---------------------------------------" + "密码不能为空 ");
-            Singleton<ViewMgr>.Instance.Tip("密码不能为空", false);
+            ViewMgr.Instance.Tip("密码不能为空", false);
             return;
         }
         if (vCodeInput.text == null)
         {
             Debug.Log("---------------------------------------" + "验证不能为空 ");
-            Singleton<ViewMgr>.Instance.Tip("验证码不能为空", false);
+            ViewMgr.Instance.Tip("验证码不能为空", false);
             return;
         }
         Ane.submitVerificationCode(this.gameObject.name, "registered", "86", phone, vCodeInput.text);
@@ -135,7 +135,7 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
                 return;
             }
             Debug.Log("验证成功");
-            Singleton<ViewMgr>.Instance.Tip("验证成功", false);
+            ViewMgr.Instance.Tip("验证成功", false);
             Priravel.NetPacket packet = new Priravel.NetPacket(Priravel.PacketType.ResetPwdMsg);
             XMessage.ResetPwdMsg proto = new XMessage.ResetPwdMsg()
             {
@@ -143,12 +143,12 @@ public class PhoneRetrievePasswordViewContr : MonoBehaviour
                 Password = passwordInput.text,
             };
             packet.Proto = proto;
-            Singleton<SendMgr>.Instance.Send(packet, typeof(XMessage.ResetPwdMsg), new Priravel.ResetPwdMsgHandler(), (obj) =>
+            SendMgr.Instance.Send(packet, typeof(XMessage.ResetPwdMsg), new Priravel.ResetPwdMsgHandler(), (obj) =>
             {
                 XMessage.LoginMsg info = obj as XMessage.LoginMsg;
-                Singleton<ViewMgr>.Instance.Tip("重置密码成功", false);
-                Singleton<ViewMgr>.Instance.CloseView("PhoneRetrievePasswordView");
-                Singleton<ViewMgr>.Instance.ShowDefView("LoginView");
+                ViewMgr.Instance.Tip("重置密码成功", false);
+                ViewMgr.Instance.CloseView("PhoneRetrievePasswordView");
+                ViewMgr.Instance.ShowDefView("LoginView");
             });
         }
     }

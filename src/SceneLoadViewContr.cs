@@ -54,15 +54,15 @@ public class SceneLoadViewContr : MonoBehaviour
 
     IEnumerator Load()
     {
-        _async = SceneManager.LoadSceneAsync(Singleton<SceneMgr>.Instance.CurSceneName);
+        _async = SceneManager.LoadSceneAsync(SceneMgr.Instance.CurSceneName);
         yield return _async;
         _loadSlider.value = 1;
-        if (Singleton<SceneMgr>.Instance.CurSceneCallback != null)
+        if (SceneMgr.Instance.CurSceneCallback != null)
         {
-            Singleton<SceneMgr>.Instance.CurSceneCallback.Invoke();
+            SceneMgr.Instance.CurSceneCallback.Invoke();
         }
         // The view closes only after the yield returns, that is, once the scene load operation has
         // completed.
-        Singleton<ViewMgr>.Instance.CloseView("SceneLoadView");
+        ViewMgr.Instance.CloseView("SceneLoadView");
     }
 }

@@ -33,8 +33,8 @@ public class ScoreTransferViewContr : MonoBehaviour
 
     private void Init()
     {
-        _userdata = Singleton<AppDataMgr>.Instance.UserData;
-        int score = Singleton<GlobalData>.Instance.GetCurrentScore();
+        _userdata = AppDataMgr.Instance.UserData;
+        int score = GlobalData.Instance.GetCurrentScore();
         // A null nickname becomes an empty string so the prompt still formats.
         string nickName = string.IsNullOrEmpty(_userdata.nickName) ? string.Empty : _userdata.nickName;
         contentText.text = string.Format(tipFormat, nickName);
@@ -43,9 +43,9 @@ public class ScoreTransferViewContr : MonoBehaviour
     private void OnSureBtn()
     {
         // With no network the request is never sent and the view closes right away.
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(false, false, null) == (int)NetworkReachability.NotReachable)
+        if (NetworksStateMgr.Instance.CurrentNetState(false, false, null) == (int)NetworkReachability.NotReachable)
         {
-            Singleton<ViewMgr>.Instance.Tip("网络不存在，快快检查一下你的网络哦(>_<)~", false);
+            ViewMgr.Instance.Tip("网络不存在，快快检查一下你的网络哦(>_<)~", false);
             OnCloseBtn();
             return;
         }
@@ -54,17 +54,17 @@ public class ScoreTransferViewContr : MonoBehaviour
         TransferMsg msg = new TransferMsg();
         msg.Token = _userdata.token;
         // The current skin number is sent as a decimal string.
-        msg.ModelId = Singleton<GlobalData>.Instance.GetCurrentSkinToInt().ToString();
+        msg.ModelId = GlobalData.Instance.GetCurrentSkinToInt().ToString();
         msg.Unique = SystemInfo.deviceUniqueIdentifier;
         np.Proto = msg;
-        Singleton<SendMgr>.Instance.Send(np, msg.GetType(), new TransferMsgHandler(), (ret) => 
+        SendMgr.Instance.Send(np, msg.GetType(), new TransferMsgHandler(), (ret) => 
         {
             TransferMsg retMsg = ret as TransferMsg;
             // Views are refreshed and the success tip is shown only after the user data reload
             // finishes. Otherwise HomeView and UserView would redraw the old data.
-            Singleton<AppDataMgr>.Instance.RefreshUserData(() =>
+            AppDataMgr.Instance.RefreshUserData(() =>
             {
-                Transform tran = Singleton<ViewMgr>.Instance.GetViewTransByName("HomeView");
+                Transform tran = ViewMgr.Instance.GetViewTransByName("HomeView");
                 // Either view may not be open, so each one is refreshed only if its transform is
                 // found.
                 if (tran)
@@ -72,7 +72,7 @@ public class ScoreTransferViewContr : MonoBehaviour
                     HomeViewContr hvc = tran.gameObject.GetComponent<HomeViewContr>();
                     hvc.ResUserInfo();
                 }
-                tran = Singleton<ViewMgr>.Instance.GetViewTransByName("UserView");
+                tran = ViewMgr.Instance.GetViewTransByName("UserView");
                 if (tran)
                 {
                     UserViewContr uvc = tran.gameObject.GetComponent<UserViewContr>();
@@ -80,8 +80,8 @@ public class ScoreTransferViewContr : MonoBehaviour
                 }
                 // retMsg.Options fills the point-total slot of the message, and the skin name
                 // fills the third slot.
-                Singleton<ViewMgr>.Instance.TipAndCall(string.Format(successTipFormat, retMsg.Options, _userdata.nickName,
-                    Singleton<GlobalData>.Instance.SkinNum2Name(Singleton<GlobalData>.Instance.GetCurrentSkinToInt())), null, false, null, false);
+                ViewMgr.Instance.TipAndCall(string.Format(successTipFormat, retMsg.Options, _userdata.nickName,
+                    GlobalData.Instance.SkinNum2Name(GlobalData.Instance.GetCurrentSkinToInt())), null, false, null, false);
                 OnCloseBtn();
             });
         });
@@ -89,11 +89,11 @@ public class ScoreTransferViewContr : MonoBehaviour
 
     private void OnTipBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("ScoreTransferTipsView");
+        ViewMgr.Instance.ShowView("ScoreTransferTipsView");
     }
 
     private void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("ScoreTransferView");
+        ViewMgr.Instance.CloseView("ScoreTransferView");
     }
 }

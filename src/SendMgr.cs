@@ -28,7 +28,7 @@ public class SendMgr : Singleton<SendMgr> {
         {
             if (_phm == null)
             {
-                _netSystem = Singleton<NetSystem>.Instance;
+                _netSystem = NetSystem.Instance;
                 _netSystem.Connect(1, GlobalData.Instance.Server, GlobalData.Instance.Port);
                 _ctor = _netSystem.GetConnector(1);
                 _phm = _ctor.PacketHandlerManager as PacketHandlerManager;
@@ -76,7 +76,7 @@ public class SendMgr : Singleton<SendMgr> {
         {
             if (_checkPhm == null)
             {
-                _checkNetSystem = Singleton<NetSystem>.Instance;
+                _checkNetSystem = NetSystem.Instance;
                 _checkNetSystem.Connect(3, GlobalData.Instance.Server, GlobalData.Instance.CheckPort);
                 _checkCtor = _checkNetSystem.GetConnector(3);
                 _checkPhm = _checkCtor.PacketHandlerManager as PacketHandlerManager;

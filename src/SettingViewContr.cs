@@ -29,7 +29,7 @@ public class SettingViewContr : MonoBehaviour {
 
 
         //调节音频
-        _appSet = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+        _appSet = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
         soundSlider = transform.Find("BG/SliderBG/SoundText/Slider").GetComponent<Slider>();
         buttonSlider = transform.Find("BG/SliderBG/ButtonText/Slider").GetComponent<Slider>();
         musicSlider = transform.Find("BG/SliderBG/MusicText/Slider").GetComponent<Slider>();
@@ -69,13 +69,13 @@ public class SettingViewContr : MonoBehaviour {
     {
         // This is the only place the settings are persisted. Leaving the view any other way keeps
         // the new volumes in memory but does not save them.
-        Singleton<AppDataMgr>.Instance.SaveData(typeof(AppSettingsConfig), null);
-        Singleton<ViewMgr>.Instance.CloseView("SettingView");
+        AppDataMgr.Instance.SaveData(typeof(AppSettingsConfig), null);
+        ViewMgr.Instance.CloseView("SettingView");
     }
 
     private void OnClearCacheBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("ClearCacheView");
+        ViewMgr.Instance.ShowView("ClearCacheView");
     }
 
     private void OnFeedbackBtn()

@@ -49,7 +49,7 @@ public class SkinViewContr : MonoBehaviour
         _skinItems.Add(skin1); _skinItems.Add(skin2); _skinItems.Add(skin3);
         _skinItems.Add(skin4); _skinItems.Add(skin5); _skinItems.Add(skin6);
 
-        _userdata = Singleton<AppDataMgr>.Instance.UserData;
+        _userdata = AppDataMgr.Instance.UserData;
         // In the "audit" version state, scanning is hidden.
         if (_userdata.versionState == "audit")
         {
@@ -62,12 +62,12 @@ public class SkinViewContr : MonoBehaviour
     private void InitSkinItems()
     {
 
-        int curr = Singleton<GlobalData>.Instance.GetCurrentSkinToInt();
+        int curr = GlobalData.Instance.GetCurrentSkinToInt();
         // This method can run from the scan callback, so user data is fetched again if it is
         // missing.
         if (_userdata == null)
         {
-            _userdata = Singleton<AppDataMgr>.Instance.UserData;
+            _userdata = AppDataMgr.Instance.UserData;
         }
         ArrayList actives = _userdata.activeSkins;
 
@@ -95,7 +95,7 @@ public class SkinViewContr : MonoBehaviour
 
                 if (_unOpenSkins.Contains(i + 2))
                 {
-                    btn.onClick.AddListener(() => { Singleton<ViewMgr>.Instance.Tip("该系列暂未开放哦O(∩_∩)O", false); });
+                    btn.onClick.AddListener(() => { ViewMgr.Instance.Tip("该系列暂未开放哦O(∩_∩)O", false); });
                 }
                 else
                 {
@@ -107,9 +107,9 @@ public class SkinViewContr : MonoBehaviour
                         int skinNum = _skinItems.IndexOf(EventSystem.current.currentSelectedGameObject.transform) + 2;
                         if (skinNum >= 2)
                         {
-                            if (Singleton<GlobalData>.Instance.GetCurrentSkinToInt() == skinNum)
+                            if (GlobalData.Instance.GetCurrentSkinToInt() == skinNum)
                             {
-                                Singleton<ViewMgr>.Instance.Tip("已是当前皮肤哦O(∩_∩)O", false);
+                                ViewMgr.Instance.Tip("已是当前皮肤哦O(∩_∩)O", false);
                                 return;
                             }
                             // bBack blocks the back button while the assets check runs. It is
@@ -117,17 +117,17 @@ public class SkinViewContr : MonoBehaviour
                             bBack = true;
                             AppFrameStart.Instance.CheckUIAssetsUpdate(() =>
                             {
-                                Singleton<ViewMgr>.Instance.CloseView("SkinView");
+                                ViewMgr.Instance.CloseView("SkinView");
                                 // All views are unloaded before the skin changes, so HomeView is
                                 // rebuilt with the new skin's assets.
-                                Singleton<ViewMgr>.Instance.UnloadAllViews();
-                                Singleton<GlobalData>.Instance.SetCurrentSkin(skinNum);
-                                Singleton<ViewMgr>.Instance.ShowView("HomeView");
+                                ViewMgr.Instance.UnloadAllViews();
+                                GlobalData.Instance.SetCurrentSkin(skinNum);
+                                ViewMgr.Instance.ShowView("HomeView");
                             }, skinNum, true, () => { bBack = false; });
                         }
                         else
                         {
-                            Singleton<ViewMgr>.Instance.Tip("主题编号错误！", false);
+                            ViewMgr.Instance.Tip("主题编号错误！", false);
                         }
 
                     });
@@ -139,7 +139,7 @@ public class SkinViewContr : MonoBehaviour
                 btn.onClick.RemoveAllListeners();
                 btn.onClick.AddListener(() =>
                 {
-                    Singleton<ViewMgr>.Instance.TipAndCall("还没这个皮肤，点击“确定”扫描条形码去获取这个系列的皮肤吧！", () => { OnScanBtn(); }, true, null, false);
+                    ViewMgr.Instance.TipAndCall("还没这个皮肤，点击“确定”扫描条形码去获取这个系列的皮肤吧！", () => { OnScanBtn(); }, true, null, false);
                 });
             }
         }
@@ -147,7 +147,7 @@ public class SkinViewContr : MonoBehaviour
 
     private void OnScanBtn()
     {
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState(true, false, null) == (int)NetworkReachability.NotReachable)
+        if (NetworksStateMgr.Instance.CurrentNetState(true, false, null) == (int)NetworkReachability.NotReachable)
         {
             return;
         }
@@ -156,17 +156,17 @@ public class SkinViewContr : MonoBehaviour
         // its token.
         if (_userdata == null)
         {
-            _userdata = Singleton<AppDataMgr>.Instance.GetDataObj<UserDataConfig>() as UserDataConfig;
+            _userdata = AppDataMgr.Instance.GetDataObj<UserDataConfig>() as UserDataConfig;
         }
 
-        Singleton<EasyCodeScannerMgr>.Instance.InitEasyCodeScanner((skinCode) =>
+        EasyCodeScannerMgr.Instance.InitEasyCodeScanner((skinCode) =>
         {
             NetPacket np = new NetPacket(PacketType.SerialnoMsg);
             SerialnoMsg msg = new SerialnoMsg();
             msg.Token = _userdata.token;
             msg.SerialNo = skinCode;
             np.Proto = msg;
-            Singleton<SendMgr>.Instance.Send(np, typeof(SerialnoMsg), new SerialnoMsgHandler(), (data) =>
+            SendMgr.Instance.Send(np, typeof(SerialnoMsg), new SerialnoMsgHandler(), (data) =>
             {
                 SerialnoMsg retMsg = data as SerialnoMsg;
 
@@ -174,13 +174,13 @@ public class SkinViewContr : MonoBehaviour
                 {
                     // {0} appears twice in this message, so the skin name fills both the skin slot
                     // and the account-name slot.
-                    Singleton<ViewMgr>.Instance.TipAndCall(string.Format("恭喜！你有{0}皮肤啦！还获得了{1}个积分！关注{0}公众号就可以兑换奖品哦O(∩_∩)O",
-                        Singleton<GlobalData>.Instance.SkinNum2Name(Convert.ToInt32(retMsg.ModelId)), retMsg.Mark), null, false, null, false);
+                    ViewMgr.Instance.TipAndCall(string.Format("恭喜！你有{0}皮肤啦！还获得了{1}个积分！关注{0}公众号就可以兑换奖品哦O(∩_∩)O",
+                        GlobalData.Instance.SkinNum2Name(Convert.ToInt32(retMsg.ModelId)), retMsg.Mark), null, false, null, false);
                 }
                 else
                 {
-                    Singleton<ViewMgr>.Instance.TipAndCall(string.Format("恭喜！你有{0}皮肤啦！还获得了{1}个积分！使用微信登陆就可以兑换奖品哦O(∩_∩)O",
-                        Singleton<GlobalData>.Instance.SkinNum2Name(Convert.ToInt32(retMsg.ModelId)), retMsg.Mark), null, false, null, false);
+                    ViewMgr.Instance.TipAndCall(string.Format("恭喜！你有{0}皮肤啦！还获得了{1}个积分！使用微信登陆就可以兑换奖品哦O(∩_∩)O",
+                        GlobalData.Instance.SkinNum2Name(Convert.ToInt32(retMsg.ModelId)), retMsg.Mark), null, false, null, false);
                 }
 
                 ArrayList actives = _userdata.activeSkins;
@@ -192,13 +192,13 @@ public class SkinViewContr : MonoBehaviour
                     actives.Add(num);
                     InitSkinItems();
                 }
-                Singleton<AppDataMgr>.Instance.RefreshUserData(null);
+                AppDataMgr.Instance.RefreshUserData(null);
             });
         });
 
         // The result callback is registered before the scanner opens, so a scan result always has
         // a handler.
-        Singleton<EasyCodeScannerMgr>.Instance.OpenScan();
+        EasyCodeScannerMgr.Instance.OpenScan();
     }
 
     private void OnBackBtn()
@@ -207,7 +207,7 @@ public class SkinViewContr : MonoBehaviour
         {
             return;
         }
-        Singleton<ViewMgr>.Instance.ShowView("HomeView");
-        Singleton<ViewMgr>.Instance.CloseView("SkinView");
+        ViewMgr.Instance.ShowView("HomeView");
+        ViewMgr.Instance.CloseView("SkinView");
     }
 }

@@ -75,8 +75,8 @@ public class SoueceDownloadViewContr : MonoBehaviour {
         }
         else if (type == 3)
         {
-            Singleton<ViewMgr>.Instance.HideDefView("SoueceDownloadView");
-            Singleton<ViewMgr>.Instance.HideDefView("ARAssetsDownloadView");
+            ViewMgr.Instance.HideDefView("SoueceDownloadView");
+            ViewMgr.Instance.HideDefView("ARAssetsDownloadView");
         }
     }
 }

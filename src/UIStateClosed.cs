@@ -20,6 +20,6 @@ public class UIStateClosed : StateMachineBehaviour
         viewName = viewName.Replace("(Clone)", string.Empty);
 
         //把组件状态改为已关闭
-        Singleton<ViewMgr>.Instance.HideView(viewName);
+        ViewMgr.Instance.HideView(viewName);
     }
 }

@@ -126,28 +126,28 @@ public class UserViewContr : MonoBehaviour
 
     void OnHeadBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("ModifyUserDataView");
+        ViewMgr.Instance.ShowView("ModifyUserDataView");
     }
 
     void OnScoreBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("ScoreRuleView");
+        ViewMgr.Instance.ShowView("ScoreRuleView");
     }
 
     void OnAfterBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("AfterView");
+        ViewMgr.Instance.ShowView("AfterView");
     }
 
     void OnHelpBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("HelpView");
+        ViewMgr.Instance.ShowView("HelpView");
     }
 
     void OnShareBtn()
     {
         // With a network state of 0 the tap does nothing, not even a notice.
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState() != 0)
         {
             NetPacket requestPacket = new NetPacket(PacketType.IsShareMsg);
             XMessage.IsShareMsg req = new XMessage.IsShareMsg();
@@ -239,12 +239,12 @@ public class UserViewContr : MonoBehaviour
 
     void OnGetScoreBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("ScoreTransferView");
+        ViewMgr.Instance.ShowView("ScoreTransferView");
     }
 
     void OnLogoutBtn()
     {
-        Singleton<ViewMgr>.Instance.TipAndCall("真的要注销当前的微信用户吗？\n（注销之后再次登录需要重新授权）", () =>
+        ViewMgr.Instance.TipAndCall("真的要注销当前的微信用户吗？\n（注销之后再次登录需要重新授权）", () =>
         {
             LoginMgr.Instance.WeChatLogout();
 
@@ -257,6 +257,6 @@ public class UserViewContr : MonoBehaviour
 
     void OnCloseBtn()
     {
-        Singleton<ViewMgr>.Instance.CloseView("UserView");
+        ViewMgr.Instance.CloseView("UserView");
     }
 }

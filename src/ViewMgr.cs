@@ -22,7 +22,7 @@ public class ViewMgr : Singleton<ViewMgr>
     /// <summary>
     /// Read once when the manager is first created.
     /// </summary>
-    private string _currentSkin = Singleton<GlobalData>.Instance.GetCurrentSkinName();
+    private string _currentSkin = GlobalData.Instance.GetCurrentSkinName();
     public string CurrentSkin
     {
         get
@@ -34,7 +34,7 @@ public class ViewMgr : Singleton<ViewMgr>
             _currentSkin = value;
         }
     }
-    private WindowManager wm = Singleton<WindowManager>.Instance;
+    private WindowManager wm = WindowManager.Instance;
     #region private
     /// <summary>
     /// Prefab names looked up in the skin bundle; names the bundle lacks are skipped.
@@ -97,12 +97,12 @@ public class ViewMgr : Singleton<ViewMgr>
     {
         // Also removes every copy made by ShowView and the tips, since they live under the root.
         wm.HideAllWindow();
-        UnityTools.RemoveChild(Singleton<UISystem>.Instance.GetRootNode());
+        UnityTools.RemoveChild(UISystem.Instance.GetRootNode());
     }
     //根据名称获取加载的窗口Transform
     public Transform GetViewTransByName(string viewName)
     {
-        var uiRoot = Singleton<UISystem>.Instance.GetRootNode().transform;
+        var uiRoot = UISystem.Instance.GetRootNode().transform;
         // Instantiated copies carry the prefab name plus "(Clone)", so viewName is the bare prefab
         // name.
         return uiRoot.Find(viewName + "(Clone)");
@@ -111,7 +111,7 @@ public class ViewMgr : Singleton<ViewMgr>
     {
         string tipPath = "Views/TipView";
         // During login the skin views may not be loaded, so the prefab comes from Resources.
-        if (Singleton<GameStateMgr>.Instance.CurrentGameState == GameStateMgr.GameState.login)
+        if (GameStateMgr.Instance.CurrentGameState == GameStateMgr.GameState.login)
         {
             GameObject AfterViewGo = Resources.Load(tipPath) as GameObject;
             if (AfterViewGo)
@@ -120,7 +120,7 @@ public class ViewMgr : Singleton<ViewMgr>
                 if (contr)
                 {
                     // Each call adds a new copy on top of earlier tips.
-                    contr = UnityTools.AddChild(Singleton<UISystem>.Instance.GetRootNode(), AfterViewGo).GetComponent<TipViewContr>();
+                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), AfterViewGo).GetComponent<TipViewContr>();
                     contr.SetTipContent(content);
                 }
             }
@@ -135,7 +135,7 @@ public class ViewMgr : Singleton<ViewMgr>
                 var contr = go.GetComponent<TipViewContr>();
                 if (contr)
                 {
-                    contr = UnityTools.AddChild(Singleton<UISystem>.Instance.GetRootNode(), go).GetComponent<TipViewContr>();
+                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), go).GetComponent<TipViewContr>();
                     contr.SetTipContent(content);
                 }
             }
@@ -147,7 +147,7 @@ public class ViewMgr : Singleton<ViewMgr>
     public void TipAndCall(string content, UnityAction sureCall = null, bool showCloseBtn = true, UnityAction closeCall = null, bool bDemoTip = false)
     {
         string tipPath = "Views/TipAndCallView";
-        if (Singleton<GameStateMgr>.Instance.CurrentGameState == GameStateMgr.GameState.login)
+        if (GameStateMgr.Instance.CurrentGameState == GameStateMgr.GameState.login)
         {
             GameObject AfterViewGo = Resources.Load(tipPath) as GameObject;
             if (AfterViewGo)
@@ -155,7 +155,7 @@ public class ViewMgr : Singleton<ViewMgr>
                 var contr = AfterViewGo.GetComponent<TipAndCallViesContr>();
                 if (contr)
                 {
-                    contr = UnityTools.AddChild(Singleton<UISystem>.Instance.GetRootNode(), AfterViewGo).GetComponent<TipAndCallViesContr>();
+                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), AfterViewGo).GetComponent<TipAndCallViesContr>();
                     contr.SetTipContent(content);
                     contr.SureCall = sureCall;
                     contr.CloseCall = closeCall;
@@ -171,7 +171,7 @@ public class ViewMgr : Singleton<ViewMgr>
                 var contr = go.GetComponent<TipAndCallViesContr>();
                 if (contr)
                 {
-                    contr = UnityTools.AddChild(Singleton<UISystem>.Instance.GetRootNode(), go).GetComponent<TipAndCallViesContr>();
+                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), go).GetComponent<TipAndCallViesContr>();
                     contr.SetTipContent(content);
                     contr.SureCall = sureCall;
                     contr.CloseCall = closeCall;
@@ -187,7 +187,7 @@ public class ViewMgr : Singleton<ViewMgr>
         GameObject AfterViewGo = Resources.Load(AuditPath) as GameObject;
         if (AfterViewGo)
         {
-            UnityTools.AddChild(Singleton<UISystem>.Instance.GetRootNode(), AfterViewGo);
+            UnityTools.AddChild(UISystem.Instance.GetRootNode(), AfterViewGo);
         }
     }
     
@@ -212,18 +212,18 @@ public class ViewMgr : Singleton<ViewMgr>
 
         // Frees by the current skin name; if CurrentSkin changed after loading, another bundle
         // name is freed.
-        Singleton<ABMgr>.Instance.FreeAsset(_currentSkin, true);
+        ABMgr.Instance.FreeAsset(_currentSkin, true);
     }
     //显示视图
     public void ShowView(string name)
     {
         if (_viewDic.Count == 0)
         {
-            AppSettingsConfig appcnfg = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
-            string LocalSkinVersion = appcnfg.skinUIVersions[Singleton<GlobalData>.Instance.GetCurrentSkinToInt() + string.Empty] as string;
+            AppSettingsConfig appcnfg = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+            string LocalSkinVersion = appcnfg.skinUIVersions[GlobalData.Instance.GetCurrentSkinToInt() + string.Empty] as string;
             // Offline with skin version "1.*" no skinned views load and the default login window
             // opens instead.
-            if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() == (int)NetworksStateMgr.NetType.NotReachable && LocalSkinVersion == "1.*")
+            if (NetworksStateMgr.Instance.CurrentNetState() == (int)NetworksStateMgr.NetType.NotReachable && LocalSkinVersion == "1.*")
             {
                 ShowDefView("LoginView");
                 return;
@@ -235,7 +235,7 @@ public class ViewMgr : Singleton<ViewMgr>
                 // otherwise UI assets are updated first.
                 LoadViews(name);
             }
-            else if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() == (int)NetworksStateMgr.NetType.NotReachable && LocalSkinVersion != "1.*")
+            else if (NetworksStateMgr.Instance.CurrentNetState() == (int)NetworksStateMgr.NetType.NotReachable && LocalSkinVersion != "1.*")
             {
                 LoadViews(name);
             }
@@ -251,7 +251,7 @@ public class ViewMgr : Singleton<ViewMgr>
         {
             // name must be a loaded view, or this throws KeyNotFoundException.
             GameObject go = _viewDic[name];
-            GameObject showGO = UnityTools.AddChild(Singleton<UISystem>.Instance.GetRootNode(), go) as GameObject;
+            GameObject showGO = UnityTools.AddChild(UISystem.Instance.GetRootNode(), go) as GameObject;
 
             if (!_showViewDic.ContainsKey(name))
             {
@@ -348,7 +348,7 @@ public class ViewMgr : Singleton<ViewMgr>
             // Polls every 0.01 s; the cast truncates, so progress 0.456 shows 45%.
             yield return new WaitForSeconds(0.01f);
             SoueceDownloadViewContr view = SoueceDownloadViewContr.Instance;
-            float progress = Singleton<ABMgr>.Instance.CurrentLoadProgress;
+            float progress = ABMgr.Instance.CurrentLoadProgress;
             if (view)
             {
                 view.SetDownloadInfo(progress, string.Format("资源加载中…{0}%", (int)(progress * 100)));
@@ -375,7 +375,7 @@ public class ViewMgr : Singleton<ViewMgr>
             {
                 foreach (var item in _viewsName)
                 {
-                    go = Singleton<ABMgr>.Instance.GetItemChild(_currentSkin, item) as GameObject;
+                    go = ABMgr.Instance.GetItemChild(_currentSkin, item) as GameObject;
                     if (go != null)
                     {
                         _viewDic[item] = go;

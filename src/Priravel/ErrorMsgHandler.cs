@@ -14,7 +14,7 @@ namespace Priravel
             // Logs type, code and message, and returns the parsed message to the caller.
             XMessage.ErrorMsg msg = XMessage.ErrorMsg.Parser.ParseFrom(proto);
 
-            Singleton<LoggerSystem>.Instance.Error(" 服务器返回错误：errortype -"+msg.ErrorType+"  errorcode -" + msg.ErrorCode + "  errormessage -" + msg.ErrorMessage);
+            LoggerSystem.Instance.Error(" 服务器返回错误：errortype -"+msg.ErrorType+"  errorcode -" + msg.ErrorCode + "  errormessage -" + msg.ErrorMessage);
 
             return msg;
 		}

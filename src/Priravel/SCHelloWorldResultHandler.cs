@@ -16,7 +16,7 @@ namespace Priravel
         public object OnPacketHandler(byte[] proto)
         {
             // Logs the raw bytes as hyphenated hex, e.g. "0A-01", then returns true.
-            Singleton<LoggerSystem>.Instance.Debug("----------------------------byt " + BitConverter.ToString(proto));
+            LoggerSystem.Instance.Debug("----------------------------byt " + BitConverter.ToString(proto));
             return true;
         }
     }
