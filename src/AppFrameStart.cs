@@ -193,7 +193,7 @@ public class AppFrameStart : MonoBehaviour {
     /// 检查服务器是否关闭
     /// </summary>
     public void CheckServerState(UnityAction callback) {
-        if (NetworksStateMgr.Instance.CurrentNetState(false) == 0) {
+        if (NetworksStateMgr.Instance.CurrentNetState(false) == NetState.NONET) {
             if (callback != null) {
                 callback();
             }
@@ -223,7 +223,7 @@ public class AppFrameStart : MonoBehaviour {
     private void ShowLoginOrHomeView() {
         if (string.IsNullOrEmpty(_userdata.loginType) || _userdata.loginType == "visitors") {
             ViewMgr.Instance.ShowDefView("LoginView");
-            if (NetworksStateMgr.Instance.CurrentNetState(false) != 0) {
+            if (NetworksStateMgr.Instance.CurrentNetState(false) != NetState.NONET) {
                 //app更新
                 CheckAppUpdate();
             }
@@ -251,7 +251,7 @@ public class AppFrameStart : MonoBehaviour {
     private void CheckVersionUnNetTip() {
         ViewMgr.Instance.TipAndCall("检查应用版本需要网络\n（请打开网络再试）", () => {
             Debug.Log("--------------------------------------------------" + NetworksStateMgr.Instance.CurrentNetState(false));
-            if (NetworksStateMgr.Instance.CurrentNetState(false) == 0) {
+            if (NetworksStateMgr.Instance.CurrentNetState(false) == NetState.NONET) {
                 CheckVersionUnNetTip();
             } else {
                 CheckVersionState(() => {
@@ -311,7 +311,7 @@ public class AppFrameStart : MonoBehaviour {
             ViewMgr.Instance.TipAndCall("资源需要更新，请打开网络后再试", null, true);
             return;
         }
-        if (NetworksStateMgr.Instance.CurrentNetState(false) == 0) {
+        if (NetworksStateMgr.Instance.CurrentNetState(false) == NetState.NONET) {
             if (abVersion != "1.*") {
                 if (abUpdataCallBack != null) {
                     abUpdataCallBack();
@@ -376,7 +376,7 @@ public class AppFrameStart : MonoBehaviour {
         string skinName = Enum.GetName(typeof(GlobalData.SkinType), updateSkinIndex);
         string abVersion = setConfig.ARSourceVersions["" + updateSkinIndex] as string;
         string oldVersion = setConfig.skinABVersions["" + updateSkinIndex] as string;
-        if (NetworksStateMgr.Instance.CurrentNetState(false) == 0) {
+        if (NetworksStateMgr.Instance.CurrentNetState(false) == NetState.NONET) {
 
             if (oldVersion != "1.*" || abVersion != "1.*") {
                 if (abUpdataCallBack != null) {
@@ -486,7 +486,7 @@ public class AppFrameStart : MonoBehaviour {
     /// </summary>
     private void DownloadABPackageUnnetCall() {
         ViewMgr.Instance.TipAndCall("网络连接中断，请连接网络后点击确定按钮继续下载\n(点击关闭按钮返回登录界面)", () => {
-            if (NetworksStateMgr.Instance.CurrentNetState(false) != 0) {
+            if (NetworksStateMgr.Instance.CurrentNetState(false) != NetState.NONET) {
                 string fileName = downURL.Substring(downURL.LastIndexOf("/") + 1);
                 Ane.statrDownloader(downURL, fileName, HUtility.Instance.GetAssetBundleRootPath(), "1", transform.name, "DownloadBundleCallBack");
             } else {
@@ -510,7 +510,7 @@ public class AppFrameStart : MonoBehaviour {
     /// </summary>
     private void DownloadARAssetsUnnetCall() {
         ViewMgr.Instance.TipAndCall("网络连接中断，请连接网络后点击确定按钮继续下载", () => {
-            if (NetworksStateMgr.Instance.CurrentNetState(false) != 0) {
+            if (NetworksStateMgr.Instance.CurrentNetState(false) != NetState.NONET) {
                 string fileName = downURL.Substring(downURL.LastIndexOf("/") + 1);
                 Ane.statrDownloader(downURL, fileName, HUtility.Instance.GetAssetBundleRootPath(), "1", transform.name, "DownloadARAssetsCallBack");
             } else {
@@ -571,7 +571,7 @@ public class AppFrameStart : MonoBehaviour {
             }
             return;
         }
-        if (NetworksStateMgr.Instance.CurrentNetState(false) != 0) {
+        if (NetworksStateMgr.Instance.CurrentNetState(false) != NetState.NONET) {
             NetPacket nPacket = new NetPacket(PacketType.AppVersionMsg);
             AppVersionMsg nMessage = new AppVersionMsg();
             nMessage.Version = Application.version;

@@ -56,7 +56,7 @@ public class LoadNetPhotoCompt : MonoBehaviour
             _url = url;
             _bSave = true;
             //判断网络状态
-            if (NetworksStateMgr.Instance.CurrentNetState(false, false, null) == 0) {
+            if (NetworksStateMgr.Instance.CurrentNetState(false, false, null) == NetState.NONET) {
                 return;
             }
         }

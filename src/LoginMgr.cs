@@ -55,7 +55,7 @@ public class LoginMgr : Singleton<LoginMgr>
         _loginCallBack = callback;
         _loginType = GlobalData.LoginType.visitors;
         _unique = "appstoreABCDEFG";
-        if (NetworksStateMgr.Instance.CurrentNetState() == 0)//无网络
+        if (NetworksStateMgr.Instance.CurrentNetState() == NetState.NONET)//无网络
         {
             if (_userdata.versionState == "audit")//审核状态
             {
@@ -83,7 +83,7 @@ public class LoginMgr : Singleton<LoginMgr>
         _loginCallBack = callback;
         _loginType = GlobalData.LoginType.visitors;
         _unique = SystemInfo.deviceUniqueIdentifier;
-        if (NetworksStateMgr.Instance.CurrentNetState() == 0)//无网络
+        if (NetworksStateMgr.Instance.CurrentNetState() == NetState.NONET)//无网络
         {
             if (_userdata.loginType == "wechat")
             {
@@ -115,7 +115,7 @@ public class LoginMgr : Singleton<LoginMgr>
         _loginType = GlobalData.LoginType.mobile;
         _mobile = mobile;
         _password = password;
-        if (NetworksStateMgr.Instance.CurrentNetState() == 0)//无网络
+        if (NetworksStateMgr.Instance.CurrentNetState() == NetState.NONET)//无网络
         {
             OfflineState();
         }
@@ -134,7 +134,7 @@ public class LoginMgr : Singleton<LoginMgr>
         ResetInfo();
         _loginCallBack = callback;
         _loginType = GlobalData.LoginType.wechat;
-        if (NetworksStateMgr.Instance.CurrentNetState() == 0)//无网络
+        if (NetworksStateMgr.Instance.CurrentNetState() == NetState.NONET)//无网络
         {
             if (_userdata.loginType == "visitors")
             {

@@ -70,7 +70,7 @@ public class ModifyUserDataViewContr : MonoBehaviour
 
     private void OnSureBtn()
     {
-        if (NetworksStateMgr.Instance.CurrentNetState(true, false, null) != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState(true, false, null) != NetState.NONET)
         {
             Priravel.NetPacket packet = new Priravel.NetPacket(Priravel.PacketType.ChangeUserInfoMsg);
             XMessage.UserInfoMsg proto = new XMessage.UserInfoMsg();

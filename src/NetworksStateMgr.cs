@@ -17,7 +17,7 @@ public class NetworksStateMgr : Singleton<NetworksStateMgr>
         int netState = 0;
         if (Application.internetReachability == NetworkReachability.NotReachable)//无网络
         {
-            netState = 0;
+            netState = NetState.NONET;
             if (bTip)
                 ViewMgr.Instance.TipAndCall("网络不存在，快快检查一下你的网络哦(>_<)~", delegate () { }, false, null, false);
         }

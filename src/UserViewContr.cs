@@ -147,7 +147,7 @@ public class UserViewContr : MonoBehaviour
     void OnShareBtn()
     {
         // With a network state of 0 the tap does nothing, not even a notice.
-        if (NetworksStateMgr.Instance.CurrentNetState() != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState() != NetState.NONET)
         {
             NetPacket requestPacket = new NetPacket(PacketType.IsShareMsg);
             XMessage.IsShareMsg req = new XMessage.IsShareMsg();
