@@ -137,9 +137,8 @@ public class ABMgrTest : MonoBehaviour
     void LoadObjs()
     {
         // Returns at the first bundle not held by ABMgr, and then the callback is never invoked.
-        foreach (ABInfo abinfo in _infos)
+        foreach (ABInfo info in _infos)
         {
-            ABInfo info = abinfo;
             if (!ABMgr.Instance.IsContainItem(info.abName))
             {
                 Debug.Log("================这个AssetBound没加载" + info.abName);

@@ -48,7 +48,7 @@ public class AppFrameStart : MonoBehaviour {
     /// 设置app运行设置
     /// </summary>
     protected void Awake(){
-        _instance = transform.GetComponent<AppFrameStart>();
+        _instance = this;
 
     }
     public void GetAppVersion(string version) {

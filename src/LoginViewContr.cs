@@ -163,8 +163,7 @@ public class LoginViewContr : MonoBehaviour {
                 ShowHomeView();
                 // The guest flag is set and saved after the home view has been requested, so
                 // Home's first read may not see bGuest yet.
-                UserDataConfig _user = AppDataMgr.Instance.UserData;
-                _user.bGuest = true;
+                AppDataMgr.Instance.UserData.bGuest = true;
                 AppDataMgr.Instance.SaveUserData();
             });
         });

@@ -31,7 +31,7 @@ public class SendMgr : Singleton<SendMgr> {
                 _netSystem = NetSystem.Instance;
                 _netSystem.Connect(1, GlobalData.Instance.Server, GlobalData.Instance.Port);
                 _ctor = _netSystem.GetConnector(1);
-                _phm = _ctor.PacketHandlerManager as PacketHandlerManager;
+                _phm = _ctor.PacketHandlerManager;
             }
             return _phm;
         }
@@ -79,7 +79,7 @@ public class SendMgr : Singleton<SendMgr> {
                 _checkNetSystem = NetSystem.Instance;
                 _checkNetSystem.Connect(3, GlobalData.Instance.Server, GlobalData.Instance.CheckPort);
                 _checkCtor = _checkNetSystem.GetConnector(3);
-                _checkPhm = _checkCtor.PacketHandlerManager as PacketHandlerManager;
+                _checkPhm = _checkCtor.PacketHandlerManager;
             }
             return _checkPhm;
         }

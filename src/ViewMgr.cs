@@ -251,7 +251,7 @@ public class ViewMgr : Singleton<ViewMgr>
         {
             // name must be a loaded view, or this throws KeyNotFoundException.
             GameObject go = _viewDic[name];
-            GameObject showGO = UnityTools.AddChild(UISystem.Instance.GetRootNode(), go) as GameObject;
+            GameObject showGO = UnityTools.AddChild(UISystem.Instance.GetRootNode(), go);
 
             if (!_showViewDic.ContainsKey(name))
             {

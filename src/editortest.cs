@@ -25,11 +25,11 @@ public class editortest : MonoBehaviour
     IEnumerator test()
     {
         // Reads a config file through WWW and saves a byte-for-byte copy alongside it.
-        WWW wwwdat = new WWW((Application.dataPath + "/StreamingAssets/../../CreatConfig/Str_CNConfig.json"));
+        WWW wwwdat = new WWW(Application.dataPath + "/StreamingAssets/../../CreatConfig/Str_CNConfig.json");
 
         yield return wwwdat;
 
-        File.WriteAllBytes((Application.dataPath + "/StreamingAssets/../../CreatConfig/Str_CNConfigClone.json"), wwwdat.bytes);
+        File.WriteAllBytes(Application.dataPath + "/StreamingAssets/../../CreatConfig/Str_CNConfigClone.json", wwwdat.bytes);
 
 
 
