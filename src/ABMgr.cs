@@ -198,7 +198,7 @@ public partial class ABMgr:Singleton<ABMgr> {
 		FreeAssets (items.ToArray());
 	}
 
-	public void FreeAllAssets(bool b = false){
+	public void FreeAllAssets(bool unloadAllLoadedObjects = false){
 		// Keys are copied first because FreeAsset removes entries from the dictionary.
 		List<string> items = new List<string> ();
 		foreach (KeyValuePair<string, LoadedAssetBundle>kv in _assetBundleDic) {
@@ -206,17 +206,17 @@ public partial class ABMgr:Singleton<ABMgr> {
 		}
 
 		foreach (string item in items) {
-			FreeAsset (item, b);
+			FreeAsset (item, unloadAllLoadedObjects);
 		}
 	}
 
-	public void FreeAsset(string item , bool b = false){
+	public void FreeAsset(string item , bool unloadAllLoadedObjects = false){
 		if (!IsContainItem (item)) {
 			return;
 		}
 		// Unload(false) keeps objects already loaded from the bundle. Unload(true) destroys them
 		// too.
-		_assetBundleDic [item].AssetBundle.Unload (b);
+		_assetBundleDic [item].AssetBundle.Unload (unloadAllLoadedObjects);
 		_assetBundleDic.Remove (item);
 
 		Debug.Log ("[Asset Bundle]Free asset : " + item +

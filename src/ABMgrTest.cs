@@ -40,12 +40,12 @@ public class ABMgrTest : MonoBehaviour
     void LoadAssetBundlesManifestCallback()
     {
         //加载主包之后才可以加载其他包
-        Load load = new Load("laohu", logoLoadCallback);
+        Load load = new Load("laohu", laohuCallback);
         load.BeginLoad(false);
     }
 
 
-    void logoLoadCallback()
+    void laohuCallback()
     {
         if (!ABMgr.Instance.IsContainItem("laohu"))
         {

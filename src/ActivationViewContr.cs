@@ -66,11 +66,11 @@ public class ActivationViewContr : MonoBehaviour {
     /// </summary>
     private void LoadAssetBundlesManifestCallback()
     {
-        Load ld = new Load("monster", logoLoadCallback);
+        Load ld = new Load("monster", MonsterLoadCallback);
         ld.BeginLoad();
     }
 
-    private void logoLoadCallback()
+    private void MonsterLoadCallback()
     {
         // If the bundle did not end up in ABMgr, return without instantiating anything instead of
         // passing a null item to Instantiate.

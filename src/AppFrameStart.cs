@@ -592,7 +592,7 @@ public class AppFrameStart : MonoBehaviour {
                     ViewMgr.Instance.TipAndCall("报告~有新的版本！更新下载吧，新版本好像更好玩哦！\n(若暂不更新，请在断网环境下进入)", () => {
                         Application.OpenURL(msg.Url);
                         //iOS退到后台，关闭app
-                        StartCoroutine(testquit());
+                        StartCoroutine(QuitAfterFixedUpdate());
 
                     }, false);
                 } else if (bTip) {
@@ -611,7 +611,7 @@ public class AppFrameStart : MonoBehaviour {
             }
         }
     }
-    IEnumerator testquit() {
+    IEnumerator QuitAfterFixedUpdate() {
         yield return new WaitForFixedUpdate();
         Application.Quit();
     }

@@ -78,7 +78,7 @@ public class PhoneRegisteredViewContr : MonoBehaviour
         }
 
     }
-    void qqqq(string result)
+    void logResult(string result)
     {
         Debug.Log("@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@@ " + result);
     }

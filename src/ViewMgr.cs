@@ -113,14 +113,14 @@ public class ViewMgr : Singleton<ViewMgr>
         // During login the skin views may not be loaded, so the prefab comes from Resources.
         if (GameStateMgr.Instance.CurrentGameState == GameStateMgr.GameState.login)
         {
-            GameObject AfterViewGo = Resources.Load(tipPath) as GameObject;
-            if (AfterViewGo)
+            GameObject tipViewGo = Resources.Load(tipPath) as GameObject;
+            if (tipViewGo)
             {
-                var contr = AfterViewGo.GetComponent<TipViewContr>();
+                var contr = tipViewGo.GetComponent<TipViewContr>();
                 if (contr)
                 {
                     // Each call adds a new copy on top of earlier tips.
-                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), AfterViewGo).GetComponent<TipViewContr>();
+                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), tipViewGo).GetComponent<TipViewContr>();
                     contr.SetTipContent(content);
                 }
             }
@@ -149,13 +149,13 @@ public class ViewMgr : Singleton<ViewMgr>
         string tipPath = "Views/TipAndCallView";
         if (GameStateMgr.Instance.CurrentGameState == GameStateMgr.GameState.login)
         {
-            GameObject AfterViewGo = Resources.Load(tipPath) as GameObject;
-            if (AfterViewGo)
+            GameObject tipViewGo = Resources.Load(tipPath) as GameObject;
+            if (tipViewGo)
             {
-                var contr = AfterViewGo.GetComponent<TipAndCallViesContr>();
+                var contr = tipViewGo.GetComponent<TipAndCallViesContr>();
                 if (contr)
                 {
-                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), AfterViewGo).GetComponent<TipAndCallViesContr>();
+                    contr = UnityTools.AddChild(UISystem.Instance.GetRootNode(), tipViewGo).GetComponent<TipAndCallViesContr>();
                     contr.SetTipContent(content);
                     contr.SureCall = sureCall;
                     contr.CloseCall = closeCall;
@@ -184,10 +184,10 @@ public class ViewMgr : Singleton<ViewMgr>
     public void ShowAuditView()
     {
         string AuditPath = "Views/AuditView";
-        GameObject AfterViewGo = Resources.Load(AuditPath) as GameObject;
-        if (AfterViewGo)
+        GameObject auditViewGo = Resources.Load(AuditPath) as GameObject;
+        if (auditViewGo)
         {
-            UnityTools.AddChild(UISystem.Instance.GetRootNode(), AfterViewGo);
+            UnityTools.AddChild(UISystem.Instance.GetRootNode(), auditViewGo);
         }
     }
     
