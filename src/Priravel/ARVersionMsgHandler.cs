@@ -6,7 +6,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 504;
+            return (int)PacketType.ARVersionMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

@@ -6,7 +6,7 @@ namespace Priravel
 	{
 		public int GetPacketType()
 		{
-			return 503;
+			return (int)PacketType.AppStoreMsg;
 		}
 		
         public object OnPacketHandler(byte[] proto)

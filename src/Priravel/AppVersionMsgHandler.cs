@@ -6,7 +6,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 502;
+            return (int)PacketType.AppVersionMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

@@ -7,7 +7,7 @@ namespace Priravel
 	{
 		public int GetPacketType()
 		{
-			return 401;
+			return (int)PacketType.ArticleListMsg;
 		}
 		
 		public object OnPacketHandler(byte[] proto)

@@ -7,7 +7,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 104;
+            return (int)PacketType.ChangeUserInfoMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

@@ -6,7 +6,7 @@ namespace Priravel
 	{
 		public int GetPacketType()
 		{
-			return 999;
+			return (int)PacketType.ErrorMsg;
 		}
 		
 		public object OnPacketHandler(byte[] proto)

@@ -5,7 +5,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 602;
+            return (int)PacketType.IsShareMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

@@ -7,7 +7,7 @@ namespace Priravel
 	{
 		public int GetPacketType()
 		{
-            return 101;
+            return (int)PacketType.LoginMsg;
 		}
 		
 		public object OnPacketHandler(byte[] proto)

@@ -7,7 +7,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 107;
+            return (int)PacketType.RegisteredMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

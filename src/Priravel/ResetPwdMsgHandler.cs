@@ -7,7 +7,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 102;
+            return (int)PacketType.ResetPwdMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

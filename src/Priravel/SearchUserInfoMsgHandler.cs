@@ -7,7 +7,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 103;
+            return (int)PacketType.SearchUserInfoMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

@@ -7,7 +7,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 801;
+            return (int)PacketType.ServiceMsg;
         }
 
         public object OnPacketHandler(byte[] proto)

@@ -5,7 +5,7 @@ namespace Priravel
 	{
 		public int GetPacketType()
 		{
-			return 601;
+			return (int)PacketType.ShareMsg;
 		}
 		
 		public object OnPacketHandler(byte[] proto)

@@ -6,7 +6,7 @@ namespace Priravel
 	{
 		public int GetPacketType()
 		{
-			return 701;
+			return (int)PacketType.TransferMsg;
 		}
 		
 		public object OnPacketHandler(byte[] proto)

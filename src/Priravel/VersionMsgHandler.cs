@@ -6,7 +6,7 @@ namespace Priravel
     {
         public int GetPacketType()
         {
-            return 501;
+            return (int)PacketType.VersionMsg;
         }
 
         public object OnPacketHandler(byte[] proto)
