@@ -1,4 +1,4 @@
-// Compatibility shim: maps the pre-3.0.0-beta3 names used by XMessage.cs / XMessage.2.cs onto the current Google.Protobuf API.
+// Compatibility shim: maps the pre-3.0.0-beta3 names used by XMessage.cs / XMessage.ArticleAppShare.cs onto the current Google.Protobuf API.
 namespace Google.Protobuf {
   internal static class Preconditions {
     internal static T CheckNotNull<T>(T value, string name) where T : class {
