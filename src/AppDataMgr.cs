@@ -45,7 +45,7 @@ public class AppDataMgr : Singleton<AppDataMgr>{
 			string fileStrAfterEncode = MiniJSON.jsonEncode(data);
 			// With no data passed, the registered object's own serialized form is written instead.
 			if(data == null){
-				fileStrAfterEncode = _dataDic[type].toJosn();
+				fileStrAfterEncode = _dataDic[type].toJson();
 			}
 			HUtility.Instance.WriteDataFile(fileName, fileStrAfterEncode);
 			return true;

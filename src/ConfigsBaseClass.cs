@@ -33,7 +33,7 @@ public class ConfigsBaseClass
         data.Add(key, value);
     }
 
-    public string toJosn()
+    public string toJson()
 	{
 		return MiniJSON.jsonEncode(data);
 	}

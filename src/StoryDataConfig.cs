@@ -16,7 +16,7 @@ public class StoryDataConfig :ConfigsBaseClass
         get
 		{
 			// The new table is stored before it is returned, so callers can fill it in place and
-			// toJosn saves the changes.
+			// toJson saves the changes.
 			if (data["articleLike"] == null)
 			{
 				data["articleLike"] = new Hashtable();
