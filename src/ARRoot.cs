@@ -32,7 +32,7 @@ public class ARRoot : MonoBehaviour
     {
         // Demo mode instantiates the ARUI prefab under the object named "Canvas"; otherwise the
         // view manager opens ARUIView.
-        if (Galsaro.Singleton<ViewMgr>.Instance.bDemo)
+        if (ViewMgr.Instance.bDemo)
         {
             Transform camerCanvas = GameObject.Find("Canvas").transform;
             GameObject obj = (GameObject)Instantiate(Resources.Load<GameObject>("ARUI"));
@@ -40,7 +40,7 @@ public class ARRoot : MonoBehaviour
         }
         else
         {
-            Galsaro.Singleton<ViewMgr>.Instance.ShowView("ARUIView");
+            ViewMgr.Instance.ShowView("ARUIView");
         }
     }
 

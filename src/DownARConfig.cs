@@ -59,7 +59,7 @@ public class DownARConfig : MonoBehaviour {
         // Start already ran one copy pass with no callback. Once that pass has finished
         // (b_AllowCloneUser) and the app is not in demo mode, a second pass runs exactly once with
         // action as its callback; b_OneDetection blocks any later repeat.
-        if (!b_OneDetection && !Singleton<ViewMgr>.Instance.bDemo && b_AllowCloneUser)
+        if (!b_OneDetection && !ViewMgr.Instance.bDemo && b_AllowCloneUser)
         {
             b_OneDetection = true;
             LoadAllARConfig(action);
@@ -263,7 +263,7 @@ public class DownARConfig : MonoBehaviour {
         // A null or empty skin name and any unknown name both fall back to "Test". Known
         // lower-case names map to the capitalised folder suffix, for example "coach" gives "Coach"
         // and the folder DefaultARConfigClone_Coach.
-        string SkinName = string.IsNullOrEmpty(Singleton<GlobalData>.Instance.GetCurrentSkinName()) ? "test" : Singleton<GlobalData>.Instance.GetCurrentSkinName();
+        string SkinName = string.IsNullOrEmpty(GlobalData.Instance.GetCurrentSkinName()) ? "test" : GlobalData.Instance.GetCurrentSkinName();
         switch (SkinName)
         {
             case "test":

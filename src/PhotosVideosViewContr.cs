@@ -27,13 +27,13 @@ public class PhotosVideosViewContr : MonoBehaviour
 
     private void OnPhotosEntranceBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("PhotoAlbumView");
-        Singleton<ViewMgr>.Instance.CloseView("PhotosVideosView");
+        ViewMgr.Instance.ShowView("PhotoAlbumView");
+        ViewMgr.Instance.CloseView("PhotosVideosView");
     }
 
     private void OnBackBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("HomeView");
-        Singleton<ViewMgr>.Instance.CloseView("PhotosVideosView");
+        ViewMgr.Instance.ShowView("HomeView");
+        ViewMgr.Instance.CloseView("PhotosVideosView");
     }
 }

@@ -13,7 +13,7 @@ public class PhotosViewContr : MonoBehaviour
     }
     private void OnBackBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("PhotosVideosView");
-        Singleton<ViewMgr>.Instance.CloseView("PhotosView");
+        ViewMgr.Instance.ShowView("PhotosVideosView");
+        ViewMgr.Instance.CloseView("PhotosView");
     }
 }
