@@ -609,7 +609,7 @@ public class ARViewContr : MonoBehaviour {
 	public void OnPointerDown(){
 		b_CallModel_TYPE = true;
 		int state = NetworksStateMgr.Instance.CurrentNetState();
-		if (state==0) {
+		if (state==NetState.NONET) {
 			maike.SetActive(false);
 			b_NetWorkHint = true;
 			CallModelButton.SetActive(false);
