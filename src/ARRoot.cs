@@ -35,7 +35,7 @@ public class ARRoot : MonoBehaviour
         if (ViewMgr.Instance.bDemo)
         {
             Transform camerCanvas = GameObject.Find("Canvas").transform;
-            GameObject obj = (GameObject)Instantiate(Resources.Load<GameObject>("ARUI"));
+            GameObject obj = Instantiate(Resources.Load<GameObject>("ARUI"));
             obj.transform.SetParent(camerCanvas, false);
         }
         else

@@ -854,7 +854,7 @@ public class ARViewContr : MonoBehaviour {
 		int width = Screen.width;
 		int height = Screen.height;
 		Texture2D tex = new Texture2D(width, height, TextureFormat.RGB24, true);
-		tex.ReadPixels(new Rect(0, 0, (float)width,  (float)height), 0, 0, true);
+		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0, true);
 		tex.Apply();
 		byte[] bytes = tex.EncodeToPNG();
 		Destroy(tex);
@@ -1032,19 +1032,16 @@ public class ARViewContr : MonoBehaviour {
 
 			if (strColor == "Blue")
 			{
-				Color c = Color.white;
 				obj = GameObject.Instantiate(EffectOnLost);
 				obj.AddComponent<AutoDestroy>().SetParameters(Color.white);
 			}
 			else if (strColor == "Green")
 			{
-				Color c = Color.green;
 				obj = GameObject.Instantiate(EffectOnLost);
 				obj.AddComponent<AutoDestroy>().SetParameters(Color.green);
 			}
 			else
 			{
-				Color c = Color.magenta;
 				obj = GameObject.Instantiate(EffectOnLost);
 				obj.AddComponent<AutoDestroy>().SetParameters(Color.magenta);
 			}

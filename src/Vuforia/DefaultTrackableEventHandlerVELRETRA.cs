@@ -248,19 +248,16 @@ namespace Vuforia
                 {
                     if (str_EffectColor == "Blue")
                     {
-                        Color white = Color.white;
                         effect = Instantiate(ARViewContr.EffectOnFound);
                         effect.AddComponent<AutoDestroy>().SetParameters(Color.white);
                     }
                     else if (str_EffectColor == "Green")
                     {
-                        Color green = Color.green;
                         effect = Instantiate(ARViewContr.EffectOnFound);
                         effect.AddComponent<AutoDestroy>().SetParameters(Color.green);
                     }
                     else
                     {
-                        Color purple = Color.magenta;
                         effect = Instantiate(ARViewContr.EffectOnFound);
                         effect.AddComponent<AutoDestroy>().SetParameters(Color.magenta);
                     }
@@ -269,19 +266,16 @@ namespace Vuforia
                 {
                     if (str_EffectColor == "Blue")
                     {
-                        Color white = Color.white;
                         effect = Instantiate(ARViewContr.EffectOnLost);
                         effect.AddComponent<AutoDestroy>().SetParameters(Color.white);
                     }
                     else if (str_EffectColor == "Green")
                     {
-                        Color green = Color.green;
                         effect = Instantiate(ARViewContr.EffectOnLost);
                         effect.AddComponent<AutoDestroy>().SetParameters(Color.green);
                     }
                     else
                     {
-                        Color purple = Color.blue;
                         effect = Instantiate(ARViewContr.EffectOnLost);
                         effect.AddComponent<AutoDestroy>().SetParameters(Color.magenta);
                     }
