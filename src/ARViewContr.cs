@@ -567,12 +567,12 @@ public class ARViewContr : MonoBehaviour {
 		ShowModelName.text = null;
 	}
 	public void tongyao_OnClick(){
-		GameObject DestroyObj = null;
-		DestroyObj = GameObject.FindGameObjectWithTag("FoundCard");
-		if (DestroyObj == null) {
-			DestroyObj = GameObject.FindGameObjectWithTag ("LostCard");
+		GameObject card = null;
+		card = GameObject.FindGameObjectWithTag("FoundCard");
+		if (card == null) {
+			card = GameObject.FindGameObjectWithTag ("LostCard");
 		}
-		if (DestroyObj != null) {
+		if (card != null) {
 			GlobalMusicContro.Instance.PlayVoice(4);
 		}
 	}

@@ -43,16 +43,16 @@ public class PhotoAlbumSon : MonoBehaviour
 
 
             //找当前大图的索引
-            int m_tempPath = 0;
+            int index = 0;
             // Position in the path list matches the thumbnail order, so the index found lets the
             // pager step through the pictures.
             foreach (var path in PhotoAlbum.GetInstance.GetPathList)
             {
                 if (path == ReadPath)
                 {
-                    fanye.GetInstance.GetCurrentIndex = m_tempPath;
+                    fanye.GetInstance.GetCurrentIndex = index;
                 }
-                m_tempPath++;
+                index++;
             }
 
     }
