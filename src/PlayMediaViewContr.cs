@@ -132,7 +132,7 @@ public class PlayMediaViewContr : MonoBehaviour {
 	}
 
 	private void OnBackBtn(){
-		Singleton<ViewMgr>.Instance.CloseView ("PlayMediaView");
-		Singleton<ViewMgr>.Instance.ShowView ("ActivationView");
+		ViewMgr.Instance.CloseView ("PlayMediaView");
+		ViewMgr.Instance.ShowView ("ActivationView");
 	}
 }

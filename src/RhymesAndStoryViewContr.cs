@@ -82,7 +82,7 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 
 	#region
 	private void Start(){
-		_appSet = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+		_appSet = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
 		// 停止主场背景音乐
 		AudioMgr.Instance.StopBG ();
 		titleText = transform.Find ("ViewBG/BG/Title").GetComponent<Text> ();
@@ -121,9 +121,9 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 			lyricsObj.SetActive (false);
 			// Board ID is skin number times 10 plus 2 for stories, so skin 3 gives "32"; rhymes
 			// use plus 1, giving "31".
-			_boardID = ((int)(Singleton<GlobalData>.Instance.GetCurrentSkinToInt()*10 + 2)).ToString ();
+			_boardID = ((int)(GlobalData.Instance.GetCurrentSkinToInt()*10 + 2)).ToString ();
 		} else {
-			_boardID = ((int)(Singleton<GlobalData>.Instance.GetCurrentSkinToInt()*10 + 1)).ToString ();
+			_boardID = ((int)(GlobalData.Instance.GetCurrentSkinToInt()*10 + 1)).ToString ();
 		}
 
 		// 获取童谣儿歌列表
@@ -216,7 +216,7 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 		msg.Page = "1";
 		msg.PageSize = "20";
 		packet.Proto = msg;
-		Singleton<SendMgr>.Instance.Send(packet, typeof(ArticleListMsg),new ArticleListMsgHandler (), (object data)=> {
+		SendMgr.Instance.Send(packet, typeof(ArticleListMsg),new ArticleListMsgHandler (), (object data)=> {
 			ArticleListMsg serverList = data as ArticleListMsg;
 			// Both the message and the item template are checked, so a missing template or an
 			// unparsed reply leaves the list empty.
@@ -341,7 +341,7 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 
 	private void OnSoundToggle(bool value){
 		if (_appSet == null) {
-			_appSet = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+			_appSet = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
 		}
 		if (value) {
 			_appSet.musicVolume = 0;
@@ -350,7 +350,7 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 		}
 		AudioMgr.Instance.MusicVol = _appSet.musicVolume;
 		// 记录数据
-		Singleton<AppDataMgr>.Instance.SaveData (typeof(AppSettingsConfig), null);
+		AppDataMgr.Instance.SaveData (typeof(AppSettingsConfig), null);
 	}
 
 	private void OnListBtn(){
@@ -370,9 +370,9 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 	}
 
 	private void OnBackBtn(){
-		Singleton<ViewMgr>.Instance.ShowView ("StorysEntranceView");
-		Singleton<ViewMgr>.Instance.CloseView ("RhymesView");
-		Singleton<ViewMgr>.Instance.CloseView ("StorysView");
+		ViewMgr.Instance.ShowView ("StorysEntranceView");
+		ViewMgr.Instance.CloseView ("RhymesView");
+		ViewMgr.Instance.CloseView ("StorysView");
 		AudioMgr.Instance.StopBG ();
 		AudioMgr.Instance.PlayBG ("Home", true);
 	}

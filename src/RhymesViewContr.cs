@@ -96,7 +96,7 @@ public class RhymesViewContr : MonoBehaviour
 
     void Start()
     {
-        _appSet = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+        _appSet = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
         AudioMgr.Instance.StopBG();
 
         rawImage = transform.Find("BG/RawImage").GetComponent<RawImage>();
@@ -174,7 +174,7 @@ public class RhymesViewContr : MonoBehaviour
         // The skin number times ten plus the type value gives the board key. For skin 2 and Rhymes
         // that is 21, which matches no enum member, so ToString yields "21". Only a sum of exactly
         // 1 or 4 turns into a member name.
-        _boardID = ((RhymesOrSinology)(Singleton<GlobalData>.Instance.GetCurrentSkinToInt() * 10 + (int)type)).ToString();
+        _boardID = ((RhymesOrSinology)(GlobalData.Instance.GetCurrentSkinToInt() * 10 + (int)type)).ToString();
 
         // The downloaded tab is built first, then allToggle.isOn switches to the all tab. Its
         // handler runs only if the value actually changes.
@@ -307,7 +307,7 @@ public class RhymesViewContr : MonoBehaviour
         //添加最近列表
         if (_articleInfoMsgFileds == _allArticles)
         {
-            Singleton<AppDataMgr>.Instance.AddLocalArticles(_currentPlayInfo, _boardID);
+            AppDataMgr.Instance.AddLocalArticles(_currentPlayInfo, _boardID);
         }
 
         string audioUrl = _currentPage["AudioUrl"] as string;
@@ -351,7 +351,7 @@ public class RhymesViewContr : MonoBehaviour
         p.Page = allCurPage.ToString();
         p.PageSize = "100";
         packet.Proto = p;
-        Singleton<SendMgr>.Instance.Send(packet, typeof(ArticleListMsg), new ArticleListMsgHandler(), delegate (System.Object data)
+        SendMgr.Instance.Send(packet, typeof(ArticleListMsg), new ArticleListMsgHandler(), delegate (System.Object data)
         {
             ArticleListMsg zp = data as ArticleListMsg;
             if (zp == null || !scrollItem)
@@ -401,13 +401,13 @@ public class RhymesViewContr : MonoBehaviour
     //获取已下载
     void GetDownloadedStorysList()
     {
-        _localAriticles = Singleton<AppDataMgr>.Instance.GetLocalArticles(_boardID);
+        _localAriticles = AppDataMgr.Instance.GetLocalArticles(_boardID);
     }
 
     //获取喜欢列表
     void GetLikesStorysList()
     {
-        _likeAriticles = Singleton<AppDataMgr>.Instance.GetLikeArticles(_boardID);
+        _likeAriticles = AppDataMgr.Instance.GetLikeArticles(_boardID);
     }
 
     //全部下一页
@@ -420,11 +420,11 @@ public class RhymesViewContr : MonoBehaviour
         if (!bReDone)
             return;
         // A net state of 0 means offline, and paging silently does nothing.
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState() != 0)
         {
             if (allCurPage >= allMaxPage)
             {
-                Singleton<ViewMgr>.Instance.Tip("已经到底了哦！");
+                ViewMgr.Instance.Tip("已经到底了哦！");
             }
             else
             {
@@ -453,7 +453,7 @@ public class RhymesViewContr : MonoBehaviour
             if (_allArticles == null || _allArticles.Count == 0)
             {
                 _allArticles = new ArrayList();
-                if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() == 0)
+                if (NetworksStateMgr.Instance.CurrentNetState() == 0)
                 {
                     var tip = tipNoStorys.GetComponentInChildren<Text>(true);
                     tip.text = "没有网络，呜呜~";
@@ -584,7 +584,7 @@ public class RhymesViewContr : MonoBehaviour
                 itemObj.name = "ArticleItem_" + i;
             }
             //是否喜爱
-            bShowItemLikeBtn = !Singleton<AppDataMgr>.Instance.IsLikeArticle(_itemInfo, _boardID);
+            bShowItemLikeBtn = !AppDataMgr.Instance.IsLikeArticle(_itemInfo, _boardID);
             SetScrollItem(itemObj.transform, _itemInfo);
             _showListItemTranss.Add(itemObj);
         }
@@ -639,9 +639,9 @@ public class RhymesViewContr : MonoBehaviour
         const string tipString = "真的要删除{0}吗？";
         // Formats the title into the prompt, with a smaller second line. Deletion happens only in
         // the confirm callback.
-        Singleton<ViewMgr>.Instance.TipAndCall(string.Format(tipString + "<size=" + 44 + ">\n（删除之后，下次播放需要重新下载）</size>", _itemInfo["Title"]), delegate ()
+        ViewMgr.Instance.TipAndCall(string.Format(tipString + "<size=" + 44 + ">\n（删除之后，下次播放需要重新下载）</size>", _itemInfo["Title"]), delegate ()
           {
-              Singleton<AppDataMgr>.Instance.RemoveLocalArticles(_itemInfo, _boardID);
+              AppDataMgr.Instance.RemoveLocalArticles(_itemInfo, _boardID);
               // The row leaves the shown list with its article, so the later rows still match.
               _showListItemTranss.Remove(_itemTrans);
               clickObj.transform.parent.gameObject.SetActive(false);
@@ -654,10 +654,10 @@ public class RhymesViewContr : MonoBehaviour
         Transform _itemTrans = clickObj.transform.parent;
         int _itemIndex = _showListItemTranss.IndexOf(_itemTrans);
         Hashtable _itemInfo = _articleInfoMsgFileds[_itemIndex] as Hashtable;
-        Singleton<AppDataMgr>.Instance.RemoveLikeArticles(_itemInfo, _boardID);
+        AppDataMgr.Instance.RemoveLikeArticles(_itemInfo, _boardID);
         if (_likeAriticles == null)
         {
-            _likeAriticles = Singleton<AppDataMgr>.Instance.GetLikeArticles(_boardID);
+            _likeAriticles = AppDataMgr.Instance.GetLikeArticles(_boardID);
 
         }
 
@@ -684,10 +684,10 @@ public class RhymesViewContr : MonoBehaviour
         string indexString = itemName.Substring(itemName.LastIndexOf('_') + 1);
         int index = Convert.ToInt32(indexString);
         Hashtable _itemInfo = _articleInfoMsgFileds[index] as Hashtable;
-        Singleton<AppDataMgr>.Instance.AddLikeArticles(_itemInfo, _boardID);
+        AppDataMgr.Instance.AddLikeArticles(_itemInfo, _boardID);
         if (_likeAriticles == null)
         {
-            _likeAriticles = Singleton<AppDataMgr>.Instance.GetLikeArticles(_boardID);
+            _likeAriticles = AppDataMgr.Instance.GetLikeArticles(_boardID);
         }
 
         clickObj.SetActive(false);
@@ -814,7 +814,7 @@ public class RhymesViewContr : MonoBehaviour
             else
             {
                 string tipInfo = type == RhymesOrSinology.Sinology ? "已经是第一个篇章了哦" : "已经是第一个童谣了哦";
-                Singleton<ViewMgr>.Instance.Tip(tipInfo);
+                ViewMgr.Instance.Tip(tipInfo);
             }
         }
         // Whether or not the step succeeded, the playing flag and icon are set to playing.
@@ -849,7 +849,7 @@ public class RhymesViewContr : MonoBehaviour
             else
             {
                 string tipInfo = type == RhymesOrSinology.Sinology ? "已经是最后一个篇章了哦" : "已经是最后一个童谣了哦";
-                Singleton<ViewMgr>.Instance.Tip(tipInfo);
+                ViewMgr.Instance.Tip(tipInfo);
             }
 
         }
@@ -862,7 +862,7 @@ public class RhymesViewContr : MonoBehaviour
     {
         if (_appSet == null)
         {
-            _appSet = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+            _appSet = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
         }
         if (value)
         {
@@ -874,7 +874,7 @@ public class RhymesViewContr : MonoBehaviour
             _appSet.musicVolume = 1;
         }
         AudioMgr.Instance.MusicVol = _appSet.musicVolume;
-        Singleton<AppDataMgr>.Instance.SaveData(typeof(AppSettingsConfig));
+        AppDataMgr.Instance.SaveData(typeof(AppSettingsConfig));
     }
     #endregion
 
@@ -912,9 +912,9 @@ public class RhymesViewContr : MonoBehaviour
     void OnBackBtn()
     {
         // Both reader views are closed, whichever one this is, and home music resumes on loop.
-        Singleton<ViewMgr>.Instance.ShowView("HomeView");
-        Singleton<ViewMgr>.Instance.CloseView("RhymesView");
-        Singleton<ViewMgr>.Instance.CloseView("SinologyView");
+        ViewMgr.Instance.ShowView("HomeView");
+        ViewMgr.Instance.CloseView("RhymesView");
+        ViewMgr.Instance.CloseView("SinologyView");
         AudioMgr.Instance.StopBG();
         AudioMgr.Instance.PlayBG("Home", true);
     }
@@ -932,7 +932,7 @@ public class RhymesViewContr : MonoBehaviour
         }
         else
         {
-            string path = Singleton<AppDataMgr>.Instance.GetStoryData(url);
+            string path = AppDataMgr.Instance.GetStoryData(url);
             if (!string.IsNullOrEmpty(path) && System.IO.File.Exists(path))
             {
                 //ios为：file:///   android为：file://
@@ -943,7 +943,7 @@ public class RhymesViewContr : MonoBehaviour
             {
                 // The load starts from the net-state callback. A returned 0 marks the offline
                 // state for prefetching.
-                _onNum = Singleton<NetworksStateMgr>.Instance.CurrentNetState(true, true,
+                _onNum = NetworksStateMgr.Instance.CurrentNetState(true, true,
                     delegate (int state)
                     {
                         StartCoroutine(LoadResource<T>(url, endCall, bShowSlider, true));
@@ -1023,7 +1023,7 @@ public class RhymesViewContr : MonoBehaviour
         // Only network loads are saved to disk. Loads from a local file pass bSave false.
         if (bSave)
         {
-            Singleton<AppDataMgr>.Instance.SaveStoryData<T>(www);
+            AppDataMgr.Instance.SaveStoryData<T>(www);
         }
     }
 

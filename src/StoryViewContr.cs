@@ -77,7 +77,7 @@ public class StoryViewContr : MonoBehaviour
 
     void Start()
     {
-        _appSet = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+        _appSet = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
 
         AudioMgr.Instance.StopBG();
 
@@ -145,7 +145,7 @@ public class StoryViewContr : MonoBehaviour
         tipNoStorys.SetActive(false);
 
         // The board ID is derived from the current skin, e.g. skin 3 gives "32".
-        _boardID = (Singleton<GlobalData>.Instance.GetCurrentSkinToInt() * 10 + 2) + string.Empty;
+        _boardID = (GlobalData.Instance.GetCurrentSkinToInt() * 10 + 2) + string.Empty;
 
         // The downloaded tab is filled first. Setting allToggle afterwards runs OnAllToggle and
         // shows the server list.
@@ -245,7 +245,7 @@ public class StoryViewContr : MonoBehaviour
         // board.
         if (_articleInfoMsgFileds == _allArticles)
         {
-            Singleton<AppDataMgr>.Instance.AddLocalArticles(_currentPlayInfo, _boardID);
+            AppDataMgr.Instance.AddLocalArticles(_currentPlayInfo, _boardID);
         }
 
         string audioURL = _currentPage["AudioUrl"] as string;
@@ -294,7 +294,7 @@ public class StoryViewContr : MonoBehaviour
         proto.Page = allCurPage.ToString();
         proto.PageSize = "100";
         packet.Proto = proto;
-        Singleton<SendMgr>.Instance.Send(packet, typeof(ArticleListMsg),
+        SendMgr.Instance.Send(packet, typeof(ArticleListMsg),
             new ArticleListMsgHandler(), new Callback<object>((dataResult) =>
         {
             ArticleListMsg result = dataResult as ArticleListMsg;
@@ -337,12 +337,12 @@ public class StoryViewContr : MonoBehaviour
 
     void GetDownloadedStorysList()
     {
-        _localAriticles = Singleton<AppDataMgr>.Instance.GetLocalArticles(_boardID);
+        _localAriticles = AppDataMgr.Instance.GetLocalArticles(_boardID);
     }
 
     void GetLikesStorysList()
     {
-        _likeAriticles = Singleton<AppDataMgr>.Instance.GetLikeArticles(_boardID);
+        _likeAriticles = AppDataMgr.Instance.GetLikeArticles(_boardID);
     }
 
     /// <summary>
@@ -354,11 +354,11 @@ public class StoryViewContr : MonoBehaviour
         if (!bReDone)
             return;
 
-        if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState() != 0)
         {
             if (allCurPage >= allMaxPage)
             {
-                Singleton<ViewMgr>.Instance.Tip("已经到底了哦！");
+                ViewMgr.Instance.Tip("已经到底了哦！");
                 return;
             }
 
@@ -388,7 +388,7 @@ public class StoryViewContr : MonoBehaviour
             if (_allArticles == null || _allArticles.Count == 0)
             {
                 _allArticles = new ArrayList();
-                if (Singleton<NetworksStateMgr>.Instance.CurrentNetState() == 0)
+                if (NetworksStateMgr.Instance.CurrentNetState() == 0)
                 {
                     Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>(true);
                     tipNoStorysText.text = "没有网络，呜呜~";
@@ -525,7 +525,7 @@ public class StoryViewContr : MonoBehaviour
 
             // For each item, whether the like or the unlike button shows depends on whether that
             // story is already a favourite.
-            bShowItemLikeBtn = !Singleton<AppDataMgr>.Instance.IsLikeArticle(infoMsg, _boardID);
+            bShowItemLikeBtn = !AppDataMgr.Instance.IsLikeArticle(infoMsg, _boardID);
             SetScrollItem(childTrans.transform, infoMsg);
             _showListItemTranss.Add(childTrans);
         }
@@ -576,9 +576,9 @@ public class StoryViewContr : MonoBehaviour
         Transform clickTrans = clickObj.transform.parent;
         int index = _showListItemTranss.IndexOf(clickTrans);
         Hashtable _itemInfo = _articleInfoMsgFileds[index] as Hashtable;
-        Singleton<ViewMgr>.Instance.TipAndCall(string.Format("你确定要删除{0}故事吗？<size=44>\n（删除之后，下一次播放需要重新下载）</size>", _itemInfo["Title"]), () =>
+        ViewMgr.Instance.TipAndCall(string.Format("你确定要删除{0}故事吗？<size=44>\n（删除之后，下一次播放需要重新下载）</size>", _itemInfo["Title"]), () =>
         {
-            Singleton<AppDataMgr>.Instance.RemoveLocalArticles(_itemInfo, _boardID);
+            AppDataMgr.Instance.RemoveLocalArticles(_itemInfo, _boardID);
             _showListItemTranss.Remove(clickTrans);
             clickObj.transform.parent.gameObject.SetActive(false);
         });
@@ -590,11 +590,11 @@ public class StoryViewContr : MonoBehaviour
         Transform clickTrans = clickObj.transform.parent;
         int index = _showListItemTranss.IndexOf(clickTrans);
         Hashtable _itemInfo = _articleInfoMsgFileds[index] as Hashtable;
-        Singleton<AppDataMgr>.Instance.RemoveLikeArticles(_itemInfo, _boardID);
+        AppDataMgr.Instance.RemoveLikeArticles(_itemInfo, _boardID);
 
         if (_likeAriticles == null)
         {
-            _likeAriticles = Singleton<AppDataMgr>.Instance.GetLikeArticles(_boardID);
+            _likeAriticles = AppDataMgr.Instance.GetLikeArticles(_boardID);
         }
 
         // On the favourites tab the row disappears. On other tabs only the button swaps back to
@@ -618,11 +618,11 @@ public class StoryViewContr : MonoBehaviour
         Transform clickTrans = clickObj.transform.parent;
         int index = _showListItemTranss.IndexOf(clickTrans);
         Hashtable _itemInfo = _articleInfoMsgFileds[index] as Hashtable;
-        Singleton<AppDataMgr>.Instance.AddLikeArticles(_itemInfo, _boardID);
+        AppDataMgr.Instance.AddLikeArticles(_itemInfo, _boardID);
 
         if (_likeAriticles == null)
         {
-            _likeAriticles = Singleton<AppDataMgr>.Instance.GetLikeArticles(_boardID);
+            _likeAriticles = AppDataMgr.Instance.GetLikeArticles(_boardID);
         }
 
         clickObj.SetActive(false);
@@ -765,7 +765,7 @@ public class StoryViewContr : MonoBehaviour
             }
             else
             {
-                Singleton<ViewMgr>.Instance.Tip("已经是第一个故事了哦");
+                ViewMgr.Instance.Tip("已经是第一个故事了哦");
             }
         }
         _hideFullScreenObjTime = 3;
@@ -791,7 +791,7 @@ public class StoryViewContr : MonoBehaviour
             }
             else
             {
-                Singleton<ViewMgr>.Instance.Tip("已经是最后一个故事了哦");
+                ViewMgr.Instance.Tip("已经是最后一个故事了哦");
             }
         }
         _hideFullScreenObjTime = 3;
@@ -816,7 +816,7 @@ public class StoryViewContr : MonoBehaviour
             }
             else
             {
-                Singleton<ViewMgr>.Instance.Tip("已经是第一页了哦");
+                ViewMgr.Instance.Tip("已经是第一页了哦");
             }
         }
         _hideFullScreenObjTime = 3;
@@ -840,7 +840,7 @@ public class StoryViewContr : MonoBehaviour
             }
             else
             {
-                Singleton<ViewMgr>.Instance.Tip("已经是最后一页了哦");
+                ViewMgr.Instance.Tip("已经是最后一页了哦");
             }
         }
         _hideFullScreenObjTime = 3;
@@ -850,7 +850,7 @@ public class StoryViewContr : MonoBehaviour
     {
         if (_appSet == null)
         {
-            _appSet = Singleton<AppDataMgr>.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
+            _appSet = AppDataMgr.Instance.GetDataObj<AppSettingsConfig>() as AppSettingsConfig;
         }
 
         if (value)
@@ -862,7 +862,7 @@ public class StoryViewContr : MonoBehaviour
             _appSet.musicVolume = 1.0f;
         }
         AudioMgr.Instance.MusicVol = _appSet.musicVolume;
-        Singleton<AppDataMgr>.Instance.SaveData(typeof(AppSettingsConfig));
+        AppDataMgr.Instance.SaveData(typeof(AppSettingsConfig));
     }
 
     #region ListBtn
@@ -904,8 +904,8 @@ public class StoryViewContr : MonoBehaviour
     /// </summary>
     void OnBackBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("HomeView");
-        Singleton<ViewMgr>.Instance.CloseView("StorysView");
+        ViewMgr.Instance.ShowView("HomeView");
+        ViewMgr.Instance.CloseView("StorysView");
         AudioMgr.Instance.StopBG();
         AudioMgr.Instance.PlayBG("Home", true);
     }
@@ -928,7 +928,7 @@ public class StoryViewContr : MonoBehaviour
         }
         else
         {
-            string localURL = Singleton<AppDataMgr>.Instance.GetStoryData(url);
+            string localURL = AppDataMgr.Instance.GetStoryData(url);
 
             Debug.Log(localURL + "------------------------------local File at " + File.Exists(localURL));
             if (!string.IsNullOrEmpty(localURL) && File.Exists(localURL))
@@ -940,7 +940,7 @@ public class StoryViewContr : MonoBehaviour
             {
                 // The network check runs the callback only when a connection is available. Whether
                 // to prompt the user depends on whether narration is currently playing.
-                int netState = Singleton<NetworksStateMgr>.Instance.CurrentNetState(!AudioMgr.Instance.IsPlayingBG(), true, new UnityAction<int>((state) =>
+                int netState = NetworksStateMgr.Instance.CurrentNetState(!AudioMgr.Instance.IsPlayingBG(), true, new UnityAction<int>((state) =>
                 {
                     StartCoroutine(LoadResource<T>(url, endCall, bShowSlider, true));
                     _bNet = true;
@@ -1040,7 +1040,7 @@ public class StoryViewContr : MonoBehaviour
 
             if (bSave)
             {
-                Singleton<AppDataMgr>.Instance.SaveStoryData<T>(www);
+                AppDataMgr.Instance.SaveStoryData<T>(www);
             }
         }
     }

@@ -30,19 +30,19 @@ public class StorysEntranceViewContr : MonoBehaviour
     {
         // Closing uses the name string "StorysEntranceView", so it must match the name this view
         // is opened under.
-        Singleton<ViewMgr>.Instance.ShowView("StorysView");
-        Singleton<ViewMgr>.Instance.CloseView("StorysEntranceView");
+        ViewMgr.Instance.ShowView("StorysView");
+        ViewMgr.Instance.CloseView("StorysEntranceView");
     }
 
     void OnRhymesBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("RhymesView");
-        Singleton<ViewMgr>.Instance.CloseView("StorysEntranceView");
+        ViewMgr.Instance.ShowView("RhymesView");
+        ViewMgr.Instance.CloseView("StorysEntranceView");
     }
 
     void OnBackBtn()
     {
-        Singleton<ViewMgr>.Instance.ShowView("HomeView");
-        Singleton<ViewMgr>.Instance.CloseView("StorysEntranceView");
+        ViewMgr.Instance.ShowView("HomeView");
+        ViewMgr.Instance.CloseView("StorysEntranceView");
     }
 }

@@ -253,7 +253,7 @@ public class fanye : MonoBehaviour
 
     public void DeleteHint()
     {
-        Galsaro.Singleton<ViewMgr>.Instance.TipAndCall("真的不要这些照片了吗？",DeletePicture,true,quxiaoDeleteHint,false);
+        ViewMgr.Instance.TipAndCall("真的不要这些照片了吗？",DeletePicture,true,quxiaoDeleteHint,false);
         // Blocks input to the enlarged-picture canvas and hides the exit button while the prompt
         // is open; both are restored on cancel or after deletion.
         PhotoAlbum.GetInstance.GetbigCanvasGroup.blocksRaycasts = false;
@@ -343,17 +343,17 @@ public class fanye : MonoBehaviour
     public void SharePicture_OnClick()
     {
         
-        int stateNet = Galsaro.Singleton<NetworksStateMgr>.Instance.CurrentNetState(false, false, null);
+        int stateNet = NetworksStateMgr.Instance.CurrentNetState(false, false, null);
         // A state of 0 is treated as offline; no request is sent.
         if (stateNet == 0)
         {
-            Galsaro.Singleton<ViewMgr>.Instance.TipAndCall("网络不稳定，快快检查一下你的网络哦(>_<)~", null);
+            ViewMgr.Instance.TipAndCall("网络不稳定，快快检查一下你的网络哦(>_<)~", null);
         }
         else
         {
             if (_userdata == null)
             {
-                _userdata = Galsaro.Singleton<AppDataMgr>.Instance.UserData;
+                _userdata = AppDataMgr.Instance.UserData;
             }
 
             NetPacket pive = new NetPacket(PacketType.IsShareMsg);
@@ -362,9 +362,9 @@ public class fanye : MonoBehaviour
             // Options type 3 is the same value ShareScore sends and expects back, tying the quota
             // check to the reward.
             wsm.OptionsType = 3;
-            wsm.ModelID = Galsaro.Singleton<GlobalData>.Instance.GetCurrentSkinToInt();
+            wsm.ModelID = GlobalData.Instance.GetCurrentSkinToInt();
             pive.Proto = wsm;
-            Galsaro.Singleton<SendMgr>.Instance.Send(pive, typeof(IsShareMsg), new IsShareMsgHandler(), (data) =>
+            SendMgr.Instance.Send(pive, typeof(IsShareMsg), new IsShareMsgHandler(), (data) =>
             {
                 IsShareMsg msg = data as IsShareMsg;
                 // Status 1 means the daily share quota still allows this share; the native share
@@ -375,7 +375,7 @@ public class fanye : MonoBehaviour
                 }
                 else
                 {
-                    Galsaro.Singleton<ViewMgr>.Instance.Tip("今日图片分享次数已达到上限", false);
+                    ViewMgr.Instance.Tip("今日图片分享次数已达到上限", false);
                 }
             });
         }
@@ -402,7 +402,7 @@ public class fanye : MonoBehaviour
             {
                 error = "分享失败，再试一试吧~";
             }
-            Galsaro.Singleton<ViewMgr>.Instance.Tip(error, false);
+            ViewMgr.Instance.Tip(error, false);
         }
 
     }
@@ -412,21 +412,21 @@ public class fanye : MonoBehaviour
     /// </summary>
     public void ShareScore()
     {
-        int stateNet = Galsaro.Singleton<NetworksStateMgr>.Instance.CurrentNetState(false, false, null);
+        int stateNet = NetworksStateMgr.Instance.CurrentNetState(false, false, null);
         if (stateNet == 0)
         {
-            Galsaro.Singleton<ViewMgr>.Instance.TipAndCall("没有网络获取积分，是否再次获取", ShareScore, true);
+            ViewMgr.Instance.TipAndCall("没有网络获取积分，是否再次获取", ShareScore, true);
         }
         else
         {
             NetPacket pive = new NetPacket(PacketType.ShareMsg);
             ShareMsg ws = new ShareMsg();
-            ws.Token = Galsaro.Singleton<AppDataMgr>.Instance.UserData.token;
-            ws.ModelID = Galsaro.Singleton<GlobalData>.Instance.GetCurrentSkinToInt();
+            ws.Token = AppDataMgr.Instance.UserData.token;
+            ws.ModelID = GlobalData.Instance.GetCurrentSkinToInt();
             ws.OptionsType = 3;
             pive.Proto = ws;
 
-            Galsaro.Singleton<SendMgr>.Instance.Send(pive, typeof(ShareMsg), new ShareMsgHandler(), (obj) =>
+            SendMgr.Instance.Send(pive, typeof(ShareMsg), new ShareMsgHandler(), (obj) =>
             {
                 XMessage.ShareMsg msg = obj as XMessage.ShareMsg;
                 int data = msg.Options;
@@ -439,26 +439,26 @@ public class fanye : MonoBehaviour
                     // value offers a retry.
                     if (data > 0)
                     {
-                        UserDataConfig userdata = Galsaro.Singleton<AppDataMgr>.Instance.UserData;
+                        UserDataConfig userdata = AppDataMgr.Instance.UserData;
                         if (userdata.loginType == "wechat")
                         {
-                            Galsaro.Singleton<AppDataMgr>.Instance.RefreshUserData(null);
-                            Galsaro.Singleton<ViewMgr>.Instance.TipAndCall("分享成功啦！获得了" + data + "积分~ 一天可以分享2次哦。去关注" + Galsaro.Singleton<GlobalData>.Instance.SkinNum2Name(Galsaro.Singleton<GlobalData>.Instance.GetCurrentSkinToInt()) + " 微信公众号兑换礼品吧！");
+                            AppDataMgr.Instance.RefreshUserData(null);
+                            ViewMgr.Instance.TipAndCall("分享成功啦！获得了" + data + "积分~ 一天可以分享2次哦。去关注" + GlobalData.Instance.SkinNum2Name(GlobalData.Instance.GetCurrentSkinToInt()) + " 微信公众号兑换礼品吧！");
                         }
                         else if (userdata.loginType == "visitors")
                         {
-                            Galsaro.Singleton<AppDataMgr>.Instance.RefreshUserData(null);
-                            Galsaro.Singleton<ViewMgr>.Instance.TipAndCall("分享成功啦！获得了" + data + "积分~ 一天可以分享2次哦。去关注" + Galsaro.Singleton<GlobalData>.Instance.SkinNum2Name(Galsaro.Singleton<GlobalData>.Instance.GetCurrentSkinToInt()) + " 微信公众号兑换礼品吧！");
+                            AppDataMgr.Instance.RefreshUserData(null);
+                            ViewMgr.Instance.TipAndCall("分享成功啦！获得了" + data + "积分~ 一天可以分享2次哦。去关注" + GlobalData.Instance.SkinNum2Name(GlobalData.Instance.GetCurrentSkinToInt()) + " 微信公众号兑换礼品吧！");
                         }
                     }
                     else if (data == 0)
                     {
-                        Galsaro.Singleton<AppDataMgr>.Instance.RefreshUserData(null);
-                        Galsaro.Singleton<ViewMgr>.Instance.TipAndCall("一天可以分享2 次哦。去关注 " + Galsaro.Singleton<GlobalData>.Instance.SkinNum2Name(Galsaro.Singleton<GlobalData>.Instance.GetCurrentSkinToInt()) + "微信公众号兑换礼品吧！");
+                        AppDataMgr.Instance.RefreshUserData(null);
+                        ViewMgr.Instance.TipAndCall("一天可以分享2 次哦。去关注 " + GlobalData.Instance.SkinNum2Name(GlobalData.Instance.GetCurrentSkinToInt()) + "微信公众号兑换礼品吧！");
                     }
                     else
                     {
-                        Galsaro.Singleton<ViewMgr>.Instance.TipAndCall("没有网络无法获取积分，是否再次获取", ShareScore, true);
+                        ViewMgr.Instance.TipAndCall("没有网络无法获取积分，是否再次获取", ShareScore, true);
                     }
                 }
             });
