@@ -420,7 +420,7 @@ public class RhymesViewContr : MonoBehaviour
         if (!bReDone)
             return;
         // A net state of 0 means offline, and paging silently does nothing.
-        if (NetworksStateMgr.Instance.CurrentNetState() != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState() != NetState.NONET)
         {
             if (allCurPage >= allMaxPage)
             {
@@ -453,7 +453,7 @@ public class RhymesViewContr : MonoBehaviour
             if (_allArticles == null || _allArticles.Count == 0)
             {
                 _allArticles = new ArrayList();
-                if (NetworksStateMgr.Instance.CurrentNetState() == 0)
+                if (NetworksStateMgr.Instance.CurrentNetState() == NetState.NONET)
                 {
                     var tip = tipNoStorys.GetComponentInChildren<Text>(true);
                     tip.text = "没有网络，呜呜~";
@@ -950,7 +950,7 @@ public class RhymesViewContr : MonoBehaviour
                         _bNet = true;
                     });
 
-                if (_onNum == 0)
+                if (_onNum == NetState.NONET)
                     _bNet = false;
             }
         }

@@ -354,7 +354,7 @@ public class StoryViewContr : MonoBehaviour
         if (!bReDone)
             return;
 
-        if (NetworksStateMgr.Instance.CurrentNetState() != 0)
+        if (NetworksStateMgr.Instance.CurrentNetState() != NetState.NONET)
         {
             if (allCurPage >= allMaxPage)
             {
@@ -388,7 +388,7 @@ public class StoryViewContr : MonoBehaviour
             if (_allArticles == null || _allArticles.Count == 0)
             {
                 _allArticles = new ArrayList();
-                if (NetworksStateMgr.Instance.CurrentNetState() == 0)
+                if (NetworksStateMgr.Instance.CurrentNetState() == NetState.NONET)
                 {
                     Text tipNoStorysText = tipNoStorys.GetComponentInChildren<Text>(true);
                     tipNoStorysText.text = "没有网络，呜呜~";
@@ -950,7 +950,7 @@ public class StoryViewContr : MonoBehaviour
                 // the page index to that page. OnPlayBtn then toggles the playing state, so the
                 // page can be retried when the user presses play again. A failed prefetch of a
                 // later page is ignored here.
-                if (netState == 0)
+                if (netState == NetState.NONET)
                 {
                     _bNet = false;
                     string imageURL = _currentPage["ImgUrl"] as string;

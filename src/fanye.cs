@@ -345,7 +345,7 @@ public class fanye : MonoBehaviour
         
         int stateNet = NetworksStateMgr.Instance.CurrentNetState(false, false, null);
         // A state of 0 is treated as offline; no request is sent.
-        if (stateNet == 0)
+        if (stateNet == NetState.NONET)
         {
             ViewMgr.Instance.TipAndCall("网络不稳定，快快检查一下你的网络哦(>_<)~", null);
         }
@@ -413,7 +413,7 @@ public class fanye : MonoBehaviour
     public void ShareScore()
     {
         int stateNet = NetworksStateMgr.Instance.CurrentNetState(false, false, null);
-        if (stateNet == 0)
+        if (stateNet == NetState.NONET)
         {
             ViewMgr.Instance.TipAndCall("没有网络获取积分，是否再次获取", ShareScore, true);
         }
