@@ -7,7 +7,7 @@ using UnityEngine;
 [RequireComponent(typeof(AudioSource))]
 public class AudioMgr : MonoBehaviour
 {
-    public AudioSource m_AudioMgr;                  // 播放器
+    public AudioSource m_AudioSource;                  // 播放器
     private AudioClip m_PlayClip; //播放器片段
 
     private string m_CurMusicName = string.Empty;  //当前的背景音乐名
@@ -26,7 +26,7 @@ public class AudioMgr : MonoBehaviour
             m_MusicVol = value;
             // Only the background music volume is applied to the live source. Button and sound
             // volumes take effect on the next one-shot Play.
-            m_AudioMgr.volume = m_MusicVol;
+            m_AudioSource.volume = m_MusicVol;
         }
     }
 
@@ -61,7 +61,7 @@ public class AudioMgr : MonoBehaviour
         {
             instance = this;
 
-            m_AudioMgr = GetComponent<AudioSource>();
+            m_AudioSource = GetComponent<AudioSource>();
         }
         UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
     }
@@ -80,10 +80,10 @@ public class AudioMgr : MonoBehaviour
         if (!fileName.Equals(m_CurMusicName)) //当前播放的背景音乐不是参数里的背景音乐  
         {
             m_PlayClip = Resources.Load("Audio/Source/BGMusic/" + fileName) as AudioClip;
-            m_AudioMgr.clip = m_PlayClip;
-            m_AudioMgr.volume = m_MusicVol;
-            m_AudioMgr.loop = bLoop;
-            m_AudioMgr.Play();
+            m_AudioSource.clip = m_PlayClip;
+            m_AudioSource.volume = m_MusicVol;
+            m_AudioSource.loop = bLoop;
+            m_AudioSource.Play();
 
             m_CurMusicName = fileName;
         }
@@ -95,12 +95,12 @@ public class AudioMgr : MonoBehaviour
     /// This does not update m_CurMusicName, so a later PlayBG by the last name used is still
     /// skipped.
     /// </summary>
-    public void PlayBG(AudioClip m_PlayClip, bool bLoop = false)
+    public void PlayBG(AudioClip clip, bool bLoop = false)
     {
-        m_AudioMgr.clip = m_PlayClip;
-        m_AudioMgr.volume = m_MusicVol;
-        m_AudioMgr.loop = bLoop;
-        m_AudioMgr.Play();
+        m_AudioSource.clip = clip;
+        m_AudioSource.volume = m_MusicVol;
+        m_AudioSource.loop = bLoop;
+        m_AudioSource.Play();
     }
 
 
@@ -110,25 +110,25 @@ public class AudioMgr : MonoBehaviour
     /// </summary>  
     public void StopBG()
     {
-        m_AudioMgr.Stop();
+        m_AudioSource.Stop();
         m_CurMusicName = string.Empty;
 
-        Debug.Log("Stop bm_PlayClipkground music");
+        Debug.Log("Stop background music");
     }
 
     public bool IsPlayingBG()
     {
-        return m_AudioMgr.isPlaying;
+        return m_AudioSource.isPlaying;
     }
 
     public void PauseBG()
     {
-        m_AudioMgr.Pause();
+        m_AudioSource.Pause();
     }
 
     public void UnPauseBG()
     {
-        m_AudioMgr.UnPause();
+        m_AudioSource.UnPause();
     }
     public AudioSource Play(AudioClip clip, Transform emitter, bool loop)
     {

@@ -257,8 +257,8 @@ public class RhymesViewContr : MonoBehaviour
                         //另板块按钮状态（点开，预先加载的资源将会取消加载）
                         if (!_bListBtnOn && _downloadIndex < pageArray.Count)
                         {
-                            Hashtable testPageData = pageArray[_downloadIndex] as Hashtable;
-                            UseResource<AudioClip>(testPageData["AudioUrl"] as string, delegate (WWW www2)
+                            Hashtable page = pageArray[_downloadIndex] as Hashtable;
+                            UseResource<AudioClip>(page["AudioUrl"] as string, delegate (WWW www2)
                             {
                                 ++_downloadIndex;
                             });
@@ -353,14 +353,14 @@ public class RhymesViewContr : MonoBehaviour
         packet.Proto = p;
         SendMgr.Instance.Send(packet, typeof(ArticleListMsg), new ArticleListMsgHandler(), delegate (System.Object data)
         {
-            ArticleListMsg zp = data as ArticleListMsg;
-            if (zp == null || !scrollItem)
+            ArticleListMsg result = data as ArticleListMsg;
+            if (result == null || !scrollItem)
                 return;
 
             // PageCount arrives as a string. Convert throws on text that is not numeric.
-            allMaxPage = Convert.ToInt32(zp.PageCount);
+            allMaxPage = Convert.ToInt32(result.PageCount);
 
-            RepeatedField<ArticleInfoMsg> _msgFileds = zp.ArticleList;
+            RepeatedField<ArticleInfoMsg> _msgFileds = result.ArticleList;
             // An empty page adds nothing. It skips SetScrollList and the callback, so a chained
             // callback never runs.
             if (_msgFileds.Count > 0)
@@ -623,8 +623,8 @@ public class RhymesViewContr : MonoBehaviour
         unlikeBtn.gameObject.SetActive(!bShowItemLikeBtn);
 
         trans.gameObject.SetActive(true);
-        LoadNetPhotoCompt zooAC = trans.Find("RawImage").GetComponent<LoadNetPhotoCompt>();
-        zooAC.SetImgURL(data["ThumbImg"] as string);
+        LoadNetPhotoCompt thumbPhoto = trans.Find("RawImage").GetComponent<LoadNetPhotoCompt>();
+        thumbPhoto.SetImgURL(data["ThumbImg"] as string);
     }
 
     void OnItemDeleteBtn()
@@ -729,11 +729,10 @@ public class RhymesViewContr : MonoBehaviour
     }
 
     //设置全屏操作的隐藏状态,false为隐藏
-    void SetFullScreenObjActive(bool bHide)
+    void SetFullScreenObjActive(bool bActive)
     {
-        // Despite the parameter name, true shows the controls and false hides them.
-        if (fullScreenObj.activeSelf != bHide)
-            fullScreenObj.SetActive(bHide);
+        if (fullScreenObj.activeSelf != bActive)
+            fullScreenObj.SetActive(bActive);
     }
 
 

@@ -607,8 +607,8 @@ public class StoryViewContr : MonoBehaviour
         else
         {
             clickObj.SetActive(false);
-            GameObject unlikeBtn = clickObj.transform.parent.Find("LikeBtn").gameObject;
-            unlikeBtn.SetActive(true);
+            GameObject likeBtn = clickObj.transform.parent.Find("LikeBtn").gameObject;
+            likeBtn.SetActive(true);
         }
     }
 
@@ -679,12 +679,12 @@ public class StoryViewContr : MonoBehaviour
     /// true makes both groups active and false hides them. Nothing is set when the state already
     /// matches.
     /// </summary>
-    void SetFullScreenObjActive(bool bHide)
+    void SetFullScreenObjActive(bool bActive)
     {
-        if (otherObjs.activeSelf != bHide)
+        if (otherObjs.activeSelf != bActive)
         {
-            otherObjs.SetActive(bHide);
-            defHideObjs.SetActive(bHide);
+            otherObjs.SetActive(bActive);
+            defHideObjs.SetActive(bActive);
         }
     }
 

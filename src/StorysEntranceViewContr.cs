@@ -18,11 +18,11 @@ public class StorysEntranceViewContr : MonoBehaviour
         backBtn = transform.Find("BackBtn").GetComponent<Button>();
         backBtn.onClick.AddListener(OnBackBtn);
 
-        backBtn = transform.Find("BG/RhymesBtn").GetComponent<Button>();
-        backBtn.onClick.AddListener(OnRhymesBtn);
+        rhymesBtn = transform.Find("BG/RhymesBtn").GetComponent<Button>();
+        rhymesBtn.onClick.AddListener(OnRhymesBtn);
 
-        backBtn = transform.Find("BG/StoryBtn").GetComponent<Button>();
-        backBtn.onClick.AddListener(OnStoryBtn);
+        storyBtn = transform.Find("BG/StoryBtn").GetComponent<Button>();
+        storyBtn.onClick.AddListener(OnStoryBtn);
 
     }
 

@@ -356,15 +356,15 @@ public class fanye : MonoBehaviour
                 _userdata = AppDataMgr.Instance.UserData;
             }
 
-            NetPacket pive = new NetPacket(PacketType.IsShareMsg);
+            NetPacket packet = new NetPacket(PacketType.IsShareMsg);
             IsShareMsg wsm = new IsShareMsg();
             wsm.Token = _userdata.token;
             // Options type 3 is the same value ShareScore sends and expects back, tying the quota
             // check to the reward.
             wsm.OptionsType = 3;
             wsm.ModelID = GlobalData.Instance.GetCurrentSkinToInt();
-            pive.Proto = wsm;
-            SendMgr.Instance.Send(pive, typeof(IsShareMsg), new IsShareMsgHandler(), (data) =>
+            packet.Proto = wsm;
+            SendMgr.Instance.Send(packet, typeof(IsShareMsg), new IsShareMsgHandler(), (data) =>
             {
                 IsShareMsg msg = data as IsShareMsg;
                 // Status 1 means the daily share quota still allows this share; the native share
@@ -419,14 +419,14 @@ public class fanye : MonoBehaviour
         }
         else
         {
-            NetPacket pive = new NetPacket(PacketType.ShareMsg);
+            NetPacket packet = new NetPacket(PacketType.ShareMsg);
             ShareMsg ws = new ShareMsg();
             ws.Token = AppDataMgr.Instance.UserData.token;
             ws.ModelID = GlobalData.Instance.GetCurrentSkinToInt();
             ws.OptionsType = 3;
-            pive.Proto = ws;
+            packet.Proto = ws;
 
-            SendMgr.Instance.Send(pive, typeof(ShareMsg), new ShareMsgHandler(), (obj) =>
+            SendMgr.Instance.Send(packet, typeof(ShareMsg), new ShareMsgHandler(), (obj) =>
             {
                 XMessage.ShareMsg msg = obj as XMessage.ShareMsg;
                 int data = msg.Options;
