@@ -111,8 +111,7 @@ public class AppDataMgr : Singleton<AppDataMgr>{
 				if(recv.UserPoints.Count > 0){
 					Hashtable pointsTable = new Hashtable();
 					foreach(XMessage.UserPointsMsg score in recv.UserPoints){
-						int _mid = score.ModelID;
-						pointsTable[_mid.ToString()] = score.Points.ToString();
+						pointsTable[score.ModelID.ToString()] = score.Points.ToString();
 					}
 					AppDataMgr.Instance.UserData.UserPoints = pointsTable;
 				}
@@ -120,8 +119,7 @@ public class AppDataMgr : Singleton<AppDataMgr>{
 				if(recv.UserHeadimg.Count > 0){
 					Hashtable headimgTable = new Hashtable();
 					foreach(XMessage.UserHeadimgMsg imgInfo in recv.UserHeadimg){
-						int _mid = imgInfo.ModelID;
-						headimgTable[_mid.ToString()] = imgInfo.Headimg;
+						headimgTable[imgInfo.ModelID.ToString()] = imgInfo.Headimg;
 					}
 					AppDataMgr.Instance.UserData.UserHeadimg = headimgTable;
 				}

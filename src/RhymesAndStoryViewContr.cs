@@ -121,9 +121,9 @@ public class RhymesAndStoryViewContr : MonoBehaviour {
 			lyricsObj.SetActive (false);
 			// Board ID is skin number times 10 plus 2 for stories, so skin 3 gives "32"; rhymes
 			// use plus 1, giving "31".
-			_boardID = ((int)(GlobalData.Instance.GetCurrentSkinToInt()*10 + 2)).ToString ();
+			_boardID = (GlobalData.Instance.GetCurrentSkinToInt()*10 + 2).ToString ();
 		} else {
-			_boardID = ((int)(GlobalData.Instance.GetCurrentSkinToInt()*10 + 1)).ToString ();
+			_boardID = (GlobalData.Instance.GetCurrentSkinToInt()*10 + 1).ToString ();
 		}
 
 		// 获取童谣儿歌列表

@@ -159,14 +159,14 @@ public class RhymesViewContr : MonoBehaviour
         allToggle = tabsTrans.Find("AllToggle").GetComponent<Toggle>();
         allToggle.onValueChanged.AddListener(OnAllToggle);
         allSelText = allToggle.transform.Find("Text").gameObject;
-        allSelText.gameObject.SetActive(false);
+        allSelText.SetActive(false);
         downloadedToggle = tabsTrans.Find("DownloadedToggle").GetComponent<Toggle>();
         downloadedToggle.onValueChanged.AddListener(OnDownloadedToggle);
         localSelText = downloadedToggle.transform.Find("Text").gameObject;
         likesToggle = tabsTrans.Find("LikesToggle").GetComponent<Toggle>();
         likesToggle.onValueChanged.AddListener(OnLikeToggle);
         likeSelText = likesToggle.transform.Find("Text").gameObject;
-        likeSelText.gameObject.SetActive(false);
+        likeSelText.SetActive(false);
 
         tipNoStorys = transform.Find("RhymesList/ListBG/Scroll View/TipNoStorys").gameObject;
         tipNoStorys.SetActive(false);
@@ -585,7 +585,7 @@ public class RhymesViewContr : MonoBehaviour
             }
             //是否喜爱
             bShowItemLikeBtn = !AppDataMgr.Instance.IsLikeArticle(_itemInfo, _boardID);
-            SetScrollItem(itemObj.transform, _itemInfo);
+            SetScrollItem(itemObj, _itemInfo);
             _showListItemTranss.Add(itemObj);
         }
         // Children beyond the current list length are hidden, not destroyed, so a longer list
@@ -700,8 +700,7 @@ public class RhymesViewContr : MonoBehaviour
         GameObject clickObj = EventSystem.current.currentSelectedGameObject;
         Transform itemTrans = clickObj.transform;
         // Here the button is the row itself. Its position in the shown rows selects the article.
-        int itemIndex = _showListItemTranss.IndexOf(itemTrans);
-        _currentPlayIndex = itemIndex;
+        _currentPlayIndex = _showListItemTranss.IndexOf(itemTrans);
         _currentPlayInfo = _articleInfoMsgFileds[_currentPlayIndex] as Hashtable;
         _pageListIndex = 0;
         _downloadIndex = 0;

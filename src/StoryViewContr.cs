@@ -133,14 +133,14 @@ public class StoryViewContr : MonoBehaviour
         allToggle = tabsTrans.Find("AllToggle").GetComponent<Toggle>();
         allToggle.onValueChanged.AddListener(OnAllToggle);
         allSelText = allToggle.transform.Find("Text").gameObject;
-        allSelText.gameObject.SetActive(false);
+        allSelText.SetActive(false);
         downloadedToggle = tabsTrans.Find("DownloadedToggle").GetComponent<Toggle>();
         downloadedToggle.onValueChanged.AddListener(OnDownloadedToggle);
         localSelText = downloadedToggle.transform.Find("Text").gameObject;
         likesToggle = tabsTrans.Find("LikesToggle").GetComponent<Toggle>();
         likesToggle.onValueChanged.AddListener(OnLikeToggle);
         likeSelText = likesToggle.transform.Find("Text").gameObject;
-        likeSelText.gameObject.SetActive(false);
+        likeSelText.SetActive(false);
         tipNoStorys = transform.Find("FullScreenBG/RhymesList/ListBG/Scroll View/TipNoStorys").gameObject;
         tipNoStorys.SetActive(false);
 
@@ -526,7 +526,7 @@ public class StoryViewContr : MonoBehaviour
             // For each item, whether the like or the unlike button shows depends on whether that
             // story is already a favourite.
             bShowItemLikeBtn = !AppDataMgr.Instance.IsLikeArticle(infoMsg, _boardID);
-            SetScrollItem(childTrans.transform, infoMsg);
+            SetScrollItem(childTrans, infoMsg);
             _showListItemTranss.Add(childTrans);
         }
 
